@@ -1,0 +1,678 @@
+using Com.Ralvirix.Obdavia.GwApi.ApiProviders.AdvancedInfo;
+using Com.Ralvirix.Obdavia.GwApi.ApiProviders.SettingsInfo;
+using Com.Ralvirix.Obdavia.GwApi.JsonTypes.Enums;
+using Com.Ralvirix.Obdavia.GwApi.JsonTypes.Primitives;
+using Com.Ralvirix.Obdavia.Model.Engine;
+using Com.Ralvirix.Obdavia.Model.Enums;
+using Com.Ralvirix.Obdavia.Model.Media;
+using Com.Ralvirix.Obdavia.Model.ModelInfo;
+using Com.Ralvirix.Obdavia.Model.Setting;
+using Com.Ralvirix.Obdavia.Utility.Extension;
+using log4net;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Com.Ralvirix.Obdavia.Gw
+{
+    /// <summary>
+    /// GWサーバーメディア情報変換クラス
+    /// </summary>
+    public class GwMediaMapper
+    {
+
+        #region 定数宣言
+
+        /// <summary>お客様登録IDの接頭辞</summary>
+        private const string PrefixCustomPaperId = "custom_";
+
+        private static ILog log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);          // ロガー
+
+        #region Webサーバーの表記
+
+        /// <summary>MQPアイコン</summary>
+        /// <remarks>MQPステータスに対する、アイコンのマッピング。</remarks>
+        private static readonly Dictionary<Icon, MqpStatus> _mqpStatusMap = new Dictionary<Icon, MqpStatus>
+        {
+            [Icon.解析不可] = MqpStatus.AnalysisNG,
+            [Icon.クリア未確認] = MqpStatus.PrintFail,
+            [Icon.クリア追加] = MqpStatus.Add,
+            [Icon.クリア済] = MqpStatus.Normal
+        };
+
+        /// <summary>FE533の坪量</summary>
+        /// <remarks>Webサーバーの坪量に対する、ツールの坪量パラメータ値のマッピング。</remarks>
+        private static readonly Dictionary<Weight, PaperWeightCode> _weightMap = new Dictionary<Weight, PaperWeightCode>
+        {
+            [Weight.指定なし] = PaperWeightCode.Custom,
+            [Weight.坪量_D_64g_m2] = PaperWeightCode.D64g,
+            [Weight.坪量_E_80g_m2] = PaperWeightCode.E80g,
+            [Weight.坪量_F_105g_m2] = PaperWeightCode.F105g,
+            [Weight.坪量_G_157g_m2] = PaperWeightCode.G157g,
+            [Weight.坪量_H_216g_m2できない] = PaperWeightCode.H216g,
+            [Weight.坪量_I_256g_m2できない] = PaperWeightCode.I256g,
+            [Weight.坪量_J_300g_m2できない] = PaperWeightCode.J300g,
+            [Weight.坪量_K_350g_m2できない] = PaperWeightCode.K350g,
+            [Weight.坪量_L_200g_m2架工程できない] = PaperWeightCode.L200g
+        };
+        /// <summary>FE533の用紙タイプ</summary>
+        /// <remarks>Webサーバーの用紙タイプに対する、ツールの用紙タイプ(コード)値のマッピング。</remarks>
+        private static readonly Dictionary<PaperType, PaperTypeCode> _paperTypeMap = new Dictionary<PaperType, PaperTypeCode>
+        {
+            [PaperType.プレーン_普通紙] = PaperTypeCode.Plain,
+            [PaperType.プレーン_普通紙汎用] = PaperTypeCode.Universal,
+            [PaperType.ラフVlbp_偶数紙] = PaperTypeCode.VLBP,
+            [PaperType.ラフ平滑_凹凸紙] = PaperTypeCode.Smoothness,
+            [PaperType.塗工] = PaperTypeCode.Coating,
+            [PaperType.塗工_3000] = PaperTypeCode.Coating3000,
+            [PaperType.特殊紙2_Ev指定] = PaperTypeCode.Ev,
+            [PaperType.OHP用紙_OHT] = PaperTypeCode.Oht,
+            [PaperType.ラベル] = PaperTypeCode.Label,
+            [PaperType.はがき] = PaperTypeCode.Postcard,
+            [PaperType.はがき_インクジェットはがき_] = PaperTypeCode.Inkjetpostcard,
+            [PaperType.封筒] = PaperTypeCode.Envelope,
+            [PaperType.純パ紙_乙] = PaperTypeCode.OTSU,
+            [PaperType.特殊紙1] = PaperTypeCode.Special1,
+        };
+        /// <summary>FE533の塗工モード</summary>
+        /// <remarks>Webサーバーの塗工モードに対する、ツールの塗工モード(コード)値のマッピング。</remarks>
+        private static readonly Dictionary<CoatedPaperType, PaperCoatedCode> _paperCoatedMap = new Dictionary<CoatedPaperType, PaperCoatedCode>
+        {
+            [CoatedPaperType.塗工ガスなし_グロス] = PaperCoatedCode.Gloss,
+            [CoatedPaperType.塗工ガスあり_グロス] = PaperCoatedCode.GlossGassed,
+            [CoatedPaperType.しっとりモード_マット] = PaperCoatedCode.Matte,
+        };
+        /// <summary>FE533の用紙色</summary>
+        /// <remarks>Webサーバーの用紙色に対する、ツールの用紙色(コード)値のマッピング。</remarks>
+        private static readonly Dictionary<PaperColor, PaperColorType> _paperColorMap = new Dictionary<PaperColor, PaperColorType>
+        {
+            [PaperColor.白] = PaperColorType.White,
+            [PaperColor.黒黒黒] = PaperColorType.Black,
+            [PaperColor.黄] = PaperColorType.Yellow,
+            [PaperColor.橙] = PaperColorType.Orange,
+            [PaperColor.緑] = PaperColorType.Green,
+            [PaperColor.青灰] = PaperColorType.LightBlue,
+            [PaperColor.ピンク] = PaperColorType.Pink,
+            [PaperColor.黄緑] = PaperColorType.LightGreen,
+            [PaperColor.青] = PaperColorType.Blue,
+            [PaperColor.水] = PaperColorType.WaterBlue,
+            [PaperColor.赤] = PaperColorType.Red,
+            [PaperColor.灰] = PaperColorType.Gray,
+            [PaperColor.坪量変換白_上質] = PaperColorType.JyoshituWhite,
+            [PaperColor.坪量変換白_並] = PaperColorType.NamiWhite,
+        };
+        /// <summary>FE533の用紙サイズ</summary>
+        /// <remarks>Webサーバーの用紙サイズに対する、ツールの用紙サイズ(コード)値のマッピング。</remarks>
+        private static readonly Dictionary<SizeName, PaperSize> _paperSizeCodeMap = new Dictionary<SizeName, PaperSize>
+        {
+            [SizeName.fフリーサイズ_ドキュメント原稿フリー_525x382できない前か限] = PaperSize.Free,
+            [SizeName.B5長_DH27_257x364_] = PaperSize.DH27,
+            [SizeName.B5横_DH24_364x257_] = PaperSize.DH24,
+            [SizeName.B5長_手DI27_257x364_] = PaperSize.DI27,
+            [SizeName.B5横_DI24_364x257_] = PaperSize.DI24,
+            [SizeName.B5長_子DJ27_257x364_] = PaperSize.Dj27,
+            [SizeName.B5横_DJ24_364x257] = PaperSize.Dj24,
+            [SizeName.B5長_定形外三方開封] = PaperSize.Other,
+            [SizeName.SRA3長] = PaperSize.SRA3,
+            [SizeName.SRA3横] = PaperSize.SRA3Yoko,
+            [SizeName.SRA4長] = PaperSize.SRA4,
+            [SizeName.SRA4横] = PaperSize.SRA4Yoko,
+            [SizeName.A3長_char] = PaperSize.A3,
+            [SizeName.A3横_char] = PaperSize.A3Yoko,
+            [SizeName.B4長_char] = PaperSize.B4,
+            [SizeName.B4横_char] = PaperSize.B4Yoko,
+            [SizeName.A4長_char] = PaperSize.A4,
+            [SizeName.A4横_char] = PaperSize.A4Yoko,
+            [SizeName.A5長] = PaperSize.A5,
+            [SizeName.A5横] = PaperSize.A5Yoko,
+            [SizeName.B5長] = PaperSize.B5,
+            [SizeName.B5横] = PaperSize.B5Yoko,
+            [SizeName.洋形2_横16区長_長舟_長辺180mm] = PaperSize.Youkei2,
+            [SizeName.洋形4_横16区横_横封筒_長辺200mm] = PaperSize.Youkei4,
+            [SizeName.洋形6_横16区横_長舟_長辺190mm] = PaperSize.E6,
+            [SizeName.洋長3_洋0長_狭横型_長辺235mm] = PaperSize.Yousei,
+            [SizeName.洋形12__短辺230mm] = PaperSize.Youkei12,
+            [SizeName.洋形0_長辺220mm] = PaperSize.Yousei0,
+            [SizeName.長形4_長横16区長_狭長型_長辺235mm] = PaperSize.Nagakei4,
+            [SizeName.英長形3__長横8区長_狭長型_長辺235mm] = PaperSize.Eiken,
+            [SizeName.角形6_角0_長辺235mm] = PaperSize.Kaku0,
+            [SizeName.角形7_角A4_広角型_長辺235mm] = PaperSize.KakuA4,
+            [SizeName.角形3_角2_角横16区長_広角型_長辺240mm] = PaperSize.Kaku2,
+            [SizeName.角形20__長辺234mm] = PaperSize.Kaku20,
+            [SizeName.角形4_角3_広角型_長辺255mm] = PaperSize.Kaku3,
+            [SizeName.角形8__長辺270mm] = PaperSize.Kaku8,
+            [SizeName.角形II_長横16区横_アメリカ型_長辺352mm] = PaperSize.Kaku2Shiki2,
+            [SizeName.角形6_20_長辺332mm] = PaperSize.Kaku6,
+            [SizeName.洋形0_] = PaperSize.Nagakei0,
+            [SizeName.洋形2_] = PaperSize.Nagakei2,
+            [SizeName.洋形3] = PaperSize.Nagakei3,
+            [SizeName.洋形4_] = PaperSize.Nagakei4,
+            [SizeName.洋形5_] = PaperSize.Nagakei5,
+            [SizeName.洋形12_] = PaperSize.Nagakei12,
+            [SizeName.慶弔] = PaperSize.Keicyou,
+            [SizeName.洋形6] = PaperSize.Western,
+            [SizeName.角形A型_A3洋] = PaperSize.KakuA3,
+            [SizeName.角形A型_A4洋] = PaperSize.KakuA4Y,
+            [SizeName.角形A型_A5洋] = PaperSize.KakuA5Y,
+            [SizeName.角形A型_A6洋] = PaperSize.KakuA6Y,
+            [SizeName.角形6号_A4] = PaperSize.Kaku6A4,
+            [SizeName.角形7号_A3] = PaperSize.Kaku7A3,
+            [SizeName.角形8号_B3] = PaperSize.A3Kaku8B3,
+            [SizeName.角形_外脇開き_1433x10] = PaperSize.Kakugai,
+            [SizeName.長形_外脇開き_1320x10] = PaperSize.Nagagai,
+            [SizeName.洋形] = PaperSize.Youkei,
+            [SizeName.洋形_外脇開き_1152x10] = PaperSize.Youkeigai,
+            [SizeName.角形B型号] = PaperSize.KakuB,
+            [SizeName.角形_洋2号] = PaperSize.Kaku2Y,
+        };
+        /// <summary>MQPランク</summary>
+        /// <remarks>WebサーバーのMQPランクに対する、ツールのMQPランクのマッピング。</remarks>
+        private static readonly Dictionary<MqpRnak, MqpRank> _mqpRankMap = new Dictionary<MqpRnak, MqpRank>
+        {
+            [MqpRnak.A] = MqpRank.A,
+            [MqpRnak.B] = MqpRank.B,
+            [MqpRnak.C] = MqpRank.C,
+        };
+
+        #endregion
+
+        #region 変換用
+
+        private GwInputTrayMapper _inputTrayMapper = new GwInputTrayMapper();
+
+        #endregion
+
+        #endregion
+
+        #region コンストラクタ
+
+        /// <summary>
+        /// クラスの初期化
+        /// </summary>
+        public GwMediaMapper()
+        {
+        }
+
+        #endregion
+
+        #region マッピング(アドバンス版)
+        /// <summary>
+        /// メディア情報(FWメディア設定 お客様登録項目)
+        /// </summary>    
+        /// <param name="media">メディア</param>
+        /// <returns>マッピングしたメディア情報（GW）</returns>  
+        public CustomPaperPayload ToPaperCatalog(GwMedia media)
+        {
+            if (media == null)
+            {
+                throw new ArgumentNullException(nameof(media));
+            }
+
+            // Outbound IDs gain the "custom_" prefix; inbound IDs have it stripped again in
+            // ToGwMedia. A null ID stays null and is not prefixed.
+            CustomPaperPayload payload = new CustomPaperPayload()
+            {
+                CustomPaperId = media.CustomPaperId == null ? null : PrefixCustomPaperId + media.CustomPaperId,
+                CustomPaperName = media.PrintControl.UserRegisName,
+                SizeName = GetGwSizeNameFromToolPaperSize((PaperSize)media.PrintControl.PaperSizeCode),
+            };
+            // 不定形横サイズ・不定形たて
+            if (media.PrintControl.PaperSizeCode == (uint)PaperSize.Unknown)
+            {
+                // The axes cross over: the tool's vertical size goes out as FreeMain and the main
+                // size as FreeSub. snyc reverses this on the way back, so both directions must
+                // change together.
+                payload.FreeMain = (int)media.PrintControl.PaperSizeUnknownVertical;
+                payload.FreeSub = (int)media.PrintControl.PaperSizeUnknownMain;
+            }
+
+            // An unmapped weight code comes back as the default Weight key, because FirstOrDefault
+            // on a dictionary yields a default pair. It does not throw.
+            payload.Weight = GetGwWeightFromToolPaperWeightCode((PaperWeightCode)media.PrintControl.PaperWeight);
+            payload.Thickness = media.PrintControl.Thickness;
+            // When the tool code has no mapping, GetGwPaperTypeFromToolPaperTypeCode returns null
+            // and .Value throws InvalidOperationException. Only mapped paper types can be sent.
+            payload.Type = new CustomizableEnum<PaperType>(GetGwPaperTypeFromToolPaperTypeCode((PaperTypeCode)media.PrintControl.PaperType).Value);
+
+            // 特殊紙向けインデックスシフト設定
+            if (payload.Type.EnumValue == PaperType.塗工_3000)
+            {
+                payload.IndexShift = (int)media.PrintControl.PaperTypeIndexShiftQuality;
+                // An index count of 1 or less goes out as 0. Inbound, snyc turns 0 back into 1, so
+                // a count of 1 survives the round trip as 0 then 1.
+                payload.IndexNum = media.PrintControl.PaperTypeIndexNumber > 1 ? media.PrintControl.PaperTypeIndexNumber : 0;
+            }
+
+            payload.Coat = GetGwCoatedPaperTypeFromToolPaperCoatedCode((PaperCoatedCode)media.PrintControl.PaperCoated);
+                
+            payload.Color = GetGwPaperColorFromToolPaperColorType((PaperColorType)media.PrintControl.Color);
+            payload.Punch = media.PrintControl.Punched;
+            payload.Texture = media.PrintControl.TexturesSetting;
+            // The duplex flag is sent inverted, and snyc inverts it again on receipt. Dropping the
+            // negation on only one side would flip the setting on every round trip.
+            payload.Duplex = !media.PrintControl.TwoSidedPrinting;
+            // The auto-select flag is inverted the same way as duplex, and must stay symmetric
+            // with snyc.
+            payload.AutoPaperSelect = !media.PrintControl.PaperAutoSelect;
+            payload.CustomPaperTypeAutoAnalysisParameter = media.PrintControl.MosesParamBase64String;
+
+            // The icon, product name and maker name are sent only for the two error statuses. In
+            // every other status the icon is null, which snyc reads back as Normal.
+            if (media.MqpStatus == MqpStatus.AnalysisNG || media.MqpStatus == MqpStatus.PrintFail)
+            {
+                // MQP解析エラー/印刷不可(用紙エラー) ⇒ アイコン＋MQPの情報を記載
+
+                // MQP関連の情報
+                payload.ProductName = media.PrintControl.MediaName ?? null;
+                payload.MakerName = media.PrintControl.MakerName ?? null;
+
+                // Icon
+                payload.Icon = getGwIconFromToolMqpStatus(media.MqpStatus);
+            }
+            else
+            {
+                payload.Icon = null;
+            }
+            
+            return payload;
+        }
+
+        /// <summary>
+        /// メディア情報(FWメディア設定 エンジンアイテム)
+        /// </summary>    
+        /// <param name="media">メディア</param>
+        /// <param name="machineSetting">装置設定</param>
+        /// <returns>マッピングしたメディア情報（GW）</returns>  
+        public AdvancedInfoRequestPayload<ModifyAdvancedItemsPayload> ToAdvancedInfoEngineItems(GwMedia media, MachineSetting machineSetting)
+        {
+            if (media == null)
+            {
+                throw new ArgumentNullException(nameof(media));
+            }
+            if (machineSetting == null)
+            {
+                throw new ArgumentNullException(nameof(machineSetting));
+            }
+
+            AdvancedInfoRequestPayload<ModifyAdvancedItemsPayload> payload = new AdvancedInfoRequestPayload<ModifyAdvancedItemsPayload>();
+            // This prefixes unconditionally, unlike ToPaperCatalog. A null CustomPaperId gives
+            // "custom_" alone, because concatenating null adds nothing.
+            payload.customPaperId = PrefixCustomPaperId + media.CustomPaperId;
+            payload.AdvancedItems = new List<ModifyAdvancedItemsPayload>();
+            ModelInfoFactory factory = new ModelInfoFactory();
+            // Only the items the model-info object selects for this machine and system version are
+            // sent, not every item on the media.
+            foreach (EngineItem item in factory.Create(machineSetting.Machine, machineSetting.MachineModel, machineSetting.ModelName).GetItemsWithVersionConsideration(media.GetItems(),machineSetting.SystemVersion))
+            {
+                ModifyAdvancedItemsPayload advancedItem = new ModifyAdvancedItemsPayload();
+                advancedItem.ItemId = item.Id;
+                // The stored value is scaled by Magnification and rounded to an integer, e.g. 1.25
+                // at ×100 sends 125. Convert.ToInt32 rounds halves to even, so 2.5 at ×1 sends 2.
+                advancedItem.Value = Convert.ToInt32(item.Value * item.Magnification);
+                payload.AdvancedItems.Add(advancedItem);
+            }
+
+            return payload;
+        }
+        #endregion
+
+        #region マッピング
+
+        /// <summary>
+        /// メディア情報(FEメディア設定)
+        /// </summary>
+        /// <param name="catalog">Web版(アドバンス)メディア情報</param>
+        /// <param name="toMedia">反映先メディア</param>
+        public void ToGwMedia(CustomPaperPayload catalog, GwMedia toMedia)
+        {
+            if (catalog == null)
+            {
+                throw new ArgumentNullException(nameof(catalog));
+            }
+            if (toMedia == null)
+            {
+                throw new ArgumentNullException(nameof(toMedia));
+            }
+
+            // お客様登録IDを反映
+            if (!string.IsNullOrEmpty(catalog.CustomPaperId))
+            {
+                // Replace removes every occurrence of "custom_", not only a leading one. An ID
+                // that contains the text again will lose that too.
+                toMedia.CustomPaperId = catalog.CustomPaperId.Replace(PrefixCustomPaperId, string.Empty);
+            }
+            // 適用給紙段が指定されている場合のみ、反映
+            List<string> trayList = new List<string>();
+            // A null tray list still calls SetTrayList, with an empty list, so the media's trays
+            // are cleared.
+            if (catalog.Tray != null)
+            {
+                foreach (MediaTray tray in catalog.Tray)
+                {
+                    trayList.Add(this._inputTrayMapper.ToToolInputTrayNumber(tray));
+                }
+            }
+            toMedia.SetTrayList(trayList);
+
+            // 任意入力項目
+            toMedia.PrintControl.MediaName = catalog.ProductName ;
+            toMedia.PrintControl.MakerName = catalog.MakerName ;
+            toMedia.PrintControl.UserRegisName = catalog.CustomPaperName;
+
+            // 必須入力項目をマッピング
+            snyc(catalog, toMedia);
+        }
+
+
+        /// <summary>
+        /// エンジンアイテム情報(FEメディア設定の調整)
+        /// </summary>
+        /// <param name="advancedItems">Web版(アドバンス)エンジンアイテム情報</param>
+        /// <param name="media">反映先メディア</param>
+        public void ToGwMediaEngineItems(IEnumerable<GetAdvancedItemsPayload> advancedItems, GwMedia media)
+        {
+            if (advancedItems == null)
+            {
+                throw new ArgumentNullException(nameof(advancedItems));
+            }
+
+            foreach (GetAdvancedItemsPayload getAdvancedItems in advancedItems)
+            {
+                EngineItem item = media.GetItem(getAdvancedItems.ItemId);
+                if (item != null)
+                {
+                    // This reverses the outbound scaling, e.g. 125 at ×100 becomes 1.25. Unknown
+                    // item IDs are ignored. media is not null-checked here, so a null media throws
+                    // NullReferenceException on the first item.
+                    item.Value = (double)getAdvancedItems.Value / (double)item.Magnification;
+                    if (getAdvancedItems.InitData.HasValue)
+                    {
+                        // The initial value is stored as received and is not divided by
+                        // Magnification, unlike Value.
+                        item.DefaultValue = (double)getAdvancedItems.InitData.Value;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// メディアアイテム設定値取得ペイロード情報をメンテナンスアイテム設定ペイロード情報に変換する。
+        /// </summary>
+        /// <param name="customPaperId">お客様登録ID</param>
+        /// <param name="advancedItems">メディアアイテム設定値取得ペイロード情報</param>
+        /// <returns>メンテナンスアイテム設定値取得ペイロード情報</returns>
+        public AdvancedInfoRequestPayload<ModifyAdvancedItemsPayload> GetAdvancedItemsPayloadToAdvancedInfoEngineItems(string customPaperId, IEnumerable<GetAdvancedItemsPayload> advancedItems)
+        {
+            if (customPaperId == null)
+            {
+                throw new ArgumentNullException(nameof(customPaperId));
+            }
+            if (advancedItems == null)
+            {
+                throw new ArgumentNullException(nameof(advancedItems));
+            }
+
+            AdvancedInfoRequestPayload<ModifyAdvancedItemsPayload> payload = new AdvancedInfoRequestPayload<ModifyAdvancedItemsPayload>();
+            payload.customPaperId = customPaperId;
+            payload.AdvancedItems = new List<ModifyAdvancedItemsPayload>();
+            foreach (GetAdvancedItemsPayload getAdvancedItem in advancedItems)
+            {
+                ModifyAdvancedItemsPayload advancedItem = new ModifyAdvancedItemsPayload();
+                advancedItem.ItemId = getAdvancedItem.ItemId;
+                // Values pass through unchanged, and the ID is used as given, with no prefix
+                // added.
+                advancedItem.Value = getAdvancedItem.Value;
+
+                payload.AdvancedItems.Add(advancedItem);
+            }
+
+            return payload;
+        }
+
+        #endregion
+        #region メソッド
+
+        /// <summary>
+        /// Applies the required fields from the payload onto the media. Size must be set before the
+        /// free-size block, which branches on the resulting size code.
+        /// </summary>
+        private void snyc(CustomPaperPayload payLoad, GwMedia toMedia)
+        {
+            // サイズ
+            if (payLoad.SizeName != null && payLoad.SizeName != SizeName.指定なし && payLoad.SizeName != SizeName.カスタム)
+            {
+                // A size name missing from the map throws. Null, 指定なし and カスタム all mean a free
+                // size, stored as Unknown.
+                toMedia.PrintControl.PaperSizeCode = _paperSizeCodeMap.ContainsKey(payLoad.SizeName.Value)
+                                                 ? (uint)_paperSizeCodeMap[payLoad.SizeName.Value]
+                                                 : throw new ArgumentException("SizeName is no match");
+            }
+            else
+            {
+                toMedia.PrintControl.PaperSizeCode = (uint)PaperSize.Unknown;
+            }
+            // 不定形横サイズ・不定形たて
+            if (toMedia.PrintControl.PaperSizeCode == (uint)PaperSize.Unknown)
+            {
+                if (payLoad.FreeMain.HasValue)
+                {
+                    // Free dimensions are taken only when present, so an absent value keeps the
+                    // media's previous dimension.
+                    toMedia.PrintControl.PaperSizeUnknownVertical = payLoad.FreeMain.Value;
+                }
+                if (payLoad.FreeSub.HasValue)
+                {
+                    toMedia.PrintControl.PaperSizeUnknownMain = payLoad.FreeSub.Value;
+                }
+            }
+            else
+            {
+                // A fixed size overwrites both free dimensions with that size's standard height
+                // and width.
+                PaperSizeConversion.GetHWFromPaperSizeCode((PaperSize)toMedia.PrintControl.PaperSizeCode, out double defaultHeight, out double defaultWidth);
+                toMedia.PrintControl.PaperSizeUnknownMain = defaultHeight;
+                toMedia.PrintControl.PaperSizeUnknownVertical = defaultWidth;
+            }
+
+            // 坪量
+            toMedia.PrintControl.PaperWeight = _weightMap.ContainsKey(payLoad.Weight)
+                                             ? (uint)_weightMap[payLoad.Weight]
+                                             : (uint)PaperWeightCode.Unknown;
+            // 厚さ
+            toMedia.PrintControl.Thickness = payLoad.Thickness.HasValue ? payLoad.Thickness.Value : 0;
+
+            // 用紙種類
+            if(!(payLoad.Type.EnumValue.HasValue))
+            {
+                throw new ArgumentException("Type is custom_XX");
+            }
+
+            if(!(_paperTypeMap.ContainsKey(payLoad.Type.EnumValue.Value)))
+            {
+                throw new ArgumentException("Type is no match");
+            }
+
+            toMedia.PrintControl.PaperType = (byte)_paperTypeMap[payLoad.Type.EnumValue.Value];
+
+            // 特殊紙向けインデックスシフト設定
+            if(payLoad.IndexShift.HasValue)
+            {
+                toMedia.PrintControl.PaperTypeIndexShiftQuality = payLoad.IndexShift.Value;
+            }
+            // 特殊紙向けインデックスシフト適用枚数
+            if (payLoad.IndexNum.HasValue)
+            {
+                toMedia.PrintControl.PaperTypeIndexNumber = payLoad.IndexNum.Value != 0 ? payLoad.IndexNum.Value : 1;
+            }
+
+            // 塗工モード
+            if (payLoad.Coat.HasValue)
+            {
+                // A missing coat means no coating. A coat value that is present but unmapped
+                // throws.
+                if (_paperCoatedMap.ContainsKey(payLoad.Coat.Value))
+                {
+                    toMedia.PrintControl.PaperCoated = (byte)_paperCoatedMap[payLoad.Coat.Value];
+                }
+                else
+                {
+                    throw new ArgumentException("Coat is no match");
+                }
+            }
+            else
+            {
+                toMedia.PrintControl.PaperCoated = (byte)PaperCoatedCode.NoCoat;
+            }
+            // 用紙色
+            if (payLoad.Color.HasValue)
+            {
+                // This indexer throws KeyNotFoundException for a colour missing from the map. A
+                // missing colour leaves the media's colour unchanged.
+                toMedia.PrintControl.Color = (byte)_paperColorMap[payLoad.Color.Value];
+            }
+            // Punch用紙
+            if (payLoad.Punch.HasValue)
+            {
+                toMedia.PrintControl.Punched = payLoad.Punch.Value;
+            }
+            // テクスチャ設定
+            if (payLoad.Texture.HasValue)
+            {
+                toMedia.PrintControl.TexturesSetting = payLoad.Texture.Value;
+            }
+            // 両面印刷
+            toMedia.PrintControl.TwoSidedPrinting = !payLoad.Duplex;
+            // 用紙の自動選択の反映
+            toMedia.PrintControl.PaperAutoSelect = !payLoad.AutoPaperSelect;
+
+            // MQP情報
+            if (payLoad.MqpRank4st.HasValue)
+            {
+                toMedia.PrintControl.MQPRank4st = _mqpRankMap[payLoad.MqpRank4st.Value];
+            }
+            if (payLoad.MqpRank5st.HasValue)
+            {
+                // The 5st rank fills both the Clear and the White fields. MqpRank4st fills only
+                // its own field.
+                toMedia.PrintControl.MQPRank5stClear = _mqpRankMap[payLoad.MqpRank5st.Value];
+            }
+            if (payLoad.MqpRank5st.HasValue)
+            {
+                toMedia.PrintControl.MQPRank5stWhite = _mqpRankMap[payLoad.MqpRank5st.Value];
+            }
+            // A missing MQP version is stored as 0. The cast to byte truncates values above 255.
+            toMedia.PrintControl.MqpEvaluationResultsManagementVersion = payLoad.MqpVersion.HasValue ? (byte)payLoad.MqpVersion.Value : (byte)0;
+            
+            // カスタム用紙種類自動判別モーゼス算出パラメタ(base64)
+            if(payLoad.CustomPaperTypeAutoAnalysisParameter != null)
+            {
+                toMedia.PrintControl.MosesParamBase64String = payLoad.CustomPaperTypeAutoAnalysisParameter;
+            }
+            // アイコン
+            toMedia.MqpStatus = payLoad.Icon.HasValue ? _mqpStatusMap[payLoad.Icon.Value] : MqpStatus.Normal;
+        }
+        #endregion
+
+        #region PRIVATE
+
+        #region マッピング前処理
+
+        /// <summary>
+        /// MQPステータスをアイコンに変換する
+        /// </summary>
+        /// <param name="mqpStatus">MQPステータス</param>
+        /// <returns>アイコン</returns>
+        private static Icon? getGwIconFromToolMqpStatus(MqpStatus mqpStatus)
+        {
+            // Reverse lookup over the values. Statuses with no icon, such as anything besides the
+            // four mapped ones, throw.
+            if(_mqpStatusMap.Any(x => x.Value == mqpStatus))
+            {
+                return _mqpStatusMap.First(x => x.Value == mqpStatus).Key;
+            }
+            throw new ArgumentException($"invalid mqpStatus [{mqpStatus}]");
+        }
+
+        #endregion
+        #region マッピング関数
+
+        /// <summary>
+        /// FEの坪量をGWの坪量へ変換する
+        /// </summary>
+        /// <param name="paperWeightCode">用紙坪量コード</param>
+        /// <returns>坪量</returns>
+        public Weight GetGwWeightFromToolPaperWeightCode(PaperWeightCode paperWeightCode)
+        {
+            return _weightMap.FirstOrDefault(x => x.Value == paperWeightCode).Key;
+        }
+
+        /// <summary>
+        /// FEの用紙タイプをGWの用紙タイプへ変換する
+        /// </summary>
+        /// <param name="paperTypeCode">用紙タイプコード</param>
+        /// <returns>用紙タイプ</returns>
+        public PaperType? GetGwPaperTypeFromToolPaperTypeCode(PaperTypeCode paperTypeCode)
+        {
+            if (!_paperTypeMap.Any(x => x.Value == paperTypeCode))
+            {
+                // Returns null for an unmapped code, which differs from the weight, colour and
+                // size lookups, which fall back to a default key.
+                return default;
+            }
+            var paperType = _paperTypeMap.FirstOrDefault(x => x.Value == paperTypeCode);
+            return paperType.Key;
+        }
+
+        /// <summary>
+        /// FEの塗工モードをGWの塗工モードへ変換する
+        /// </summary>
+        /// <param name="paperCoatedCode">用紙塗工モードコード</param>
+        /// <returns>塗工モード</returns>
+        public CoatedPaperType? GetGwCoatedPaperTypeFromToolPaperCoatedCode(PaperCoatedCode paperCoatedCode)
+        {
+            // Returns null for an unmapped code, and callers send no coat. NoCoat has no entry, so
+            // it always goes out as null, and snyc reads null back as NoCoat.
+            return (_paperCoatedMap.ContainsValue(paperCoatedCode))
+                ? _paperCoatedMap.First(x => x.Value == paperCoatedCode).Key
+                : default(CoatedPaperType?);
+        }
+
+        /// <summary>
+        /// FEの用紙色をGWの用紙色へ変換する
+        /// </summary>
+        /// <param name="paperColorType">用紙色タイプ</param>
+        /// <returns>用紙色</returns>
+        public PaperColor GetGwPaperColorFromToolPaperColorType(PaperColorType paperColorType)
+        {
+            return _paperColorMap.FirstOrDefault(x => x.Value == paperColorType).Key;
+        }
+
+        /// <summary>
+        /// FEの用紙サイズがGWの用紙サイズ名の取得する
+        /// </summary>
+        /// <param name="paperSizeCode">用紙サイズコード</param>
+        /// <returns>用紙サイズ名</returns>
+        public SizeName GetGwSizeNameFromToolPaperSize(PaperSize paperSizeCode)
+        {
+            // An unmapped size code, including Unknown, returns the default SizeName rather than
+            // throwing.
+            return _paperSizeCodeMap.FirstOrDefault(x => x.Value == paperSizeCode).Key;
+        }
+
+        /// <summary>
+        /// FEのサイズ名がGWの用紙サイズへ変換する
+        /// </summary>
+        /// <remarks>サイズ名(KEY)に対する、ツールの用紙サイズコード(VALUE)値のマッピング</remarks>
+        /// <param name="sizeName">用紙サイズ名</param>
+        /// <returns>用紙サイズ</returns>
+        public PaperSize GetToolPaperSizeFromGwSizeName(SizeName sizeName)
+        {
+            // Throws KeyNotFoundException for a name missing from the map, including 指定なし and
+            // カスタム.
+            return _paperSizeCodeMap[sizeName];
+        }
+
+        #endregion
+        #endregion
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace Com.Ralvirix.Obdavia.GwApi
+{
+    /// <summary>
+    /// UNAUTHORIZED(401)が発生した場合にスローされるException
+    /// </summary>
+    public class GwUnauthorizedException : GwApiException
+    {
+        /// <summary>
+        /// 新しいインスタンスを生成する
+        /// </summary>
+        /// <param name="rawResponse">GW/API実行結果</param>
+        /// <param name="innerException">発生例外</param>
+        public GwUnauthorizedException(string rawResponse, Exception innerException = null)
+            : base("The client is not authorized to access the requested resource.", rawResponse, innerException)
+        {
+        }
+    }
+}

@@ -1,0 +1,48 @@
+namespace Com.Ralvirix.Obdavia.Machine
+{
+    /// <summary>
+    /// 印刷（疎通）処理結果
+    /// </summary>
+    public enum PrintResult
+    {
+        /// <summary>
+        /// 処理に成功した
+        /// </summary>
+        Success,
+
+        /// <summary>
+        /// 印刷数が上限を超えていた
+        /// </summary>
+        MediaCountOver,
+
+        /// <summary>
+        /// すでに使用されている紙種IDだった
+        /// </summary>
+        MediaExisted,
+
+        /// <summary>
+        /// タイムアウトで処理がキャンセルされた
+        /// </summary>
+        TimeOut,
+
+        /// <summary>
+        /// その他エラー
+        /// </summary>
+        OtherError,
+
+        /// <summary>
+        /// OSアクセスエラー
+        /// </summary>
+        Unauthorized,
+
+        /// <summary>
+        /// OSアクセスエラー
+        /// </summary>
+        Forbidden,
+
+        /// <summary>
+        /// PDF印刷未対応
+        /// </summary>
+        PdfPrintNotSupport,
+    }
+}

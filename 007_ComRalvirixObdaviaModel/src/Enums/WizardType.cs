@@ -1,0 +1,31 @@
+namespace Com.Ralvirix.Obdavia.Model.Enums
+{
+    /// <summary>
+    /// @class      WizardType
+    /// @brief      WizardType enum
+    /// @Date     	2014/11/27
+    /// </summary>
+    public enum WizardType
+    {
+        /// <summary>
+        /// The create new
+        /// </summary>
+        CreateNew,
+        /// <summary>
+        /// The customize
+        /// </summary>
+        Customize,
+        /// <summary>
+        /// The edit
+        /// </summary>
+        Edit,
+        /// <summary>
+        /// The view reference
+        /// </summary>
+        ViewReference,
+        /// <summary>
+        /// Unknown type
+        /// </summary>
+        Unknown
+    }
+}

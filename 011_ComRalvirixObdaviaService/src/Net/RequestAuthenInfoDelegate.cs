@@ -1,0 +1,9 @@
+using Com.Ralvirix.Obdavia.Model.User;
+
+namespace Com.Ralvirix.Obdavia.Service.Net
+{
+    /// <summary>
+    /// Called to obtain server credentials when a request needs them.
+    /// </summary>
+    public delegate ServerAuth RequestAuthenInfoDelegate();
+}
