@@ -12,6 +12,51 @@ namespace Com.Ralvirix.Obdavia.Lang.Properties {
     public partial class Resources {
         
         /// <summary>
+        ///   Looks up a localized string similar to Paper feed mode.
+        /// </summary>
+        public static string obdavia_advanced_setting_item_0096 {
+            get {
+                return ResourceManager.GetString("obdavia_advanced_setting_item_0096", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delivery paper curl correction.
+        /// </summary>
+        public static string obdavia_advanced_setting_item_0098 {
+            get {
+                return ResourceManager.GetString("obdavia_advanced_setting_item_0098", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Double feed detection.
+        /// </summary>
+        public static string obdavia_advanced_setting_item_0099 {
+            get {
+                return ResourceManager.GetString("obdavia_advanced_setting_item_0099", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Paper attitude correction.
+        /// </summary>
+        public static string obdavia_advanced_setting_item_0101 {
+            get {
+                return ResourceManager.GetString("obdavia_advanced_setting_item_0101", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sub-scanning registration.
+        /// </summary>
+        public static string obdavia_advanced_setting_item_0102 {
+            get {
+                return ResourceManager.GetString("obdavia_advanced_setting_item_0102", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to 该端口已被注册&quot;对端IP&quot;项,请删除后再注册.
         /// </summary>
         public static string obdavia_advanced_setting_item_0195 {
