@@ -4,6 +4,7 @@ namespace Com.Ralvirix.Obdavia.Utility
     /// Round : 通常の丸め処理を行う
     /// Up : 切上げを行う  
     /// Down : 切下げを行う　
+    /// Ceiling / Floor : 正の無限大 / 負の無限大の方向へ丸める
     /// </summary>
     public enum RoundMode
     {
@@ -13,6 +14,8 @@ namespace Com.Ralvirix.Obdavia.Utility
         /// </summary>
         Round,
         Up,
-        Down
+        Down,
+        Ceiling,
+        Floor
     }
 }

@@ -22,6 +22,8 @@ namespace Com.Ralvirix.Obdavia.Utility.Constants
         /// <summary>Big5</summary>
         Big5 = 9,
         /// <summary>KsC5601</summary>
-        KsC5601 = 13
+        KsC5601 = 13,
+        /// <summary>UTF-8</summary>
+        Utf8
     }
 }

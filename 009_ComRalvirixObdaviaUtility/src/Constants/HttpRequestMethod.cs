@@ -10,6 +10,10 @@ namespace Com.Ralvirix.Obdavia.Utility.Constants
         /// <summary>機材情報を編集時にPuttypeを使ってください。</summary>
         Put,
         /// <summary>機材情報を削除時にdeleteタイプを使ってください。</summary>
-        Delete
+        Delete,
+        /// <summary>Alias of Post.</summary>
+        HTTP_POST = Post,
+        /// <summary>Alias of Put.</summary>
+        HTTP_PUT = Put
     }
 }
