@@ -14,6 +14,7 @@ using Com.Ralvirix.Obdavia.Utility;
 using log4net;
 using System;
 using System.Reflection;
+using Constants = Com.Ralvirix.Obdavia.Utility.Constants;
 
 namespace Com.Ralvirix.Obdavia.Fiery
 {
@@ -116,7 +117,7 @@ namespace Com.Ralvirix.Obdavia.Fiery
                     if (!isSupportedFieryApiVersion(conn.Version))
                     {
                         log.Warn(string.Format("Unsupported Fiery API version [{0}]", version));
-                        return PrintResult.FailedToSubmitJob;
+                        return PrintResult.OtherError;
                     }
                     FieryPrinter printer = new FieryPrinter(conn.Session.JobsApi);
                     return printer.Print(printSetting);
@@ -138,13 +139,13 @@ namespace Com.Ralvirix.Obdavia.Fiery
             
             if (e is UnauthorizedException)
             {
-                return PrintResult.DfeUnauthorized;
+                return PrintResult.Unauthorized;
             }
             else if (e is ForbiddenException)
             {
-                return PrintResult.DfeForbidden;
+                return PrintResult.Forbidden;
             }
-            return PrintResult.FailedToSubmitJob;
+            return PrintResult.OtherError;
         }
 
         private bool isSupportedFieryApiVersion(string version)

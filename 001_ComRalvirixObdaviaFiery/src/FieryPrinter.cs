@@ -105,7 +105,7 @@ namespace Com.Ralvirix.Obdavia.Fiery
 			catch (FieryApiException fe)
 			{
 				log.Warn("failed to AddJob", fe);
-				return PrintResult.FailedToAddJob;
+				return PrintResult.OtherError;
 			}
 
 			return PrintResult.Success;

@@ -4,7 +4,6 @@ using Com.Ralvirix.Obdavia.GwApi.ApiProviders.PaperCapability;
 using Com.Ralvirix.Obdavia.GwApi.JsonTypes.Enums;
 using Com.Ralvirix.Obdavia.Machine;
 using Com.Ralvirix.Obdavia.Model;
-using Com.Ralvirix.Obdavia.Model.Common;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.Machine;
 using Com.Ralvirix.Obdavia.Model.Setting;
@@ -138,7 +137,7 @@ namespace Com.Ralvirix.Obdavia.Gw
             if (feedTrayInfoList == null) return trays;
             foreach (var tray in feedTrayInfoList)
             {
-                if (tray.Kind != FeedTrayType.Disabled && _inputTrayMap.ContainsKey(tray.Name))
+                if (tray.Kind != FeedTrayType.NonTray && _inputTrayMap.ContainsKey(tray.Name))
                 {
                     trays.Add(_inputTrayMap[tray.Name]);
                 }
@@ -165,12 +164,12 @@ namespace Com.Ralvirix.Obdavia.Gw
             { MediaTray.Tray9, "9" },
             { MediaTray.Tray10, "10" },
             { MediaTray.TrayA, "A" },
-            { MediaTray.TrayIU, "IU" },
-            { MediaTray.TrayIL, "IL" },
-            { MediaTray.TrayPU, "PU" },
-            { MediaTray.TrayPL, "PL" },
-            { MediaTray.TrayLIU, "LIU" },
-            { MediaTray.TrayLIL, "LIL" },
+            { MediaTray.InterposerUpperTray, "IU" },
+            { MediaTray.InterposerLowerTray, "IL" },
+            { MediaTray.PerfectbinderInterposerUpperTray, "PU" },
+            { MediaTray.PerfectBinderInterposerLowerTray, "PL" },
+            { MediaTray.LargeCapacityInterposerUpperTray, "LIU" },
+            { MediaTray.LargeCapacityInterposerLowerTray, "LIL" },
         };
 
         /// <summary>
@@ -192,22 +191,22 @@ namespace Com.Ralvirix.Obdavia.Gw
 
         private static readonly Dictionary<OutputTray, string> _outputTrayMap = new Dictionary<OutputTray, string>
         {
-            { OutputTray.MainTray, "UC_EXT_TRAY" },
-            { OutputTray.ProofTray, "UC_EXT_TRAY_FINISHER_PROOF" },
-            { OutputTray.ShiftTray, "UC_EXT_TRAY_FINISHER_SHIFT" },
-            { OutputTray.MFPInShiftTray, "UC_EXT_TRAY_FINISHER_SADLE" },
-            { OutputTray.Stacker, "UC_EXT_TRAY_LONG_STACKER" },
-            { OutputTray.Booklet, "UC_EXT_TRAY_BOOKLET" },
-            { OutputTray.Trimmer, "UC_EXT_TRAY_TRIMMER" },
-            { OutputTray.Canal, "UC_EXT_TRAY_CANAL" },
-            { OutputTray.BindingCase, "UC_EXT_TRAY_BIND_CASE" },
-            { OutputTray.MultiFolding, "UC_EXT_TRAY_MULTI_FOLDING" },
-            { OutputTray.BindingRing, "UC_EXT_TRAY_BIND_RING" },
-            { OutputTray.EWire, "UC_EXT_TRAY_EWIRE_BINDER" },
-            { OutputTray.ProofTrayForInternal, "UC_EXT_TRAY_STACKER_PROOF" },
-            { OutputTray.CartTrayForInternal, "UC_EXT_TRAY_STACKER_CART" },
-            { OutputTray.ProofTrayForInternalLSC, "UC_EXT_TRAY_STACKER2_PROOF" },
-            { OutputTray.CartTrayForInternalLSC, "UC_EXT_TRAY_STACKER2_CART" },
+            { OutputTray.LeftTray, "UC_EXT_TRAY" },
+            { OutputTray.FinisherUpperTray, "UC_EXT_TRAY_FINISHER_PROOF" },
+            { OutputTray.FinisherShiftTray, "UC_EXT_TRAY_FINISHER_SHIFT" },
+            { OutputTray.FinisherBookletTray, "UC_EXT_TRAY_FINISHER_SADLE" },
+            { OutputTray.WideStacker, "UC_EXT_TRAY_LONG_STACKER" },
+            { OutputTray.BookletProcessorTray, "UC_EXT_TRAY_BOOKLET" },
+            { OutputTray.TrimmerTray, "UC_EXT_TRAY_TRIMMER" },
+            { OutputTray.ExtendedOptionsTray, "UC_EXT_TRAY_CANAL" },
+            { OutputTray.PerfectBinderLowerLeftTray, "UC_EXT_TRAY_BIND_CASE" },
+            { OutputTray.FoldingUnitTray, "UC_EXT_TRAY_MULTI_FOLDING" },
+            { OutputTray.RingBinderTray, "UC_EXT_TRAY_BIND_RING" },
+            { OutputTray.WireBinderTray, "UC_EXT_TRAY_EWIRE_BINDER" },
+            { OutputTray.StackerUpperTray, "UC_EXT_TRAY_STACKER_PROOF" },
+            { OutputTray.StackerTray, "UC_EXT_TRAY_STACKER_CART" },
+            { OutputTray.SecondStackerUpperTray, "UC_EXT_TRAY_STACKER2_PROOF" },
+            { OutputTray.SecondStackerTray, "UC_EXT_TRAY_STACKER2_CART" },
         };
 
         /// <summary>
@@ -257,9 +256,9 @@ namespace Com.Ralvirix.Obdavia.Gw
 
         private static readonly Dictionary<TonerType, FiveStationTonerType> _5stTonerTypeMap = new Dictionary<TonerType, FiveStationTonerType>
         {
-            { TonerType.CMYKPlusOther, FiveStationTonerType.Dc2100Type },
-            { TonerType.CMYKPlusWhite, FiveStationTonerType.Dc2110Type },
-            { TonerType.CMYKPlusGold, FiveStationTonerType.Dc2100JPType },
+            { TonerType.ClearTonerMultiStation, FiveStationTonerType.Dc2100Type },
+            { TonerType.WhiteTonerColor, FiveStationTonerType.Dc2110Type },
+            { TonerType.SpecialToner, FiveStationTonerType.Dc2100JPType },
         };
     }
 }

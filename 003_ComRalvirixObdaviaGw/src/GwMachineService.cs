@@ -386,7 +386,7 @@ namespace Com.Ralvirix.Obdavia.Gw
                 return new MachineMediaExistedResult()
                 {
                     StatusCode = GwExceptionHandler.ToErrorCode(ex),
-                    MediaStatus = MachineMediaStatus.Error,
+                    MediaStatus = MachineMediaStatus.Unknown,
                 };
             }
         }

@@ -5,7 +5,6 @@ using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Model.Media.Storage;
 using Com.Ralvirix.Obdavia.Model.Engine;
 using Com.Ralvirix.Obdavia.Model.ModelInfo;
-using Com.Ralvirix.Obdavia.Model.Common;
 
 namespace Com.Ralvirix.Obdavia.Gw
 {

@@ -7,7 +7,6 @@ using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Model.ModelInfo;
 using Com.Ralvirix.Obdavia.Model.Setting;
-using Com.Ralvirix.Obdavia.Utility.Extension;
 using log4net;
 using System;
 using System.Collections.Generic;
@@ -34,144 +33,143 @@ namespace Com.Ralvirix.Obdavia.Gw
         /// <remarks>MQPステータスに対する、アイコンのマッピング。</remarks>
         private static readonly Dictionary<Icon, MqpStatus> _mqpStatusMap = new Dictionary<Icon, MqpStatus>
         {
-            [Icon.解析不可] = MqpStatus.AnalysisNG,
-            [Icon.クリア未確認] = MqpStatus.PrintFail,
-            [Icon.クリア追加] = MqpStatus.Add,
-            [Icon.クリア済] = MqpStatus.Normal
+            [Icon.MasterLib] = MqpStatus.AnalysisNG,
+            [Icon.FromMasterLib] = MqpStatus.PrintFail,
+            [Icon.FromMasterLibMod] = MqpStatus.Add,
+            [Icon.CustomPaper] = MqpStatus.Normal
         };
 
         /// <summary>FE533の坪量</summary>
         /// <remarks>Webサーバーの坪量に対する、ツールの坪量パラメータ値のマッピング。</remarks>
         private static readonly Dictionary<Weight, PaperWeightCode> _weightMap = new Dictionary<Weight, PaperWeightCode>
         {
-            [Weight.指定なし] = PaperWeightCode.Custom,
-            [Weight.坪量_D_64g_m2] = PaperWeightCode.D64g,
-            [Weight.坪量_E_80g_m2] = PaperWeightCode.E80g,
-            [Weight.坪量_F_105g_m2] = PaperWeightCode.F105g,
-            [Weight.坪量_G_157g_m2] = PaperWeightCode.G157g,
-            [Weight.坪量_H_216g_m2できない] = PaperWeightCode.H216g,
-            [Weight.坪量_I_256g_m2できない] = PaperWeightCode.I256g,
-            [Weight.坪量_J_300g_m2できない] = PaperWeightCode.J300g,
-            [Weight.坪量_K_350g_m2できない] = PaperWeightCode.K350g,
-            [Weight.坪量_L_200g_m2架工程できない] = PaperWeightCode.L200g
+            [Weight.PaperWeight0] = PaperWeightCode.Custom,
+            [Weight.PaperWeight1] = PaperWeightCode.D64g,
+            [Weight.PaperWeight2] = PaperWeightCode.E80g,
+            [Weight.PaperWeight3] = PaperWeightCode.F105g,
+            [Weight.PaperWeight4] = PaperWeightCode.G157g,
+            [Weight.PaperWeight5] = PaperWeightCode.H216g,
+            [Weight.PaperWeight6] = PaperWeightCode.I256g,
+            [Weight.PaperWeight7] = PaperWeightCode.J300g,
+            [Weight.PaperWeight8] = PaperWeightCode.K350g,
+            [Weight.PaperWeight9] = PaperWeightCode.L200g
         };
         /// <summary>FE533の用紙タイプ</summary>
         /// <remarks>Webサーバーの用紙タイプに対する、ツールの用紙タイプ(コード)値のマッピング。</remarks>
         private static readonly Dictionary<PaperType, PaperTypeCode> _paperTypeMap = new Dictionary<PaperType, PaperTypeCode>
         {
-            [PaperType.プレーン_普通紙] = PaperTypeCode.Plain,
-            [PaperType.プレーン_普通紙汎用] = PaperTypeCode.Universal,
-            [PaperType.ラフVlbp_偶数紙] = PaperTypeCode.VLBP,
-            [PaperType.ラフ平滑_凹凸紙] = PaperTypeCode.Smoothness,
-            [PaperType.塗工] = PaperTypeCode.Coating,
-            [PaperType.塗工_3000] = PaperTypeCode.Coating3000,
-            [PaperType.特殊紙2_Ev指定] = PaperTypeCode.Ev,
-            [PaperType.OHP用紙_OHT] = PaperTypeCode.Oht,
-            [PaperType.ラベル] = PaperTypeCode.Label,
-            [PaperType.はがき] = PaperTypeCode.Postcard,
-            [PaperType.はがき_インクジェットはがき_] = PaperTypeCode.Inkjetpostcard,
-            [PaperType.封筒] = PaperTypeCode.Envelope,
-            [PaperType.純パ紙_乙] = PaperTypeCode.OTSU,
-            [PaperType.特殊紙1] = PaperTypeCode.Special1,
+            [PaperType.PlainPaper] = PaperTypeCode.Plain,
+            [PaperType.PlainPaper2] = PaperTypeCode.Universal,
+            [PaperType.Vlbp] = PaperTypeCode.VLBP,
+            [PaperType.Uneven] = PaperTypeCode.Smoothness,
+            [PaperType.GlossyPaper] = PaperTypeCode.Coating,
+            [PaperType.GlossyPaper3000] = PaperTypeCode.Coating3000,
+            [PaperType.SpecialPaper2] = PaperTypeCode.Ev,
+            [PaperType.OhpTransparency] = PaperTypeCode.Oht,
+            [PaperType.LabelPaper] = PaperTypeCode.Label,
+            [PaperType.Postcard] = PaperTypeCode.Postcard,
+            [PaperType.InkjetPostcard] = PaperTypeCode.Inkjetpostcard,
+            [PaperType.Envelope] = PaperTypeCode.Envelope,
+            [PaperType.PurePulpPaper] = PaperTypeCode.OTSU,
+            [PaperType.SpecialPaper] = PaperTypeCode.Special1,
         };
         /// <summary>FE533の塗工モード</summary>
         /// <remarks>Webサーバーの塗工モードに対する、ツールの塗工モード(コード)値のマッピング。</remarks>
         private static readonly Dictionary<CoatedPaperType, PaperCoatedCode> _paperCoatedMap = new Dictionary<CoatedPaperType, PaperCoatedCode>
         {
-            [CoatedPaperType.塗工ガスなし_グロス] = PaperCoatedCode.Gloss,
-            [CoatedPaperType.塗工ガスあり_グロス] = PaperCoatedCode.GlossGassed,
-            [CoatedPaperType.しっとりモード_マット] = PaperCoatedCode.Matte,
+            [CoatedPaperType.CoatedPaperGlossy] = PaperCoatedCode.Gloss,
+            [CoatedPaperType.CoatedPaperHighGlossy] = PaperCoatedCode.GlossGassed,
+            [CoatedPaperType.CoatedPaperMatted] = PaperCoatedCode.Matte,
         };
         /// <summary>FE533の用紙色</summary>
         /// <remarks>Webサーバーの用紙色に対する、ツールの用紙色(コード)値のマッピング。</remarks>
         private static readonly Dictionary<PaperColor, PaperColorType> _paperColorMap = new Dictionary<PaperColor, PaperColorType>
         {
-            [PaperColor.白] = PaperColorType.White,
-            [PaperColor.黒黒黒] = PaperColorType.Black,
-            [PaperColor.黄] = PaperColorType.Yellow,
-            [PaperColor.橙] = PaperColorType.Orange,
-            [PaperColor.緑] = PaperColorType.Green,
-            [PaperColor.青灰] = PaperColorType.LightBlue,
-            [PaperColor.ピンク] = PaperColorType.Pink,
-            [PaperColor.黄緑] = PaperColorType.LightGreen,
-            [PaperColor.青] = PaperColorType.Blue,
-            [PaperColor.水] = PaperColorType.WaterBlue,
-            [PaperColor.赤] = PaperColorType.Red,
-            [PaperColor.灰] = PaperColorType.Gray,
-            [PaperColor.坪量変換白_上質] = PaperColorType.JyoshituWhite,
-            [PaperColor.坪量変換白_並] = PaperColorType.NamiWhite,
+            [PaperColor.White] = PaperColorType.White,
+            [PaperColor.Black] = PaperColorType.Black,
+            [PaperColor.Yellow] = PaperColorType.Yellow,
+            [PaperColor.Orange] = PaperColorType.Orange,
+            [PaperColor.Green] = PaperColorType.Green,
+            [PaperColor.LightBlue] = PaperColorType.LightBlue,
+            [PaperColor.Pink] = PaperColorType.Pink,
+            [PaperColor.LightGreen] = PaperColorType.LightGreen,
+            [PaperColor.Blue] = PaperColorType.Blue,
+            [PaperColor.WaterBlue] = PaperColorType.WaterBlue,
+            [PaperColor.Red] = PaperColorType.Red,
+            [PaperColor.Gray] = PaperColorType.Gray,
+            [PaperColor.FineWhite] = PaperColorType.JyoshituWhite,
+            [PaperColor.StandardWhite] = PaperColorType.NamiWhite,
         };
         /// <summary>FE533の用紙サイズ</summary>
         /// <remarks>Webサーバーの用紙サイズに対する、ツールの用紙サイズ(コード)値のマッピング。</remarks>
         private static readonly Dictionary<SizeName, PaperSize> _paperSizeCodeMap = new Dictionary<SizeName, PaperSize>
         {
-            [SizeName.fフリーサイズ_ドキュメント原稿フリー_525x382できない前か限] = PaperSize.Free,
-            [SizeName.B5長_DH27_257x364_] = PaperSize.DH27,
-            [SizeName.B5横_DH24_364x257_] = PaperSize.DH24,
-            [SizeName.B5長_手DI27_257x364_] = PaperSize.DI27,
-            [SizeName.B5横_DI24_364x257_] = PaperSize.DI24,
-            [SizeName.B5長_子DJ27_257x364_] = PaperSize.Dj27,
-            [SizeName.B5横_DJ24_364x257] = PaperSize.Dj24,
-            [SizeName.B5長_定形外三方開封] = PaperSize.Other,
-            [SizeName.SRA3長] = PaperSize.SRA3,
-            [SizeName.SRA3横] = PaperSize.SRA3Yoko,
-            [SizeName.SRA4長] = PaperSize.SRA4,
-            [SizeName.SRA4横] = PaperSize.SRA4Yoko,
-            [SizeName.A3長_char] = PaperSize.A3,
-            [SizeName.A3横_char] = PaperSize.A3Yoko,
-            [SizeName.B4長_char] = PaperSize.B4,
-            [SizeName.B4横_char] = PaperSize.B4Yoko,
-            [SizeName.A4長_char] = PaperSize.A4,
-            [SizeName.A4横_char] = PaperSize.A4Yoko,
-            [SizeName.A5長] = PaperSize.A5,
-            [SizeName.A5横] = PaperSize.A5Yoko,
-            [SizeName.B5長] = PaperSize.B5,
-            [SizeName.B5横] = PaperSize.B5Yoko,
-            [SizeName.洋形2_横16区長_長舟_長辺180mm] = PaperSize.Youkei2,
-            [SizeName.洋形4_横16区横_横封筒_長辺200mm] = PaperSize.Youkei4,
-            [SizeName.洋形6_横16区横_長舟_長辺190mm] = PaperSize.E6,
-            [SizeName.洋長3_洋0長_狭横型_長辺235mm] = PaperSize.Yousei,
-            [SizeName.洋形12__短辺230mm] = PaperSize.Youkei12,
-            [SizeName.洋形0_長辺220mm] = PaperSize.Yousei0,
-            [SizeName.長形4_長横16区長_狭長型_長辺235mm] = PaperSize.Nagakei4,
-            [SizeName.英長形3__長横8区長_狭長型_長辺235mm] = PaperSize.Eiken,
-            [SizeName.角形6_角0_長辺235mm] = PaperSize.Kaku0,
-            [SizeName.角形7_角A4_広角型_長辺235mm] = PaperSize.KakuA4,
-            [SizeName.角形3_角2_角横16区長_広角型_長辺240mm] = PaperSize.Kaku2,
-            [SizeName.角形20__長辺234mm] = PaperSize.Kaku20,
-            [SizeName.角形4_角3_広角型_長辺255mm] = PaperSize.Kaku3,
-            [SizeName.角形8__長辺270mm] = PaperSize.Kaku8,
-            [SizeName.角形II_長横16区横_アメリカ型_長辺352mm] = PaperSize.Kaku2Shiki2,
-            [SizeName.角形6_20_長辺332mm] = PaperSize.Kaku6,
-            [SizeName.洋形0_] = PaperSize.Nagakei0,
-            [SizeName.洋形2_] = PaperSize.Nagakei2,
-            [SizeName.洋形3] = PaperSize.Nagakei3,
-            [SizeName.洋形4_] = PaperSize.Nagakei4,
-            [SizeName.洋形5_] = PaperSize.Nagakei5,
-            [SizeName.洋形12_] = PaperSize.Nagakei12,
-            [SizeName.慶弔] = PaperSize.Keicyou,
-            [SizeName.洋形6] = PaperSize.Western,
-            [SizeName.角形A型_A3洋] = PaperSize.KakuA3,
-            [SizeName.角形A型_A4洋] = PaperSize.KakuA4Y,
-            [SizeName.角形A型_A5洋] = PaperSize.KakuA5Y,
-            [SizeName.角形A型_A6洋] = PaperSize.KakuA6Y,
-            [SizeName.角形6号_A4] = PaperSize.Kaku6A4,
-            [SizeName.角形7号_A3] = PaperSize.Kaku7A3,
-            [SizeName.角形8号_B3] = PaperSize.A3Kaku8B3,
-            [SizeName.角形_外脇開き_1433x10] = PaperSize.Kakugai,
-            [SizeName.長形_外脇開き_1320x10] = PaperSize.Nagagai,
-            [SizeName.洋形] = PaperSize.Youkei,
-            [SizeName.洋形_外脇開き_1152x10] = PaperSize.Youkeigai,
-            [SizeName.角形B型号] = PaperSize.KakuB,
-            [SizeName.角形_洋2号] = PaperSize.Kaku2Y,
+            [SizeName.FreeSize] = PaperSize.Free,
+            [SizeName.Dh27] = PaperSize.DH27,
+            [SizeName.Dh24] = PaperSize.DH24,
+            [SizeName.Di27] = PaperSize.DI27,
+            [SizeName.Di24] = PaperSize.DI24,
+            [SizeName.Dj27] = PaperSize.Dj27,
+            [SizeName.Dj24] = PaperSize.Dj24,
+            [SizeName.OtherSize] = PaperSize.Other,
+            [SizeName.Sra3] = PaperSize.SRA3,
+            [SizeName.Sra3Landscape] = PaperSize.SRA3Yoko,
+            [SizeName.Sra4] = PaperSize.SRA4,
+            [SizeName.Sra4Landscape] = PaperSize.SRA4Yoko,
+            [SizeName.IsoA3] = PaperSize.A3,
+            [SizeName.IsoA3Landscape] = PaperSize.A3Yoko,
+            [SizeName.JisB4] = PaperSize.B4,
+            [SizeName.JisB4Landscape] = PaperSize.B4Yoko,
+            [SizeName.IsoA4] = PaperSize.A4,
+            [SizeName.IsoA4Landscape] = PaperSize.A4Yoko,
+            [SizeName.IsoA5] = PaperSize.A5,
+            [SizeName.IsoA5Landscape] = PaperSize.A5Yoko,
+            [SizeName.JisB5] = PaperSize.B5,
+            [SizeName.JisB5Landscape] = PaperSize.B5Yoko,
+            [SizeName.Yoh2Env] = PaperSize.Youkei2,
+            [SizeName.Yoh4Env] = PaperSize.Youkei4,
+            [SizeName.Yoh6Env] = PaperSize.E6,
+            [SizeName.YohChou3Env] = PaperSize.Yousei,
+            [SizeName.Yoh12Env] = PaperSize.Youkei12,
+            [SizeName.Yoh0Env] = PaperSize.Yousei0,
+            [SizeName.JapaneseEnv4] = PaperSize.Nagakei4,
+            [SizeName.EiChou3Env] = PaperSize.Eiken,
+            [SizeName.Kaku0Env] = PaperSize.Kaku0,
+            [SizeName.KakuA4Env] = PaperSize.KakuA4,
+            [SizeName.Kaku2Env] = PaperSize.Kaku2,
+            [SizeName.Kaku20Env] = PaperSize.Kaku20,
+            [SizeName.Kaku3Env] = PaperSize.Kaku3,
+            [SizeName.Kaku8Env] = PaperSize.Kaku8,
+            [SizeName.Kaku2Shiki2Env] = PaperSize.Kaku2Shiki2,
+            [SizeName.Kaku6Env] = PaperSize.Kaku6,
+            [SizeName.JapaneseEnv0] = PaperSize.Nagakei0,
+            [SizeName.JapaneseEnv2] = PaperSize.Nagakei2,
+            [SizeName.JapaneseEnv3] = PaperSize.Nagakei3,
+            [SizeName.JapaneseEnv5] = PaperSize.Nagakei5,
+            [SizeName.JapaneseEnv12] = PaperSize.Nagakei12,
+            [SizeName.KeichouEnv] = PaperSize.Keicyou,
+            [SizeName.WesternEnv] = PaperSize.Western,
+            [SizeName.KakuA3Env] = PaperSize.KakuA3,
+            [SizeName.KakuA4YohEnv] = PaperSize.KakuA4Y,
+            [SizeName.KakuA5YohEnv] = PaperSize.KakuA5Y,
+            [SizeName.KakuA6YohEnv] = PaperSize.KakuA6Y,
+            [SizeName.Kaku6A4Env] = PaperSize.Kaku6A4,
+            [SizeName.Kaku7A3Env] = PaperSize.Kaku7A3,
+            [SizeName.Kaku8B3Env] = PaperSize.A3Kaku8B3,
+            [SizeName.KakuGaiEnv] = PaperSize.Kakugai,
+            [SizeName.ChouGaiEnv] = PaperSize.Nagagai,
+            [SizeName.YohEnv] = PaperSize.Youkei,
+            [SizeName.YohGaiEnv] = PaperSize.Youkeigai,
+            [SizeName.KakuBEnv] = PaperSize.KakuB,
+            [SizeName.Kaku2YohEnv] = PaperSize.Kaku2Y,
         };
         /// <summary>MQPランク</summary>
         /// <remarks>WebサーバーのMQPランクに対する、ツールのMQPランクのマッピング。</remarks>
         private static readonly Dictionary<MqpRnak, MqpRank> _mqpRankMap = new Dictionary<MqpRnak, MqpRank>
         {
-            [MqpRnak.A] = MqpRank.A,
-            [MqpRnak.B] = MqpRank.B,
-            [MqpRnak.C] = MqpRank.C,
+            [MqpRnak.RankA] = MqpRank.A,
+            [MqpRnak.RankB] = MqpRank.B,
+            [MqpRnak.RankC] = MqpRank.C,
         };
 
         #endregion
@@ -235,7 +233,7 @@ namespace Com.Ralvirix.Obdavia.Gw
             payload.Type = new CustomizableEnum<PaperType>(GetGwPaperTypeFromToolPaperTypeCode((PaperTypeCode)media.PrintControl.PaperType).Value);
 
             // 特殊紙向けインデックスシフト設定
-            if (payload.Type.EnumValue == PaperType.塗工_3000)
+            if (payload.Type.EnumValue == PaperType.GlossyPaper3000)
             {
                 payload.IndexShift = (int)media.PrintControl.PaperTypeIndexShiftQuality;
                 // An index count of 1 or less goes out as 0. Inbound, snyc turns 0 back into 1, so
@@ -439,9 +437,9 @@ namespace Com.Ralvirix.Obdavia.Gw
         private void snyc(CustomPaperPayload payLoad, GwMedia toMedia)
         {
             // サイズ
-            if (payLoad.SizeName != null && payLoad.SizeName != SizeName.指定なし && payLoad.SizeName != SizeName.カスタム)
+            if (payLoad.SizeName != null && payLoad.SizeName != SizeName.Auto && payLoad.SizeName != SizeName.CustomSize)
             {
-                // A size name missing from the map throws. Null, 指定なし and カスタム all mean a free
+                // A size name missing from the map throws. Null, Auto and CustomSize all mean a free
                 // size, stored as Unknown.
                 toMedia.PrintControl.PaperSizeCode = _paperSizeCodeMap.ContainsKey(payLoad.SizeName.Value)
                                                  ? (uint)_paperSizeCodeMap[payLoad.SizeName.Value]
@@ -667,8 +665,8 @@ namespace Com.Ralvirix.Obdavia.Gw
         /// <returns>用紙サイズ</returns>
         public PaperSize GetToolPaperSizeFromGwSizeName(SizeName sizeName)
         {
-            // Throws KeyNotFoundException for a name missing from the map, including 指定なし and
-            // カスタム.
+            // Throws KeyNotFoundException for a name missing from the map, including Auto and
+            // CustomSize.
             return _paperSizeCodeMap[sizeName];
         }
 

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Com.Ralvirix.Obdavia.Machine;
 using Com.Ralvirix.Obdavia.Utility;
+using Constants = Com.Ralvirix.Obdavia.Utility.Constants;
 
 namespace Com.Ralvirix.Obdavia.Gw
 {
@@ -272,14 +273,14 @@ namespace Com.Ralvirix.Obdavia.Gw
         private void toModifiedCustomPaperPayload(CustomPaperPayload catalog)
         {
             //GET時に必要なく、PUT時に不可になるパラメータを削除
-            if (catalog.Icon == null || catalog.Icon == Icon.OriginalUnregisted)
+            if (catalog.Icon == null || catalog.Icon == Icon.CustomPaper)
             {
                 catalog.ProductName = null;
                 catalog.MakerName = null;
             }
             // Maker and product names are kept only for a registered icon. Free sizes are kept
             // only for the two any-custom size names.
-            if (catalog.SizeName != SizeName.AnyCustomRectangular && catalog.SizeName != SizeName.AnyCustomRound)
+            if (catalog.SizeName != SizeName.CustomSize && catalog.SizeName != SizeName.CustomLandscape)
             {
                 catalog.FreeMain = null;
                 catalog.FreeSub = null;

@@ -1,5 +1,4 @@
 using Com.Ralvirix.Obdavia.Model.Media;
-using Com.Ralvirix.Obdavia.Model.Media.Identification;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;

@@ -38,15 +38,15 @@ namespace Com.Ralvirix.Obdavia.Gw {
 
     public PrintResult Print(PrintDataSetting printSetting) {
       try {
-        // The job is always uploaded and printed as PJL_PCL5E, so a printer that does not list
+        // The job is always uploaded and printed as PjlPcl5e, so a printer that does not list
         // that format is refused before any file is read or uploaded.
-        if (!_printerApi.GetSupportedPdl().Contains(Pdl.PJL_PCL5E)) {
-          return PrintResult.PRINT_RESULT_UNSUPPORTED_PDL;
+        if (!_printerApi.GetSupportedPdl().Contains(Pdl.PjlPcl5e)) {
+          return PrintResult.PdfPrintNotSupport;
         }
       }
       catch (GwApiException ex) {
         log.Error("Failed to GetSupportedPdl", ex);
-        return PrintResult.PRINT_RESULT_FAILED;
+        return PrintResult.OtherError;
       }
       return print(printSetting);
     }
@@ -66,7 +66,7 @@ namespace Com.Ralvirix.Obdavia.Gw {
       // Reached only after a successful upload, so FileId is never null here.
       var printCondition = new PrintCondition();
       printCondition.FileId = fileId;
-      printCondition.Pdl = Pdl.PJL_PCL5E;
+      printCondition.Pdl = Pdl.PjlPcl5e;
       printCondition.JobSetting = new JobSetting {
         Copies = printSetting.NumberOfCopies,
         PrintColor = toGwPrintColor(printSetting.PrintColor),
@@ -82,18 +82,18 @@ namespace Com.Ralvirix.Obdavia.Gw {
         log.Warn("Failed to print", ex);
         return convertToPrintResult(GwExceptionHandler.ToErrorCode(ex));
       }
-      return PrintResult.PRINT_RESULT_SUCCESS;
+      return PrintResult.Success;
     }
 
     private static readonly Dictionary<string, OutputTray> _mapOutputTray = new Dictionary<string, OutputTray>() {
-      { "UC_EXT_TRAY_FINISHER_SHIFT",OutputTray.Finisher },
-      { "UC_EXT_TRAY_FINISHER_PROOF",OutputTray.ProofTray },
-      { "UC_EXT_TRAY_STACKER_CART",OutputTray.Stacker },
-      { "UC_EXT_TRAY_STACKER2_CART",OutputTray.Stacker2 },
-      { "UC_EXT_TRAY_STACKER_PROOF",OutputTray.Stacker1Proof },
-      { "UC_EXT_TRAY_STACKER2_PROOF",OutputTray.Stacker2Proof },
-      { "UC_EXT_TRAY_CANAL",OutputTray.Canal },
-      { "UC_EXT_TRAY_FINISHER_SADLE",OutputTray.Saddle }
+      { "UC_EXT_TRAY_FINISHER_SHIFT",OutputTray.FinisherShiftTray },
+      { "UC_EXT_TRAY_FINISHER_PROOF",OutputTray.FinisherUpperTray },
+      { "UC_EXT_TRAY_STACKER_CART",OutputTray.StackerTray },
+      { "UC_EXT_TRAY_STACKER2_CART",OutputTray.SecondStackerTray },
+      { "UC_EXT_TRAY_STACKER_PROOF",OutputTray.StackerUpperTray },
+      { "UC_EXT_TRAY_STACKER2_PROOF",OutputTray.SecondStackerUpperTray },
+      { "UC_EXT_TRAY_CANAL",OutputTray.ExtendedOptionsTray },
+      { "UC_EXT_TRAY_FINISHER_SADLE",OutputTray.FinisherBookletTray }
     };
 
     private Stream createPrintData(PrintDataSetting printSetting) {
@@ -134,12 +134,12 @@ namespace Com.Ralvirix.Obdavia.Gw {
 
       switch (statusCode) {
         case ErrorCodeDef.TINY_FAILED_LINE_BUSY:
-          return PrintResult.PRINT_RESULT_MACHINE_BUSY;
+          return PrintResult.InUsing;
         case ErrorCodeDef.TINY_FAILED_RESOURCE_SHORTAGE:
-          return PrintResult.PRINT_RESULT_RESOURCE_SHORTAGE;
+          return PrintResult.ResourceShortage;
         // Every code other than line busy and resource shortage becomes a general failure.
         default:
-          return PrintResult.PRINT_RESULT_FAILED;
+          return PrintResult.OtherError;
       }
     }
 
@@ -150,9 +150,9 @@ namespace Com.Ralvirix.Obdavia.Gw {
     private PrintColor toGwPrintColor(PrintColorSettingType printColorSettingType) {
       switch (printColorSettingType) {
         case PrintColorSettingType.COLOR_SELECTED:
-          return PrintColor.COLOR_SELECTED;
+          return PrintColor.Color;
         case PrintColorSettingType.MONO_SELECTED:
-          return PrintColor.MONO_SELECTED;
+          return PrintColor.Monochrome;
         default:
           throw new ArgumentException("printColor is not a PrintColorSettingType");
       }
@@ -164,11 +164,11 @@ namespace Com.Ralvirix.Obdavia.Gw {
     private GwPrintSide toGwPrintSide(ObdaviaPrintSide obdaviaPrintSide) {
       switch (obdaviaPrintSide) {
         case ObdaviaPrintSide.PRINT_SIDE_SINGLE:
-          return GwPrintSide.PRINT_SIDE_SINGLE;
+          return GwPrintSide.OneSided;
         case ObdaviaPrintSide.PRINT_SIDE_DUAL_AUTO:
-          return GwPrintSide.PRINT_SIDE_DUAL_AUTO;
+          return GwPrintSide.TopToTop;
         case ObdaviaPrintSide.PRINT_SIDE_DUAL_USER_DEFINE:
-          return GwPrintSide.PRINT_SIDE_DUAL_USER_DEFINE;
+          return GwPrintSide.TopToBottom;
         default:
           throw new ArgumentException("printSide is not a PrintSideMode");
       }

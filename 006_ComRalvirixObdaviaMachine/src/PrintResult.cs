@@ -44,5 +44,20 @@ namespace Com.Ralvirix.Obdavia.Machine
         /// PDF印刷未対応
         /// </summary>
         PdfPrintNotSupport,
+
+        /// <summary>
+        /// The machine was busy or in use by someone else
+        /// </summary>
+        InUsing,
+
+        /// <summary>
+        /// The machine lacked the resources to take the job
+        /// </summary>
+        ResourceShortage,
+
+        /// <summary>
+        /// The machine reported a sensor (colour registration) error
+        /// </summary>
+        SensorError,
     }
 }

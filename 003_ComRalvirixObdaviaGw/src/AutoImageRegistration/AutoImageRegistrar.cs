@@ -12,7 +12,7 @@ namespace Com.Ralvirix.Obdavia.Gw.AutoImageRegistration
 {
     /// <summary>
     /// Runs registration jobs synchronously. It starts a job on the controller and polls it until
-    /// the job leaves UNTREATED/PROCESSING or the timeout passes. Controller failures are returned
+    /// the job leaves Adjusting/TestPrinting or the timeout passes. Controller failures are returned
     /// as results instead of being thrown.
     /// </summary>
     public class AutoImageRegistrar
@@ -35,7 +35,7 @@ namespace Com.Ralvirix.Obdavia.Gw.AutoImageRegistration
         {
             GwInputTrayMapper mapper = new GwInputTrayMapper();
             MediaTray tray = mapper.ToGwTray(setting.Tray);
-            ExecutionType type = (setting.Duplex) ? ExecutionType.PRINT_TEST_PATTERN_BOTH : ExecutionType.PRINT_TEST_PATTERN_SINGLE;
+            ExecutionType type = (setting.Duplex) ? ExecutionType.TestFrontAndBack : ExecutionType.TestFront;
             return this.executeSync(tray, type, setting.Timeout);
         }
 
@@ -43,7 +43,7 @@ namespace Com.Ralvirix.Obdavia.Gw.AutoImageRegistration
         {
             GwInputTrayMapper mapper = new GwInputTrayMapper();
             MediaTray tray = mapper.ToGwTray(setting.Tray);
-            ExecutionType type = (setting.Duplex) ? ExecutionType.EXECUTE_ADJUST_BOTH : ExecutionType.EXECUTE_ADJUST_SINGLE;
+            ExecutionType type = (setting.Duplex) ? ExecutionType.FrontAndBack : ExecutionType.Front;
             return this.executeSync(tray, type, setting.Timeout);
         }
 
@@ -63,7 +63,7 @@ namespace Com.Ralvirix.Obdavia.Gw.AutoImageRegistration
             log.Info("execute adjust auto image registration");
             log.Info($"parameters=[tray={tray}, type={type}, timeout={timeout.TotalSeconds}sec]");
 
-            int interval = (type == ExecutionType.EXECUTE_ADJUST_SINGLE || type == ExecutionType.EXECUTE_ADJUST_BOTH) ? JOB_POLLING_INTERVAL_FOR_ADJUST : JOB_POLLING_INTERVAL_FOR_TESTPRINT;
+            int interval = (type == ExecutionType.Front || type == ExecutionType.FrontAndBack) ? JOB_POLLING_INTERVAL_FOR_ADJUST : JOB_POLLING_INTERVAL_FOR_TESTPRINT;
             String jobId = null;
             try
             {
@@ -78,20 +78,20 @@ namespace Com.Ralvirix.Obdavia.Gw.AutoImageRegistration
 
                     AutoRegistAdjustmentJob job = this._adjustmentApi.GetJob(jobId);
                     log.Info($"jobId({jobId})=[{job.Status}, {job.StatusReason}]");
-                    // Any status other than these two and PROCESSED is treated as an abort. The
+                    // Any status other than these two and Completed is treated as an abort. The
                     // job's StatusReason then decides the reported status.
-                    if (job.Status == JobStatus.UNTREATED || job.Status == JobStatus.PROCESSING)
+                    if (job.Status == JobStatus.Adjusting || job.Status == JobStatus.TestPrinting)
                     {
                         continue;
                     }
-                    if (job.Status == JobStatus.PROCESSED)
+                    if (job.Status == JobStatus.Completed)
                     {
                         return AdjustAutoImageRegistrationResult.CreateSuccessResult(toResultItems(job.UpdateDataList));
                     }
                     return AdjustAutoImageRegistrationResult.CreateAbortResult(toErrorAdjustAutoImageRegistrationStatus(job.StatusReason.Value));
                 }
                 //timeout
-                return AdjustAutoImageRegistrationResult.CreateAbortResult(AdjustAutoImageRegistrationStatus.Timeout);
+                return AdjustAutoImageRegistrationResult.CreateAbortResult(AdjustAutoImageRegistrationStatus.TimeoutError);
             }
             catch (GwApiException ex)
             {
@@ -152,7 +152,7 @@ namespace Com.Ralvirix.Obdavia.Gw.AutoImageRegistration
                 }
                 else if (this.isNoPaperError(ex.Errors))
                 {
-                    return AdjustAutoImageRegistrationResult.CreateAbortResult(AdjustAutoImageRegistrationStatus.Cancel);
+                    return AdjustAutoImageRegistrationResult.CreateAbortResult(AdjustAutoImageRegistrationStatus.PaperEnd);
                 }
             }
             return AdjustAutoImageRegistrationResult.CreateErrorResult(GwExceptionHandler.ToErrorCode(ex));
@@ -193,14 +193,14 @@ namespace Com.Ralvirix.Obdavia.Gw.AutoImageRegistration
         {
             switch (reason)
             {
-                case JobStatusReason.CANCEL:
-                    return AdjustAutoImageRegistrationStatus.Cancel;
-                case JobStatusReason.EXECUTING_ERROR:
-                    return AdjustAutoImageRegistrationStatus.Error;
-                // Reasons outside CANCEL and EXECUTING_ERROR are logged and reported as Unknown.
+                case JobStatusReason.PaperEnd:
+                    return AdjustAutoImageRegistrationStatus.PaperEnd;
+                case JobStatusReason.OverRange:
+                    return AdjustAutoImageRegistrationStatus.OverRange;
+                // Reasons outside PaperEnd and OverRange are logged and reported as OtherError.
                 default:
                     log.Warn($"unknown reason [{reason}]");
-                    return AdjustAutoImageRegistrationStatus.Unknown;
+                    return AdjustAutoImageRegistrationStatus.OtherError;
             }
         }
     }

@@ -1,3 +1,4 @@
+using Com.Ralvirix.Obdavia.GwApi.ApiProviders.DeviceInfo;
 using Com.Ralvirix.Obdavia.GwApi.JsonTypes.Enums;
 using Newtonsoft.Json;
 

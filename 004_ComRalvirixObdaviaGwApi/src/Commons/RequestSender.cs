@@ -1,6 +1,8 @@
 using System;
 using System.Net.Http;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("MediaManagementTool.Tests")]
+
 namespace Com.Ralvirix.Obdavia.GwApi.Commons
 {
     /// <summary>

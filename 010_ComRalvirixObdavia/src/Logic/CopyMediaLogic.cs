@@ -513,7 +513,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                     var isExistedResult = machineService.IsExistedMedia(media);
                     // The first device error stops the scan. TargetList then holds only the media
                     // checked before it, and ErrorMedia names the one that failed.
-                    if (isExistedResult.MediaStatus == MachineMediaStatus.Error)
+                    if (isExistedResult.MediaStatus == MachineMediaStatus.Unknown)
                     {
                         ErrorCode = isExistedResult.StatusCode; ;
                         ErrorMedia = media;

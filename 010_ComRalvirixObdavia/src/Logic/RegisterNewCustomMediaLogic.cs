@@ -105,7 +105,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                 DialogService.ShowErrorDialog(_siteCode, "MSG_0061_CreateMediaCatalogFailed");
                 return RegistrationResult.Failure();
             }
-            ObservableCollection<CustomMedia> customMedias = LocalFileService.GetInstance().GetCustomMedias(targetMachine);
+            CustomMediaCatalogs customMedias = LocalFileService.GetInstance().GetCustomMedias(targetMachine);
             // Duplicates are checked against local storage before a Guid is assigned, so a
             // rejected media keeps its original Vendor and Guid.
             if (customMedias.HasSameMedia(customMedia))
@@ -231,7 +231,7 @@ namespace Com.Ralvirix.Obdavia.Logic
 
 
             var existedResult = machineService.IsExistedMedia(media); // Try to get CustomMediaInfo.
-            if (existedResult.MediaStatus == MachineMediaStatus.Abnormal)
+            if (existedResult.MediaStatus == MachineMediaStatus.Unknown)
             {
                 bool isFailedRegisterLocal;
                 // ShowRegisterError decides through isFailedRegisterLocal whether the error still
@@ -251,7 +251,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                     return RegistrationResult.Failure();
                 }
             }
-            else if (existedResult.MediaStatus == MachineMediaStatus.Exist)
+            else if (existedResult.MediaStatus == MachineMediaStatus.Existed)
             {
                 DialogService.ShowWarningDialog(_siteCode, "MSG_0059_MediaManagementDataExistedMsg");
                 return RegistrationResult.Failure();

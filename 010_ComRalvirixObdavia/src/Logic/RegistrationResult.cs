@@ -25,7 +25,7 @@ namespace Com.Ralvirix.Obdavia.Logic
         /// <param name="restorer">restorer which called machine and got back information before registration</param> 
         /// <returns>Result of registration successful</returns>
         /// <exception cref="ArgumentNullException"></exception>
-        public static RegistrationResult Success(CustomMedia customMedia, PropertyInitializedMediaInfo info, IRegistrationRestorer restorer = null)
+        public static RegistrationResult Success(CustomMedia customMedia, PropertyInitializedMediaInfo info = null, IRegistrationRestorer restorer = null)
         {
             // A success must always carry the registered media; the info and restorer may be null.
             if (customMedia == null)

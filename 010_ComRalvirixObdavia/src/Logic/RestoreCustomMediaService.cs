@@ -7,6 +7,7 @@ using System;
 using Com.Ralvirix.Obdavia.Utility.Ext;
 using Com.Ralvirix.Obdavia.View.CommonView;
 using Com.Ralvirix.Obdavia.Properties;
+using Constants = Com.Ralvirix.Obdavia.Utility.Constants;
 
 namespace Com.Ralvirix.Obdavia.Logic
 {

@@ -11,6 +11,7 @@ using log4net;
 using System;
 using System.Collections.Generic;
 using System.Windows;
+using Constants = Com.Ralvirix.Obdavia.Utility.Constants;
 
 namespace Com.Ralvirix.Obdavia.Logic
 {

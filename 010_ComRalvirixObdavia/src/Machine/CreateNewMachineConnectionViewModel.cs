@@ -18,6 +18,7 @@ namespace Com.Ralvirix.Obdavia.Machine
     using Com.Ralvirix.Obdavia.Model.Setting;
     using Com.Ralvirix.Obdavia.Service;
     using Com.Ralvirix.Obdavia.Utility;
+    using Constants = Com.Ralvirix.Obdavia.Utility.Constants;
     using Com.Ralvirix.Obdavia.ViewModel;
 using Com.Ralvirix.Obdavia.Columns;
 

@@ -82,6 +82,12 @@ namespace Com.Ralvirix.Obdavia.GwApi.ApiProviders.Printer
 
         [EnumMember(Value = "tiff")]
         Tiff,
+
+        /// <summary>
+        /// PDF wrapped in a PJL header (PjlWriter); GwPrinter sends jobs only in this format.
+        /// </summary>
+        [EnumMember(Value = "pjl_pcl5e")]
+        PjlPcl5e,
     }
 
     [JsonConverter(typeof(StringEnumConverter))]

@@ -332,6 +332,21 @@ namespace Com.Ralvirix.Obdavia.GwApi.JsonTypes.Enums
         /// </summary>
         [EnumMember(Value = "color_paper_2")]
         ColorPaper2,
+
+        [EnumMember(Value = "light_blue")]
+        LightBlue,
+
+        [EnumMember(Value = "light_green")]
+        LightGreen,
+
+        [EnumMember(Value = "water_blue")]
+        WaterBlue,
+
+        [EnumMember(Value = "fine_white")]
+        FineWhite,
+
+        [EnumMember(Value = "standard_white")]
+        StandardWhite,
     }
     
 
@@ -545,5 +560,14 @@ namespace Com.Ralvirix.Obdavia.GwApi.JsonTypes.Enums
 
         [EnumMember(Value = "back_copied_paper")]
         BackCopiedPaper,
+
+        [EnumMember(Value = "vlbp")]
+        Vlbp,
+
+        [EnumMember(Value = "pure_pulp_paper")]
+        PurePulpPaper,
+
+        [EnumMember(Value = "glossy_paper_3000")]
+        GlossyPaper3000,
     }
 }

@@ -463,5 +463,87 @@ namespace Com.Ralvirix.Obdavia.GwApi.JsonTypes.Enums
         /// </summary>
         [EnumMember(Value = "size_625x880mm_landscape")]
         Size625x880mmLandscape,
+        /// <summary>
+        /// Free, DH/DI/DJ and Japanese envelope sizes the tool maps one to one (GwMediaMapper);
+        /// each is a single entry with no "_landscape" twin.
+        /// </summary>
+        [EnumMember(Value = "free_size")]
+        FreeSize,
+        [EnumMember(Value = "dh27")]
+        Dh27,
+        [EnumMember(Value = "dh24")]
+        Dh24,
+        [EnumMember(Value = "di27")]
+        Di27,
+        [EnumMember(Value = "di24")]
+        Di24,
+        [EnumMember(Value = "dj27")]
+        Dj27,
+        [EnumMember(Value = "dj24")]
+        Dj24,
+        [EnumMember(Value = "other_size")]
+        OtherSize,
+        [EnumMember(Value = "yoh_0_env")]
+        Yoh0Env,
+        [EnumMember(Value = "yoh_2_env")]
+        Yoh2Env,
+        [EnumMember(Value = "yoh_6_env")]
+        Yoh6Env,
+        [EnumMember(Value = "yoh_12_env")]
+        Yoh12Env,
+        [EnumMember(Value = "yoh_env")]
+        YohEnv,
+        [EnumMember(Value = "yoh_gai_env")]
+        YohGaiEnv,
+        [EnumMember(Value = "japanese_env_0")]
+        JapaneseEnv0,
+        [EnumMember(Value = "japanese_env_2")]
+        JapaneseEnv2,
+        [EnumMember(Value = "japanese_env_5")]
+        JapaneseEnv5,
+        [EnumMember(Value = "japanese_env_12")]
+        JapaneseEnv12,
+        [EnumMember(Value = "ei_chou_3_env")]
+        EiChou3Env,
+        [EnumMember(Value = "chou_gai_env")]
+        ChouGaiEnv,
+        [EnumMember(Value = "kaku_0_env")]
+        Kaku0Env,
+        [EnumMember(Value = "kaku_3_env")]
+        Kaku3Env,
+        [EnumMember(Value = "kaku_6_env")]
+        Kaku6Env,
+        [EnumMember(Value = "kaku_8_env")]
+        Kaku8Env,
+        [EnumMember(Value = "kaku_20_env")]
+        Kaku20Env,
+        [EnumMember(Value = "kaku_2_shiki_2_env")]
+        Kaku2Shiki2Env,
+        [EnumMember(Value = "kaku_2_yoh_env")]
+        Kaku2YohEnv,
+        [EnumMember(Value = "kaku_a3_env")]
+        KakuA3Env,
+        [EnumMember(Value = "kaku_a4_env")]
+        KakuA4Env,
+        [EnumMember(Value = "kaku_a4_yoh_env")]
+        KakuA4YohEnv,
+        [EnumMember(Value = "kaku_a5_yoh_env")]
+        KakuA5YohEnv,
+        [EnumMember(Value = "kaku_a6_yoh_env")]
+        KakuA6YohEnv,
+        [EnumMember(Value = "kaku_6_a4_env")]
+        Kaku6A4Env,
+        [EnumMember(Value = "kaku_7_a3_env")]
+        Kaku7A3Env,
+        [EnumMember(Value = "kaku_8_b3_env")]
+        Kaku8B3Env,
+        [EnumMember(Value = "kaku_b_env")]
+        KakuBEnv,
+        [EnumMember(Value = "kaku_gai_env")]
+        KakuGaiEnv,
+        [EnumMember(Value = "keichou_env")]
+        KeichouEnv,
+        [EnumMember(Value = "western_env")]
+        WesternEnv,
     }
 }

@@ -9,6 +9,7 @@ using Com.Ralvirix.Obdavia.ViewModel;
 using Com.Ralvirix.Obdavia.Wizard.PrintTest;
 using Com.Ralvirix.Obdavia.Model.Setting;
 using Com.Ralvirix.Obdavia.Model.Media;
+using Com.Ralvirix.Obdavia.Utility;
 
 namespace Com.Ralvirix.Obdavia.Wizard.FusingSetting
 {

@@ -16,6 +16,7 @@ using Com.Ralvirix.Obdavia.View.CommonView;
 using System.Collections.Generic;
 using log4net;
 using System.Reflection;
+using Constants = Com.Ralvirix.Obdavia.Utility.Constants;
 
 namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
 {
@@ -242,7 +243,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
             }
             // A status code of NONE can still carry a failed registration status, so both checks
             // are needed.
-            if (autocolorResult.RegistrationStatus != AdjustAutoImageRegistrationStatus.SUCCESS)
+            if (autocolorResult.RegistrationStatus != AdjustAutoImageRegistrationStatus.Completed)
             {
                 showErrorDialog(autocolorResult.RegistrationStatus);
                 return AdjustResult.CreateCancelOrErrorResult();
@@ -280,7 +281,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
                 showErrorDialog(autocolorResult.StatusCode);
                 return false;
             }
-            if (autocolorResult.RegistrationStatus != AdjustAutoImageRegistrationStatus.SUCCESS)
+            if (autocolorResult.RegistrationStatus != AdjustAutoImageRegistrationStatus.Completed)
             {
                 showErrorDialog(autocolorResult.RegistrationStatus);
                 return false;
@@ -320,15 +321,15 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
         {
             switch (status)
             {
-                case AdjustAutoImageRegistrationStatus.ERROR_NOPAPER:
+                case AdjustAutoImageRegistrationStatus.PaperEnd:
                     this._dialogService.ShowErrorDialog(SiteCode.AutoImagePositionAdjustment, "MSG_160_AutoImagePositionAdjustmentNoPaper");
                     break;
-                case AdjustAutoImageRegistrationStatus.ERROR_NOPAPER_OVER_TEST:
+                case AdjustAutoImageRegistrationStatus.Executing:
                     this._dialogService.ShowErrorDialog(SiteCode.AutoImagePositionAdjustment, "MSG_159_AutoImagePositionAdjustmentProcessing");
                     break;
-                case AdjustAutoImageRegistrationStatus.ERROR_NG:
-                case AdjustAutoImageRegistrationStatus.RETRY_ERROR_ANALYZE_NG:
-                case AdjustAutoImageRegistrationStatus.RETRY_ERROR_MEASURE_NG:
+                case AdjustAutoImageRegistrationStatus.OtherError:
+                case AdjustAutoImageRegistrationStatus.TimeoutError:
+                case AdjustAutoImageRegistrationStatus.OverRange:
                     this._dialogService.ShowErrorDialog(SiteCode.AutoImagePositionAdjustment, "MSG_157_AutoImagePositionAdjustmentFailed");
                     break;
                 // Statuses not listed here, such as SUCCESS, show no dialog; they are only logged

@@ -693,27 +693,27 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
                     }
                     break;
 
-                case PrintResult.IllegalArguments:
+                case PrintResult.MediaCountOver:
                     this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "OBDAVIA_MSG_0144");
                     break;
 
-                case PrintResult.JobSpool:
+                case PrintResult.MediaExisted:
                     this.DialogService.ShowWarningDialog(SiteCode.TestChartPrint, "MSG_0059_MediaManagementDataExistedMsg");
                     break;
 
-                case PrintResult.JobTimeout:
+                case PrintResult.TimeOut:
                     this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "OBDAVIA_MSG_0071_PrintingOverPeriodTimeMsg");
                     break;
 
-                case PrintResult.AuthError:
+                case PrintResult.Unauthorized:
                     this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_0115_TestPrint_Failed_AuthFailed");
                     break;
 
-                case PrintResult.NotAllowed:
+                case PrintResult.Forbidden:
                     this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_0116_TestPrint_Failed_NotAllowed");
                     break;
 
-                case PrintResult.PdfDataPrintNotSupport:
+                case PrintResult.PdfPrintNotSupport:
                     this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_166_PdfPrintNotSupport");
                     break;
 

@@ -9,9 +9,10 @@ using Com.Ralvirix.Obdavia.Service.Net;
 using Com.Ralvirix.Obdavia.Service.Net.Device;
 using Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune;
 using Com.Ralvirix.Obdavia.Utility.Constants;
-using Com.Ralvirix.Obdavia.Utility.dev;
+using Com.Ralvirix.Obdavia.Utility;
 using log4net;
 using Com.Ralvirix.Obdavia.Service.Net.Response;
+using Constants = Com.Ralvirix.Obdavia.Utility.Constants;
 
 namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
 {
@@ -373,15 +374,15 @@ namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
                 // uses it, and any other code gives an unknown status.
                 if (Constants.ErrorCodeDef.MachineResponse509 == statusCode)
                 {
-                    result.MediaStatus = MachineMediaStatus.UsedAsInternalMediaSetting;
+                    result.MediaStatus = MachineMediaStatus.Existed;
                 }
                 else if ((Constants.ErrorCodeDef)0 == statusCode || Constants.ErrorCodeDef.MachineResponse502 == statusCode)
                 {
-                    result.MediaStatus = MachineMediaStatus.NoOneMediaUsed;
+                    result.MediaStatus = MachineMediaStatus.NotExisted;
                 }
                 else
                 {
-                    result.MediaStatus = MachineMediaStatus.Unknond;
+                    result.MediaStatus = MachineMediaStatus.Unknown;
                 }
 
                 result.StatusCode = statusCode;

@@ -55,7 +55,7 @@ namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
             int id = _connection.DeviceConnector.PrintController.PrintTest(printSetting, _connection.ReceiveCompleted);
             // A negative id means the test print was not sent. The method reports Exception
             // instead of waiting out the full timeout.
-            if (id < 0) { return PrintResult.Exception; }
+            if (id < 0) { return PrintResult.OtherError; }
 
             //WaitHandle the zone
             bool timeoutFlg = !_waitThreadHandle.WaitOne(timeout);
@@ -65,7 +65,7 @@ namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
 
             // _result is read only when the handle was signalled. The callback always assigns it
             // before Set, so Value holds a result.
-            return timeoutFlg ? PrintResult.PrintTimeout : _result.Value;
+            return timeoutFlg ? PrintResult.TimeOut : _result.Value;
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
                 if (jobStatus == KurofuneJobStatus.Completed)
                     return PrintResult.Success;
                 else
-                    return PrintResult.Exception;
+                    return PrintResult.OtherError;
             }
 
 
@@ -144,7 +144,7 @@ namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
                     return PrintResult.SensorError;
             }
 
-            return PrintResult.Exception;
+            return PrintResult.OtherError;
         }
     }
 

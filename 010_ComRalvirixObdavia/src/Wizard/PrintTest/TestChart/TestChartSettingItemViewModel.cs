@@ -1,6 +1,7 @@
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.TestChart;
 using Com.Ralvirix.Obdavia.ViewModel;
+using Com.Ralvirix.Obdavia.Utility;
 using log4net;
 using System;
 using System.IO;
