@@ -60,8 +60,8 @@ namespace Com.Ralvirix.Obdavia.Fiery
 		static readonly Dictionary<FuserSetting, FieryEFFuserSetting> _efFuserSettingMap = 
 		new Dictionary<FuserSetting, FieryEFFuserSetting>
 		{
-			{ FuserSetting.High, FieryEFFuserSetting.Normal },
-			{ FuserSetting.Low, FieryEFFuserSetting.HighQuality },
+			{ FuserSetting.Standard, FieryEFFuserSetting.Normal },
+			{ FuserSetting.HighQuality, FieryEFFuserSetting.HighQuality },
 		};
 
 		/// <summary>
@@ -70,9 +70,9 @@ namespace Com.Ralvirix.Obdavia.Fiery
 		static readonly Dictionary<PrintSide, FieryEFDuplex> _efDuplexMap =
 		new Dictionary<PrintSide, FieryEFDuplex>
 		{
-			{ PrintSide.Single, FieryEFDuplex.False },
-			{ PrintSide.Duplex2Sided, FieryEFDuplex.TopBottom },
-			{ PrintSide.Duplex1Sided, FieryEFDuplex.TopTop },
+			{ PrintSide.OneSided, FieryEFDuplex.False },
+			{ PrintSide.TwoSidedOpenToTopBottom, FieryEFDuplex.TopBottom },
+			{ PrintSide.TwoSidedOpenToLeftRight, FieryEFDuplex.TopTop },
 		};
 		#endregion
 
@@ -110,9 +110,9 @@ namespace Com.Ralvirix.Obdavia.Fiery
 			var paperSizeMapper = new FieryPaperSizeMapper();
 
 			// Unmapped sizes yield "custom" here and "CustomPrintSize" for EFPrintSize, but the
-			// custom dimensions are added only for FormUndefinedSheetSize.
+			// custom dimensions are added only for Indeterminate (user-defined size).
 			settingAsJson.Add("PageSize", paperSizeMapper.ToFieryPageSize(paperSize));
-			if (paperSize == PaperSize.FormUndefinedSheetSize)
+			if (paperSize == PaperSize.Indeterminate)
 			{
 				// The custom size takes the unknown-vertical value as width and the unknown-main
 				// value as height; both go through the same point conversion, and the identical

@@ -10,15 +10,15 @@ namespace Com.Ralvirix.Obdavia.Fiery
         /// </summary>
         private static readonly Dictionary<PaperWeightCode, Range<int>> _weightMap = new Dictionary<PaperWeightCode, Range<int>>
         {
-            {PaperWeightCode.Range_1, new Range<int>(52, 63)},
-            {PaperWeightCode.Range_2, new Range<int>(63, 80)},
-            {PaperWeightCode.Range_3, new Range<int>(80, 105)},
-            {PaperWeightCode.Range_4, new Range<int>(105, 163)},
-            {PaperWeightCode.Range_5, new Range<int>(163, 220)},
-            {PaperWeightCode.Range_6, new Range<int>(220, 256)},
-            {PaperWeightCode.Range_7, new Range<int>(256, 300)},
-            {PaperWeightCode.Range_8, new Range<int>(300, 360)},
-            {PaperWeightCode.Range_9, new Range<int>(360, 400)}
+            {PaperWeightCode.D64g, new Range<int>(52, 63)},
+            {PaperWeightCode.E80g, new Range<int>(63, 80)},
+            {PaperWeightCode.F105g, new Range<int>(80, 105)},
+            {PaperWeightCode.G157g, new Range<int>(105, 163)},
+            {PaperWeightCode.H216g, new Range<int>(163, 220)},
+            {PaperWeightCode.I256g, new Range<int>(220, 256)},
+            {PaperWeightCode.J300g, new Range<int>(256, 300)},
+            {PaperWeightCode.K350g, new Range<int>(300, 360)},
+            {PaperWeightCode.L200g, new Range<int>(360, 400)}
         };
 
         /// <summary>

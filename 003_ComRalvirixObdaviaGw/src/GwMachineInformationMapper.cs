@@ -52,7 +52,7 @@ namespace Com.Ralvirix.Obdavia.Gw
             info.PunchUnit = getPunchUnitTwoHolesType(optionInfo.FinisherOptions);
             // The e-wire binder can come from the option list without being reported as an output
             // tray; the Contains check keeps it from being added twice.
-            if (optionInfo.OutputOptions.Contains(OutputOption.EWire)
+            if (optionInfo.OutputOptions.Contains(OutputOption.EWireBinder)
                 && !info.OutputTrays.Contains("UC_EXT_TRAY_EWIRE_BINDER"))
             {
                 info.OutputTrays.Add("UC_EXT_TRAY_EWIRE_BINDER");
@@ -97,7 +97,7 @@ namespace Com.Ralvirix.Obdavia.Gw
         private PunchUnitTwoHolesType getPunchUnitTwoHolesType(IEnumerable<FinisherOption> finisherOptions)
         {
             // フィニッシャーにパンチユニットが装着されていない
-            if (!finisherOptions.Contains(FinisherOption.Punch)) return PunchUnitTwoHolesType.NoPunchUnit;
+            if (!finisherOptions.Contains(FinisherOption.Puncher)) return PunchUnitTwoHolesType.NoPunchUnit;
             // 2穴パンチユニットが装着されている
             foreach (var option in finisherOptions)
             {

@@ -33,9 +33,9 @@ namespace Com.Ralvirix.Obdavia.Gw
         /// </summary>
         private static readonly HashSet<MachineType> _autoImageAdjustmentSupportMachines = new HashSet<MachineType>()
         {
-            MachineType.JP_MR7150,
-            MachineType.JP_MR7110,
-            MachineType.JP_MR8300,
+            MachineType.TaurusC3,
+            MachineType.TaurusP3,
+            MachineType.AndromedaP2,
 
         };
 

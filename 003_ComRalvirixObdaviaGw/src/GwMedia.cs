@@ -15,9 +15,9 @@ namespace Com.Ralvirix.Obdavia.Gw
         /// </summary>
         private static readonly HashSet<PaperColorType> _validColorTypes = new HashSet<PaperColorType>()
         {
-            PaperColorType.NONE,
-            PaperColorType.WHITE,
-            PaperColorType.NOT_SPECIFIED,
+            PaperColorType.Black,
+            PaperColorType.White,
+            PaperColorType.Multicolor,
         };
 
         private string _customPaperId;
@@ -39,7 +39,7 @@ namespace Com.Ralvirix.Obdavia.Gw
             this.CustomPaperId = gwMedia?.CustomPaperId?.Clone() as string;
             if (!_validColorTypes.Contains((PaperColorType)this.PrintControl.Color))
             {
-                this.PrintControl.Color = (byte)PaperColorType.NOT_SPECIFIED;
+                this.PrintControl.Color = (byte)PaperColorType.Multicolor;
             }
         }
 

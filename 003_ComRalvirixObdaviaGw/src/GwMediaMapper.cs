@@ -33,10 +33,10 @@ namespace Com.Ralvirix.Obdavia.Gw
         /// <remarks>MQPステータスに対する、アイコンのマッピング。</remarks>
         private static readonly Dictionary<Icon, MqpStatus> _mqpStatusMap = new Dictionary<Icon, MqpStatus>
         {
-            [Icon.MasterLib] = MqpStatus.AnalysisNG,
-            [Icon.FromMasterLib] = MqpStatus.PrintFail,
-            [Icon.FromMasterLibMod] = MqpStatus.Add,
-            [Icon.CustomPaper] = MqpStatus.Normal
+            [Icon.MasterLib] = MqpStatus.MqpOriginal,
+            [Icon.FromMasterLib] = MqpStatus.MqpCopy,
+            [Icon.FromMasterLibMod] = MqpStatus.MqpCopyModify,
+            [Icon.CustomPaper] = MqpStatus.UserCreate
         };
 
         /// <summary>FE533の坪量</summary>
@@ -112,20 +112,20 @@ namespace Com.Ralvirix.Obdavia.Gw
             [SizeName.Dj27] = PaperSize.Dj27,
             [SizeName.Dj24] = PaperSize.Dj24,
             [SizeName.OtherSize] = PaperSize.Other,
-            [SizeName.Sra3] = PaperSize.SRA3,
-            [SizeName.Sra3Landscape] = PaperSize.SRA3Yoko,
-            [SizeName.Sra4] = PaperSize.SRA4,
-            [SizeName.Sra4Landscape] = PaperSize.SRA4Yoko,
-            [SizeName.IsoA3] = PaperSize.A3,
-            [SizeName.IsoA3Landscape] = PaperSize.A3Yoko,
-            [SizeName.JisB4] = PaperSize.B4,
-            [SizeName.JisB4Landscape] = PaperSize.B4Yoko,
-            [SizeName.IsoA4] = PaperSize.A4,
-            [SizeName.IsoA4Landscape] = PaperSize.A4Yoko,
-            [SizeName.IsoA5] = PaperSize.A5,
-            [SizeName.IsoA5Landscape] = PaperSize.A5Yoko,
-            [SizeName.JisB5] = PaperSize.B5,
-            [SizeName.JisB5Landscape] = PaperSize.B5Yoko,
+            [SizeName.Sra3] = PaperSize.SRA3_SEF,
+            [SizeName.Sra3Landscape] = PaperSize.SRA3_LEF,
+            [SizeName.Sra4] = PaperSize.SRA4_SEF,
+            [SizeName.Sra4Landscape] = PaperSize.SRA4_LEF,
+            [SizeName.IsoA3] = PaperSize.A3_SEF,
+            [SizeName.IsoA3Landscape] = PaperSize.A3_LEF,
+            [SizeName.JisB4] = PaperSize.B4_SEF,
+            [SizeName.JisB4Landscape] = PaperSize.B4_LEF,
+            [SizeName.IsoA4] = PaperSize.A4_SEF,
+            [SizeName.IsoA4Landscape] = PaperSize.A4_LEF,
+            [SizeName.IsoA5] = PaperSize.A5_SEF,
+            [SizeName.IsoA5Landscape] = PaperSize.A5_LEF,
+            [SizeName.JisB5] = PaperSize.B5_SEF,
+            [SizeName.JisB5Landscape] = PaperSize.B5_LEF,
             [SizeName.Yoh2Env] = PaperSize.Youkei2,
             [SizeName.Yoh4Env] = PaperSize.Youkei4,
             [SizeName.Yoh6Env] = PaperSize.E6,
@@ -215,7 +215,7 @@ namespace Com.Ralvirix.Obdavia.Gw
                 SizeName = GetGwSizeNameFromToolPaperSize((PaperSize)media.PrintControl.PaperSizeCode),
             };
             // 不定形横サイズ・不定形たて
-            if (media.PrintControl.PaperSizeCode == (uint)PaperSize.Unknown)
+            if (media.PrintControl.PaperSizeCode == (uint)PaperSize.Indeterminate)
             {
                 // The axes cross over: the tool's vertical size goes out as FreeMain and the main
                 // size as FreeSub. snyc reverses this on the way back, so both directions must
@@ -256,7 +256,7 @@ namespace Com.Ralvirix.Obdavia.Gw
 
             // The icon, product name and maker name are sent only for the two error statuses. In
             // every other status the icon is null, which snyc reads back as Normal.
-            if (media.MqpStatus == MqpStatus.AnalysisNG || media.MqpStatus == MqpStatus.PrintFail)
+            if (media.MqpStatus == MqpStatus.MqpOriginal || media.MqpStatus == MqpStatus.MqpCopy)
             {
                 // MQP解析エラー/印刷不可(用紙エラー) ⇒ アイコン＋MQPの情報を記載
 
@@ -447,10 +447,10 @@ namespace Com.Ralvirix.Obdavia.Gw
             }
             else
             {
-                toMedia.PrintControl.PaperSizeCode = (uint)PaperSize.Unknown;
+                toMedia.PrintControl.PaperSizeCode = (uint)PaperSize.Indeterminate;
             }
             // 不定形横サイズ・不定形たて
-            if (toMedia.PrintControl.PaperSizeCode == (uint)PaperSize.Unknown)
+            if (toMedia.PrintControl.PaperSizeCode == (uint)PaperSize.Indeterminate)
             {
                 if (payLoad.FreeMain.HasValue)
                 {
@@ -567,7 +567,7 @@ namespace Com.Ralvirix.Obdavia.Gw
                 toMedia.PrintControl.MosesParamBase64String = payLoad.CustomPaperTypeAutoAnalysisParameter;
             }
             // アイコン
-            toMedia.MqpStatus = payLoad.Icon.HasValue ? _mqpStatusMap[payLoad.Icon.Value] : MqpStatus.Normal;
+            toMedia.MqpStatus = payLoad.Icon.HasValue ? _mqpStatusMap[payLoad.Icon.Value] : MqpStatus.UserCreate;
         }
         #endregion
 

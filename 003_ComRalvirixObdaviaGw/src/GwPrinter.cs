@@ -106,7 +106,7 @@ namespace Com.Ralvirix.Obdavia.Gw {
         // The indexer throws KeyNotFoundException for any bin name not in _mapOutputTray, and that
         // exception is not caught here or in print.
         writer.AddCommand(new OutputTraySetCommand(_mapOutputTray[printSetting.OutputBinName]));
-        writer.AddCommand(new FuserSetCommand(printSetting.FuserSetting == FuserSetting.FUSER_SETTING_USER));
+        writer.AddCommand(new FuserSetCommand(printSetting.FuserSetting == FuserSetting.HighQuality));
         // A PaperSizeCode of INVALID adds no page-size command, so the printer keeps its own page
         // size.
         var pageSizeCode = (PaperSize)printSetting.MediaInfo.PrintControl.PaperSizeCode;
@@ -149,9 +149,9 @@ namespace Com.Ralvirix.Obdavia.Gw {
     /// </summary>
     private PrintColor toGwPrintColor(PrintColorSettingType printColorSettingType) {
       switch (printColorSettingType) {
-        case PrintColorSettingType.COLOR_SELECTED:
+        case PrintColorSettingType.Color:
           return PrintColor.Color;
-        case PrintColorSettingType.MONO_SELECTED:
+        case PrintColorSettingType.B_W:
           return PrintColor.Monochrome;
         default:
           throw new ArgumentException("printColor is not a PrintColorSettingType");
@@ -163,11 +163,11 @@ namespace Com.Ralvirix.Obdavia.Gw {
     /// </summary>
     private GwPrintSide toGwPrintSide(ObdaviaPrintSide obdaviaPrintSide) {
       switch (obdaviaPrintSide) {
-        case ObdaviaPrintSide.PRINT_SIDE_SINGLE:
+        case ObdaviaPrintSide.OneSided:
           return GwPrintSide.OneSided;
-        case ObdaviaPrintSide.PRINT_SIDE_DUAL_AUTO:
+        case ObdaviaPrintSide.TwoSidedOpenToLeftRight:
           return GwPrintSide.TopToTop;
-        case ObdaviaPrintSide.PRINT_SIDE_DUAL_USER_DEFINE:
+        case ObdaviaPrintSide.TwoSidedOpenToTopBottom:
           return GwPrintSide.TopToBottom;
         default:
           throw new ArgumentException("printSide is not a PrintSideMode");

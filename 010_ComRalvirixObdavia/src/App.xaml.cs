@@ -94,7 +94,7 @@ namespace Com.Ralvirix.Obdavia
             string png = Path.Combine(CommonConstants.TEMP_FOLDER, uuid + ".png");
             CopyResourceToFile("/MediaManagementTool;component/Resources/for_pdfservice.pdf", pdf);
             var ret = await Task.Run(() => PdfService.GetInstance().GetPdfInformation(pdf, png));
-            if (ret.Status != PdfBoxSerivceResult.OK)
+            if (ret.Status != PdfBoxSerivceResult.Success)
             {
                 log.Warn("Failed to call pdfbox trail");
             }
@@ -189,7 +189,7 @@ namespace Com.Ralvirix.Obdavia
                     _hasError = true;
                     log.Error("system error occurred, try shutdown the application");
                     log.Error(e);
-                    DialogService.ShowErrorDialog(SiteCode.D, "MSG_0130_SystemError");
+                    DialogService.ShowErrorDialog(SiteCode.AppStartStop, "MSG_0130_SystemError");
                 }
                 catch (Exception)
                 {
@@ -294,7 +294,7 @@ namespace Com.Ralvirix.Obdavia
             catch (System.Exception ex)
             {
                 log.Fatal(ex);
-                DialogService.ShowErrorDialog(SiteCode.D, "MSG_0001_ApplicationStartError");
+                DialogService.ShowErrorDialog(SiteCode.AppStartStop, "MSG_0001_ApplicationStartError");
                 exitApplication();
                 Environment.Exit(-1);
             }

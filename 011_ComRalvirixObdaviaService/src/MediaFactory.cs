@@ -4,7 +4,6 @@ using log4net;
 using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.Media;
-using Com.Ralvirix.Obdavia.Model.Kurofune;
 using Com.Ralvirix.Obdavia.Model.Setting;
 using Com.Ralvirix.Obdavia.Model.Engine;
 using Com.Ralvirix.Obdavia.Gw;
@@ -24,7 +23,7 @@ namespace Com.Ralvirix.Obdavia.Service
             // The MQP status and print defaults are set after create, because create also sets the
             // GUID and machine fields that GetDefaultWeight may read.
             var media = create(machineSetting, engineService);
-            media.MqpStatus = MqpStatus.None;
+            media.MqpStatus = MqpStatus.NotSpecified;
             setDefaultPrintSettings(media, paperService);
             // New records are marked IN_CHANGED, while copies made by the other factory methods
             // keep whatever flag they already have.
@@ -41,17 +40,17 @@ namespace Com.Ralvirix.Obdavia.Service
         private static CustomMedia create(MachineSetting machineSetting, IEngineConfigurationManager engineService)
         {
             CustomMedia media = null;
-            // PRODUCT and EMULATION both produce GwMedia. Any other type throws
+            // None (printer) and Fiery both produce GwMedia. Any other type throws
             // NotSupportedException.
             switch (machineSetting.ExternalType)
             {
-                case ExternalControlType.KUROFUNE:
+                case ExternalControlType.Kurofune:
                     media = new KurofuneMedia();
                     break;
-                case ExternalControlType.PRODUCT:
+                case ExternalControlType.None:
                     media = new GwMedia();
                     break;
-                case ExternalControlType.EMULATION:
+                case ExternalControlType.Fiery:
                     media = new GwMedia();
                     break;
                 default:
@@ -75,13 +74,13 @@ namespace Com.Ralvirix.Obdavia.Service
             CustomMedia media = null;
             switch (destinationMachineSetting.ExternalType)
             {
-                case ExternalControlType.KUROFUNE:
+                case ExternalControlType.Kurofune:
                     media = new KurofuneMedia(sourceMedia);
                     break;
-                case ExternalControlType.PRODUCT:
+                case ExternalControlType.None:
                     media = new GwMedia(sourceMedia);
                     break;
-                case ExternalControlType.EMULATION:
+                case ExternalControlType.Fiery:
                     media = new GwMedia(sourceMedia);
                     break;
                 default:
@@ -144,14 +143,14 @@ namespace Com.Ralvirix.Obdavia.Service
             // does.
             switch (media.Destination)
             {
-                case Destination.US:
-                    paperSize = PaperSize.LETTER_PORTRAIT;
+                case Destination.NorthAmerica:
+                    paperSize = PaperSize.Letter_SEF;
                     break;
-                case Destination.OTHER:
-                    paperSize = PaperSize.UNDEFINED_CYCLE;
+                case Destination.Unknown:
+                    paperSize = PaperSize.Indeterminate;
                     break;
                 default:
-                    paperSize = PaperSize.UNDEFINED_PORTRAIT;
+                    paperSize = PaperSize.A4_SEF;
                     break;
             }
 
@@ -179,7 +178,7 @@ namespace Com.Ralvirix.Obdavia.Service
             // the master.
             CustomMedia newMedia = create(machineSetting, srcMasterMedia.EngineConfigrationManager);
 
-            newMedia.MqpStatus = machineSetting.Machine.SupportMqpStatus() ? MqpStatus.Sync : MqpStatus.None;
+            newMedia.MqpStatus = machineSetting.Machine.SupportMqpStatus() ? MqpStatus.Success : MqpStatus.NotSpecified;
 
             newMedia.PrintControl = srcMasterMedia.PrintControl.Clone();
             // The size is realigned after PrintControl is cloned, so the dimensions match the
@@ -226,7 +225,7 @@ namespace Com.Ralvirix.Obdavia.Service
             // 追加時のデータはデフォルトで入れておきたいので、変更されたものではないことをセットする
             newMedia.State = CatalogStatus.ACTIVE;
             // マスターメディアから移して作成してあるので、最初はOK(反映済み)とする
-            newMedia.MqpStatus = MqpStatus.Sync;
+            newMedia.MqpStatus = MqpStatus.Success;
 
             newMedia.Guid = System.Guid.NewGuid().ToString();
 
@@ -242,7 +241,7 @@ namespace Com.Ralvirix.Obdavia.Service
         private static void adjustPaperSizes(CustomMedia customMedia)
         {
             // ユーザー設定ならスキップ
-            if (customMedia.PrintControl.PaperSizeCode == (uint)PaperSize.Custom)
+            if (customMedia.PrintControl.PaperSizeCode == (uint)PaperSize.Indeterminate)
             {
                 // Custom sizes keep their user-entered width and height.
                 return;
@@ -285,11 +284,11 @@ namespace Com.Ralvirix.Obdavia.Service
             // MQP評価値管理バージョン
             media.PrintControl.MqpEvaluationResultsManagementVersion = 0;
             // MQP濃度順位(４ステップ目)
-            media.PrintControl.MQPRank4st = MqpRank.NONE;
+            media.PrintControl.MQPRank4st = MqpRank.None;
             // MQP濃度順位(カラー用紙（地カブリ含まない）)
-            media.PrintControl.MQPRank5stClear = MqpRank.NONE;
+            media.PrintControl.MQPRank5stClear = MqpRank.None;
             // MQP濃度順位(カラー用紙（地カブリ含む）)
-            media.PrintControl.MQPRank5stWhite = MqpRank.NONE;
+            media.PrintControl.MQPRank5stWhite = MqpRank.None;
         }
     }
 }

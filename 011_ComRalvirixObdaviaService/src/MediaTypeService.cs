@@ -175,8 +175,8 @@ namespace Com.Ralvirix.Obdavia.Service
             var coated = PaperCoatedName.GetPaperLibName((PaperCoatedCode)printControl.PaperCoated);
             // A false flag is passed as 0, meaning "not punched". The same applies to textured
             // below.
-            var punched = PunchedTypeCodeTypeName.GetPaperLibName(printControl.Punched ? PunchedType.PREPUNCHED_PAPER : 0);
-            var textured = TextureTypeCodeTypeName.GetPaperLibName(printControl.TexturesSetting ? TextureType.TEXTURED_PAPER : 0);
+            var punched = PunchedTypeCodeTypeName.GetPaperLibName(printControl.Punched ? PunchedType.Punched : 0);
+            var textured = TextureTypeCodeTypeName.GetPaperLibName(printControl.TexturesSetting ? TextureType.TextureOn : 0);
             var color = PaperColorName.GetPaperLibName((PaperColorType)printControl.Color);
             var weight = PaperWeightName.GetPaperLibName((PaperWeightCode)printControl.PaperWeight);
             return new PaperLibNames(type, coated, punched, textured, color, weight);

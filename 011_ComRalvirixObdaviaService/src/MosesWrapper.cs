@@ -11,7 +11,6 @@ using System.Runtime.InteropServices;
 
 namespace Com.Ralvirix.Obdavia.Service
 {
-    public delegate void OnStateChangeNotify(MoseCallbackType state);
     /// <summary>
     /// Reads scans from the MosesReader.dll device and ranks stored media against a scan.
     /// Conformability is 0 to 10000, where 10000 means 100 %.

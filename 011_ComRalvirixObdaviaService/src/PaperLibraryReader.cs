@@ -25,46 +25,46 @@ namespace Com.Ralvirix.Obdavia.Service
 
         /// <summary>機種と変換機種名</summary>
         private static readonly Dictionary<MachineType, string> machineTransrateMap = new Dictionary<MachineType, string>() {
-            {MachineType.ANDROMEDA_P1, "Andromeda-P1"},
-            {MachineType.ANDROMEDA_P2, "Andromeda-P2"},
-            {MachineType.TAURUS2_G1, "Taurus2"},
-            {MachineType.TAURUS2_G2, "Taurus2"},
-            {MachineType.TAURUS_C3_G1, "Taurus-C3"},
-            {MachineType.TAURUS_C3_G2, "Taurus-C3"},
+            {MachineType.AndromedaP1, "Andromeda-P1"},
+            {MachineType.AndromedaP2, "Andromeda-P2"},
+            {MachineType.TaurusC2, "Taurus2"},
+            {MachineType.TaurusP2, "Taurus2"},
+            {MachineType.TaurusC3, "Taurus-C3"},
+            {MachineType.TaurusP3, "Taurus-C3"},
         };
 
         /// <summary> 紙種とデフォルトWEIGHTのMAP </summary>
         private static readonly Dictionary<string, PaperWeightCode> _defaultWeightValueMap = new Dictionary<string, PaperWeightCode>()
         {
-            { "plain", PaperWeightCode.WEIGHT_M },
-            { "recycled", PaperWeightCode.WEIGHT_M },
-            { "black", PaperWeightCode.WEIGHT_M },
-            { "color", PaperWeightCode.WEIGHT_M },
-            { "letterhead", PaperWeightCode.WEIGHT_M },
-            { "prePrinted", PaperWeightCode.WEIGHT_M },
-            { "prePunched", PaperWeightCode.WEIGHT_M },
-            { "transparency", PaperWeightCode.WEIGHT_OHP_3 },
-            { "tabstock", PaperWeightCode.WEIGHT_M },
-            { "translucent", PaperWeightCode.WEIGHT_TRACE },
-            { "labels", PaperWeightCode.WEIGHT_M },
-            { "glossyPaper", PaperWeightCode.WEIGHT_GLOSSY },
-            { "gloss", PaperWeightCode.WEIGHT_GLOSSY },
-            { "mat", PaperWeightCode.WEIGHT_GLOSSY },
-            { "envelope", PaperWeightCode.WEIGHT_OHP_3 },
-            { "embossed", PaperWeightCode.WEIGHT_OHP_3 },
-            { "magnet", PaperWeightCode.WEIGHT_MAGNET },
-            { "metallicPearl", PaperWeightCode.WEIGHT_OHP_3 },
-            { "clearFile", PaperWeightCode.WEIGHT_MAGNET },
-            { "synthetic", PaperWeightCode.WEIGHT_M }
+            { "plain", PaperWeightCode.E80g },
+            { "recycled", PaperWeightCode.E80g },
+            { "black", PaperWeightCode.E80g },
+            { "color", PaperWeightCode.E80g },
+            { "letterhead", PaperWeightCode.E80g },
+            { "prePrinted", PaperWeightCode.E80g },
+            { "prePunched", PaperWeightCode.E80g },
+            { "transparency", PaperWeightCode.F105g },
+            { "tabstock", PaperWeightCode.E80g },
+            { "translucent", PaperWeightCode.E80g },
+            { "labels", PaperWeightCode.E80g },
+            { "glossyPaper", PaperWeightCode.G157g },
+            { "gloss", PaperWeightCode.G157g },
+            { "mat", PaperWeightCode.G157g },
+            { "envelope", PaperWeightCode.F105g },
+            { "embossed", PaperWeightCode.F105g },
+            { "magnet", PaperWeightCode.K350g },
+            { "metallicPearl", PaperWeightCode.F105g },
+            { "clearFile", PaperWeightCode.K350g },
+            { "synthetic", PaperWeightCode.E80g }
         };
 
         /// <summary> 仕向け地のMAP </summary>
         private static readonly Dictionary<Destination, string> _destinationMap = new Dictionary<Destination, string>()
         {
-            { Destination.EUOPE, "EUROPE" },
-            { Destination.JAPAN, "JAPAN" },
-            { Destination.NORTH_AMERICA, "NORTHAMERICA" },
-            { Destination.UNKNOWN, "Unknown" }
+            { Destination.Europe, "EUROPE" },
+            { Destination.Japan, "JAPAN" },
+            { Destination.NorthAmerica, "NORTHAMERICA" },
+            { Destination.Unknown, "Unknown" }
         };
 
         private static PaperLibraryReader instance = null;
@@ -126,9 +126,9 @@ namespace Com.Ralvirix.Obdavia.Service
         //＋ 長尺紙トレイ対応のフィーダーマップ
         private static Dictionary<string, FeederOption> _longTrayMap = new Dictionary<string, FeederOption>
         {
-            {"3", FeederOption.LCT_RT},
-            {"5", FeederOption.BASE1_LCT_R},
-            {"7", FeederOption.BASE2_LCT_R},
+            {"3", FeederOption.LongTray3},
+            {"5", FeederOption.LongTray5},
+            {"7", FeederOption.LongTray7},
         };
 
         private bool Parse(MachineType machineType)
@@ -241,22 +241,22 @@ namespace Com.Ralvirix.Obdavia.Service
 
                 // ANDROMEDA_P1 and the TAURUS2 models build their duplexers from factories for
                 // Japan, Europe and North America only, and return before the library's Duplexer
-                // objects are read. Destination.UNKNOWN then has no duplexer, so getDuplexer
+                // objects are read. Destination.Unknown then has no duplexer, so getDuplexer
                 // returns null for it.
-                if (machineType == MachineType.ANDROMEDA_P1)
+                if (machineType == MachineType.AndromedaP1)
                 {
-                    duplexers[machineType][Destination.JAPAN] = new CMDuplexerAndromeda1Factory().Create(Destination.JAPAN);
-                    duplexers[machineType][Destination.EUOPE] = new CMDuplexerAndromeda1Factory().Create(Destination.EUOPE);
-                    duplexers[machineType][Destination.NORTH_AMERICA] = new CMDuplexerAndromeda1Factory().Create(Destination.NORTH_AMERICA);
+                    duplexers[machineType][Destination.Japan] = new CMDuplexerAndromeda1Factory().Create(Destination.Japan);
+                    duplexers[machineType][Destination.Europe] = new CMDuplexerAndromeda1Factory().Create(Destination.Europe);
+                    duplexers[machineType][Destination.NorthAmerica] = new CMDuplexerAndromeda1Factory().Create(Destination.NorthAmerica);
 
                     return true;
                 }
 
-                if (machineType == MachineType.TAURUS2_G1 || machineType == MachineType.TAURUS2_G2)
+                if (machineType == MachineType.TaurusC2 || machineType == MachineType.TaurusP2)
                 {
-                    duplexers[machineType][Destination.JAPAN] = new CMDuplexerTaurus2Factory().Create(Destination.JAPAN);
-                    duplexers[machineType][Destination.EUOPE] = new CMDuplexerTaurus2Factory().Create(Destination.EUOPE);
-                    duplexers[machineType][Destination.NORTH_AMERICA] = new CMDuplexerTaurus2Factory().Create(Destination.NORTH_AMERICA);
+                    duplexers[machineType][Destination.Japan] = new CMDuplexerTaurus2Factory().Create(Destination.Japan);
+                    duplexers[machineType][Destination.Europe] = new CMDuplexerTaurus2Factory().Create(Destination.Europe);
+                    duplexers[machineType][Destination.NorthAmerica] = new CMDuplexerTaurus2Factory().Create(Destination.NorthAmerica);
 
                     return true;
                 }
@@ -295,13 +295,13 @@ namespace Com.Ralvirix.Obdavia.Service
             var conversionType = GetConversionType(media.Machine);
             if (conversionType == null)
             {
-                return PaperWeightCode.WEIGHT_255;
+                return PaperWeightCode.Unknown;
             }
 
             var manualType = _mediaTypeService.GetPaperLibNames(media)?.GetConversionType(conversionType)?.ManualType;
             if (manualType == null)
             {
-                return PaperWeightCode.WEIGHT_255;
+                return PaperWeightCode.Unknown;
             }
 
             if (_defaultWeightValueMap.ContainsKey(manualType))
@@ -309,7 +309,7 @@ namespace Com.Ralvirix.Obdavia.Service
                 return _defaultWeightValueMap[manualType];
             }
 
-            return PaperWeightCode.WEIGHT_255;
+            return PaperWeightCode.Unknown;
         }
 
         /// <summary>
@@ -406,7 +406,7 @@ namespace Com.Ralvirix.Obdavia.Service
             }
 
             var size = (PaperSize)media.PrintControl.PaperSizeCode;
-            if (size == PaperSize.SIZE_UNKNOWN)
+            if (size == PaperSize.Indeterminate)
             {
                 // check if the tray supports custom-size media
                 if (!trays.Any(x => x.CMIsCustomSizeSupported))
@@ -417,10 +417,10 @@ namespace Com.Ralvirix.Obdavia.Service
                 int xmin, xmax, ymin, ymax;
                 // For tray 1, a non-empty Tray1AvailablePaperSizes on the machine setting takes
                 // the place of the library data. Custom size is then allowed only when that list
-                // contains SIZE_UNKNOWN and a free size range is set.
+                // contains Indeterminate and a free size range is set.
                 if (trayName == "1" && machine.Tray1AvailablePaperSizes.Count != 0)
                 {
-                    if (!machine.Tray1AvailablePaperSizes.Contains(PaperSize.SIZE_UNKNOWN))
+                    if (!machine.Tray1AvailablePaperSizes.Contains(PaperSize.Indeterminate))
                     {
                         return false;
                     }
@@ -449,7 +449,7 @@ namespace Com.Ralvirix.Obdavia.Service
                 }
                 
                 // 外部フィニッシャー制御時の長尺紙トレイは上限を拡張する
-                if (machine.ExternalType == ExternalControlType.ExternalControlTypeFinisher && _longScaleTrays.Contains(trayName))
+                if (machine.ExternalType == ExternalControlType.Kurofune && _longScaleTrays.Contains(trayName))
                 {
                     // Under external finisher control, trays 3, 5 and 7 raise the height limit to
                     // 7000. This replaces the library or Tray1 value whatever it was, so the limit
@@ -707,7 +707,7 @@ namespace Com.Ralvirix.Obdavia.Service
                 case "8":
                     {
                         // Siberia-LCT or Anatolia-LCT
-                        if (feederOptions != null && Enumerable.Contains(feederOptions, FeederOption.LCT))
+                        if (feederOptions != null && Enumerable.Contains(feederOptions, FeederOption.LCTSiberia))
                         {
                             // "Siberia_LCT" というキーワードで用紙ライブラリのファイルを作られた
                             return "SIBERIA";
@@ -741,11 +741,11 @@ namespace Com.Ralvirix.Obdavia.Service
             }
 
             // Tray 1 entries are cloned before being changed, so the cached library trays stay as
-            // parsed. The size list is replaced by the machine's list with SIZE_UNKNOWN removed.
+            // parsed. The size list is replaced by the machine's list with Indeterminate removed.
             return supportInputTray.Select(x =>
             {
                 var y = x.Clone();
-                y.CMIsCustomSizeSupported = machine.Tray1AvailablePaperSizes.Contains(PaperSize.SIZE_UNKNOWN);
+                y.CMIsCustomSizeSupported = machine.Tray1AvailablePaperSizes.Contains(PaperSize.Indeterminate);
                 if (y.CMIsCustomSizeSupported && machine.Tray1FreeSizeRange != null)
                 {
                     y.CMMinXSize = machine.Tray1FreeSizeRange.MainMin;
@@ -754,7 +754,7 @@ namespace Com.Ralvirix.Obdavia.Service
                     y.CMMaxYSize = machine.Tray1FreeSizeRange.SubMax;
                 }
 
-                y.CMSizeSupportList = machine.Tray1AvailablePaperSizes.FindAll(z => z != PaperSize.SIZE_UNKNOWN).Select(z => (int)z).ToList();
+                y.CMSizeSupportList = machine.Tray1AvailablePaperSizes.FindAll(z => z != PaperSize.Indeterminate).Select(z => (int)z).ToList();
                 return y;
             }).ToList();
         }
@@ -817,7 +817,7 @@ namespace Com.Ralvirix.Obdavia.Service
         /// <returns>両面可能ならtrue</returns>
         private bool isDuplexSupportedSize(CMDuplexer duplexer, PaperSize paperSize, double width, double height)
         {
-            if (paperSize == PaperSize.SIZE_UNKNOWN)
+            if (paperSize == PaperSize.Indeterminate)
             {
                 // 縦≧487.8mmでかつ、横<210mmの場合はNG
                 if (height >= 4878 && width < 2100)
@@ -915,19 +915,19 @@ namespace Com.Ralvirix.Obdavia.Service
                 // Tandem-LCTの場合、用紙ライブラリのオブジェクト名が異なる
                 switch (machineType)
                 {
-                    case MachineType.TAURUS2_G1:
-                    case MachineType.TAURUS2_G2:
-                        // For the TAURUS models, tray 1 uses the tandem object name unless an
+                    case MachineType.TaurusC2:
+                    case MachineType.TaurusP2:
+                        // For the Taurus2 models, tray 1 uses the tandem object name unless an
                         // external tray is fitted. A null option list also counts as having no
                         // external tray.
-                        if (feederOptions == null || !feederOptions.Contains(FeederOption.EXTERNAL_TRAY))
+                        if (feederOptions == null || !feederOptions.Contains(FeederOption.A3TrayKit))
                         {
                             postfix = ".tandemTray";
                         }
                         break;
-                    case MachineType.TAURUS_C3_G1:
-                    case MachineType.TAURUS_C3_G2:
-                        if (feederOptions == null || !feederOptions.Contains(FeederOption.EXTERNAL_TRAY))
+                    case MachineType.TaurusC3:
+                    case MachineType.TaurusP3:
+                        if (feederOptions == null || !feederOptions.Contains(FeederOption.A3TrayKit))
                         {
                             postfix = ".separatedTandemTray"; 
                         }

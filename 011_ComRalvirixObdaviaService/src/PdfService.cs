@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Collections.Generic;
-using Com.Ralvirix.Obdavia.Model.Common;
 
 namespace Com.Ralvirix.Obdavia.Service
 {

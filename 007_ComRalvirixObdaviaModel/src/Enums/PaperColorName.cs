@@ -47,20 +47,20 @@ namespace Com.Ralvirix.Obdavia.Model.Enums
 		private static readonly Dictionary<PaperColorType, PaperColorConversionData> map =
 			new Dictionary<PaperColorType, PaperColorConversionData>()
 		{
-			{ PaperColorType.White,			new PaperColorConversionData(Resources.PaperColorWhite, "white", MediaColorEnum.MDC_MED_COL_WHITE, true, true) },
-			{ PaperColorType.Yellow,		new PaperColorConversionData(Resources.PaperColorYellow, "yellow", MediaColorEnum.MDC_MED_COL_YELLOW, false, true) },
-			{ PaperColorType.Green,			new PaperColorConversionData(Resources.PaperColorGreen, "green", MediaColorEnum.MDC_MED_COL_GREEN, false, true) },
-			{ PaperColorType.Blue,			new PaperColorConversionData(Resources.PaperColorBlue, "blue", MediaColorEnum.MDC_MED_COL_BLUE, false, true) },
-			{ PaperColorType.Purple,		new PaperColorConversionData(Resources.PaperColorPurple, "purple", MediaColorEnum.MDC_MED_COL_PURPLE, false, false) },
-			{ PaperColorType.Ivory,			new PaperColorConversionData(Resources.PaperColorIvory, "ivory", MediaColorEnum.MDC_MED_COL_IVORY, false, true) },
-			{ PaperColorType.Orange,		new PaperColorConversionData(Resources.PaperColorOrange, "orange", MediaColorEnum.MDC_MED_COL_ORANGE, false, true) },
-			{ PaperColorType.Pink,			new PaperColorConversionData(Resources.PaperColorPink, "pink", MediaColorEnum.MDC_MED_COL_PINK, false, true) },
-			{ PaperColorType.Red,			new PaperColorConversionData(Resources.PaperColorRed, "red", MediaColorEnum.MDC_MED_COL_RED, false, true) },
-			{ PaperColorType.Gray,			new PaperColorConversionData(Resources.PaperColorGray, "gray", MediaColorEnum.MDC_MED_COL_GRAY, false, true) },
-			{ PaperColorType.Black,			new PaperColorConversionData(Resources.PaperColorBlack, "black", MediaColorEnum.MDC_MED_COL_BLACK, true, true) },
-			{ PaperColorType.Multicolor,	new PaperColorConversionData(Resources.PaperColorMulticolor, "color_multiple", MediaColorEnum.MDC_MED_COL_MULTI, true, true) },
-			{ PaperColorType.ColoredPaper1,	new PaperColorConversionData(Resources.PaperColorColoredPaper1, "color_paper", MediaColorEnum.MDC_MED_COL_MULTI, false, false) },
-			{ PaperColorType.ColoredPaper2,	new PaperColorConversionData(Resources.PaperColorColoredPaper2, "color_paper_2", MediaColorEnum.MDC_MED_COL_MULTI, false, false) },
+			{ PaperColorType.White,			new PaperColorConversionData(Resources.PaperColorWhite, "white", MediaColorEnum.MC_WHITE, true, true) },
+			{ PaperColorType.Yellow,		new PaperColorConversionData(Resources.PaperColorYellow, "yellow", MediaColorEnum.MC_YELLOW, false, true) },
+			{ PaperColorType.Green,			new PaperColorConversionData(Resources.PaperColorGreen, "green", MediaColorEnum.MC_GREEN, false, true) },
+			{ PaperColorType.Blue,			new PaperColorConversionData(Resources.PaperColorBlue, "blue", MediaColorEnum.MC_BLUE, false, true) },
+			{ PaperColorType.Purple,		new PaperColorConversionData(Resources.PaperColorPurple, "purple", MediaColorEnum.MC_VIOLET, false, false) },
+			{ PaperColorType.Ivory,			new PaperColorConversionData(Resources.PaperColorIvory, "ivory", MediaColorEnum.MC_IVORY, false, true) },
+			{ PaperColorType.Orange,		new PaperColorConversionData(Resources.PaperColorOrange, "orange", MediaColorEnum.MC_ORANGE, false, true) },
+			{ PaperColorType.Pink,			new PaperColorConversionData(Resources.PaperColorPink, "pink", MediaColorEnum.MC_PINK, false, true) },
+			{ PaperColorType.Red,			new PaperColorConversionData(Resources.PaperColorRed, "red", MediaColorEnum.MC_RED, false, true) },
+			{ PaperColorType.Gray,			new PaperColorConversionData(Resources.PaperColorGray, "gray", MediaColorEnum.MC_GRAY, false, true) },
+			{ PaperColorType.Black,			new PaperColorConversionData(Resources.PaperColorBlack, "black", MediaColorEnum.MC_BLACK, true, true) },
+			{ PaperColorType.Multicolor,	new PaperColorConversionData(Resources.PaperColorMulticolor, "color_multiple", MediaColorEnum.MC_MULTI_COLOR, true, true) },
+			{ PaperColorType.ColoredPaper1,	new PaperColorConversionData(Resources.PaperColorColoredPaper1, "color_paper", MediaColorEnum.MC_MULTI_COLOR, false, false) },
+			{ PaperColorType.ColoredPaper2,	new PaperColorConversionData(Resources.PaperColorColoredPaper2, "color_paper_2", MediaColorEnum.MC_MULTI_COLOR, false, false) },
 		};
 
 		#endregion

@@ -26,6 +26,14 @@ namespace Com.Ralvirix.Obdavia.Model.Enums
         /// <summary>
         /// Unknown type
         /// </summary>
-        Unknown
+        Unknown,
+        /// <summary>
+        /// Replacing a template with a cut-sheet media
+        /// </summary>
+        ReplaceWithCutSheetWizard,
+        /// <summary>
+        /// Replacing a template with a roll media
+        /// </summary>
+        ReplaceRollWizard
     }
 }

@@ -31,7 +31,7 @@ namespace Com.Ralvirix.Obdavia.Model.MQP
                 case Enums.MachineType.AndromedaP2:
                     // The FWU file type selects the FWU media type. Every other file type is read
                     // as MQP.
-                    return new Taurus3Andromeda2MQPData(fileType == FileType.Fwu ? MediaType.Fwu : MediaType.Mqp, container, machine, model, mqpFileVersion, mqpDataVersion);
+                    return new Taurus3Andromeda2MQPData(fileType == FileType.Fwu ? MediaType.Master : MediaType.Custom, container, machine, model, mqpFileVersion, mqpDataVersion);
                 default:
                     throw new NotSupportedException();
             }

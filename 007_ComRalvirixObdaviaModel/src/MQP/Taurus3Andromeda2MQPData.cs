@@ -151,7 +151,7 @@ namespace Com.Ralvirix.Obdavia.Model.MQP
         private Media.Media createMedia(byte settingStateInfo)
         {
             Media.Media media;
-            if (_mediaType == MediaType.STANDARD)
+            if (_mediaType == MediaType.Master)
             {
                 media = new Media.Media();
                 media.MqpStatus = MqpStatus.MqpOriginal;

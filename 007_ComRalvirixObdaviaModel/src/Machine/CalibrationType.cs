@@ -92,7 +92,7 @@ namespace Com.Ralvirix.Obdavia.Model.Machine
         /// </summary>
         public static CalibrationType Default(Destination distination)
         {
-            if (distination == Destination.JPN)
+            if (distination == Destination.Japan)
             {
                 return GetCalibrationType(PlainPaperJapanName);
             }

@@ -74,7 +74,22 @@ namespace Com.Ralvirix.Obdavia.Model.Machine
         /// <summary>
         /// PlockmaticLCT2
         /// </summary>
-        PlockmaticLCT2
+        PlockmaticLCT2,
 
+        // Options a GW printer reports over SNMP.
+        ExtraTray,
+        HCF,
+        LongHCF,
+        BottomLCT,
+        LongBottomLCT,
+        TrayHeater,
+        TopEmployeeNameTag,
+        BottomEmployeeNameTag,
+        TopTabBooklet,
+        BottomTabBooklet,
+        TabBooklet,
+        NameTagBooklet,
+        NameTagBookletModule,
+        FinPunchScanModule
     }
 }

@@ -28,5 +28,28 @@ namespace Com.Ralvirix.Obdavia.Model.Machine
         /// declaration order.
         /// </summary>
         Rcbt,
+
+        // Options a GW printer reports over SNMP.
+        StaplingFinisher,
+        M2ExternalBnS,
+        Puncher,
+        MultiPuncher,
+        AutoPosition_NW,
+        AutoPosition_NE,
+        AutoPosition_PW,
+        Stacker_AutoTrail,
+        InnerSlate,
+        M2Advancer_Stacker_AutoTrail,
+        InternalFinisher,
+        BlankSheetInserter,
+        ExternalCoverTray,
+
+        // Hole patterns of a fitted punch unit.
+        Punch2HoleLeft,
+        Punch2HoleRight,
+        Punch2HoleTop,
+        Punch3Hole,
+        PunchSwedish4Hole,
+        PunchSwedish2Hole,
     }
 }

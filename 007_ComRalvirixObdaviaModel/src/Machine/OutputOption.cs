@@ -21,5 +21,17 @@ namespace Com.Ralvirix.Obdavia.Model.Machine
         OutputTray,
         EWireBinder,
         PlockmaticStacker,
+
+        // Options a GW printer reports over SNMP.
+        ExtensionTray,
+        InternalFinisher,
+        SaddlestitchFinisher,
+        Crease,
+        Puncher,
+        MultiPuncher,
+        InternalShiftRoller,
+        TopFolder,
+        BottomFolder,
+        InternalFolder,
     }
 }

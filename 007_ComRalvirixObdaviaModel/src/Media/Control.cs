@@ -1,5 +1,4 @@
 using Com.Ralvirix.Obdavia.Model.Common;
-using Com.Ralvirix.Obdavia.Model.Constants;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.Utility.Constants;
@@ -614,7 +613,7 @@ namespace Com.Ralvirix.Obdavia.Model.Media
             // PaperType is Photo. For any other type, two entries differing only in those fields
             // compare equal. Because the test looks only at this.PaperType, a.Equals(b) can differ
             // from b.Equals(a).
-            if (this.PaperType == (byte)PaperTypeCode.Photo)
+            if (this.PaperType == (byte)PaperTypeCode.Tab)
             {
                 if (this.PaperTypeIndexNumber != other.PaperTypeIndexNumber)
                 {
@@ -813,9 +812,9 @@ namespace Com.Ralvirix.Obdavia.Model.Media
                 // is absent, the default 60-byte array stays.
                 MosesParamBase64String = element.Element("MosesParam").Value;
             }
-            this.MQPRank4st = XmlHelper.ParseElementValue(element, "MQPRank4st", MqpRank.Default);
-            this.MQPRank5stClear = XmlHelper.ParseElementValue(element, "MQPRank5stClear", MqpRank.Default);
-            this.MQPRank5stWhite = XmlHelper.ParseElementValue(element, "MQPRank5stWhite", MqpRank.Default);
+            this.MQPRank4st = XmlHelper.ParseElementValue(element, "MQPRank4st", MqpRank.None);
+            this.MQPRank5stClear = XmlHelper.ParseElementValue(element, "MQPRank5stClear", MqpRank.None);
+            this.MQPRank5stWhite = XmlHelper.ParseElementValue(element, "MQPRank5stWhite", MqpRank.None);
         }
         #endregion
 

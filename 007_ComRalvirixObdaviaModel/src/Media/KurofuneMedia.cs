@@ -216,7 +216,7 @@ namespace Com.Ralvirix.Obdavia.Model.Media
             result &= this.MediaPrintRegistrationTumbleBackY == o.MediaPrintRegistrationTumbleBackY;
             // Tab settings only count when both media use the Tab paper type; for other types they
             // are ignored.
-            if (this.PrintControl.PaperType == PaperType.Tab && other.PrintControl.PaperType == PaperType.Tab)
+            if (this.PrintControl.PaperType == (byte)PaperTypeCode.Tab && other.PrintControl.PaperType == (byte)PaperTypeCode.Tab)
             {
                 result &= this.TopMargin == o.TopMargin;
                 result &= this.TabWidth == o.TabWidth;
@@ -458,7 +458,7 @@ namespace Com.Ralvirix.Obdavia.Model.Media
 
             switch (this.PrintControl.PaperType)
             {
-                case PaperType.Tab:
+                case (byte)PaperTypeCode.Tab:
                     switch (this.TabMethod)
                     {
                         // No tab method: every tab size and the index values are cleared.

@@ -25,6 +25,21 @@ namespace Com.Ralvirix.Obdavia.Model.Media
         /// <summary>
         /// MqpCopyModify
         /// </summary>
-        MqpCopyModify
+        MqpCopyModify,
+
+        /// <summary>
+        /// The controller has no color-stabilisation registration for the media (device code 0).
+        /// </summary>
+        NotSpecified,
+
+        /// <summary>
+        /// Registration failed (device code 1).
+        /// </summary>
+        Failed,
+
+        /// <summary>
+        /// Registered (device code 2).
+        /// </summary>
+        Success
     }
 }

@@ -1,7 +1,6 @@
 namespace Com.Ralvirix.Obdavia.Model.ModelInfo
 {
     using System;
-    using Com.Ralvirix.Obdavia.Model.Common;
     using Com.Ralvirix.Obdavia.Model.Enums;
     using Com.Ralvirix.Obdavia.Model.Machine;
     using Com.Ralvirix.Obdavia.Model.Setting;

@@ -1,6 +1,6 @@
 namespace Com.Ralvirix.Obdavia.Model.Paper
 {
-    using Common;
+    using Model.Common;
     using log4net;
     using Media;
     using System;
@@ -80,7 +80,7 @@ namespace Com.Ralvirix.Obdavia.Model.Paper
         /// <returns>判定結果</returns>
         public virtual bool IsPrePunchedSupported
         {
-            get { return this._prePunchedList.Contains(PunchedTypeCodeTypeName.GetPaperLibName(PunchedType.PrepunchedOn)); }
+            get { return this._prePunchedList.Contains(PunchedTypeCodeTypeName.GetPaperLibName(PunchedType.Punched)); }
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace Com.Ralvirix.Obdavia.Model.Setting
             SerialNumber = XmlHelper.ParseElementValue<string>(element, "SerialNumber", string.Empty);
             this.Machine = XmlHelper.ParseElementValue<MachineType>(element, "MachineType", MachineType.Unknown);
             MachineModel = XmlHelper.ParseElementValue<MachineModel>(element, "MachineModelType", MachineModel.All);
-            ExternalType = XmlHelper.ParseElementValue<ExternalControlType>(element, "ExternalControl", ExternalControlType.Invalid);
+            ExternalType = XmlHelper.ParseElementValue<ExternalControlType>(element, "ExternalControl", ExternalControlType.Unknown);
             // The default vendor depends on ExternalType, so ExternalControl has to be parsed
             // first; Kurofune gives Ralvirix, and any other type gives None.
             DfeVendor = XmlHelper.ParseElementValue<DfeVendor>(element, "DfeVendor",
@@ -101,7 +101,7 @@ namespace Com.Ralvirix.Obdavia.Model.Setting
             }
             else
             {
-                Destination = Destination.EU;
+                Destination = Destination.Europe;
             }
             ModelName = XmlHelper.ParseElementValue<string>(element, "ModelName", string.Empty);
             CatalogMaxEntries = XmlHelper.ParseElementValue<int>(element, "CatalogMaxEntries", 0);

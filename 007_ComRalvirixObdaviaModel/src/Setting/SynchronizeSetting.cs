@@ -36,7 +36,7 @@ namespace Com.Ralvirix.Obdavia.Model.Setting
             // The Version default is the same value the property initializer gives.
             this.Version = XmlHelper.ParseElementValue<int>(element, "Version", 1);
             this.ServerSynchronize = XmlHelper.ParseElementValue(element, "Server", false);
-            this.MachineSynchronize = XmlHelper.ParseElementValue(element, "Machine", MachineUpdateType.ToolPriority);
+            this.MachineSynchronize = XmlHelper.ParseElementValue(element, "Machine", MachineUpdateType.ByLocalMedia);
         }
 
         /// <summary>

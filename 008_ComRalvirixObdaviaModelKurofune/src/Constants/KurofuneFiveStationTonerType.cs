@@ -8,6 +8,11 @@ namespace Com.Ralvirix.Obdavia.Model.Kurofune.Constants
         NotSet,
         RalvirixHighGlossClear,
         RalvirixWhite,
-        RalvirixOther
+        RalvirixOther,
+        // Station layouts a controller reports as FiveStationTonerSetting.
+        AKICMYOR,
+        AKKKMYOR,
+        ARCMYOR,
+        ARKKMYOR
     }
 }

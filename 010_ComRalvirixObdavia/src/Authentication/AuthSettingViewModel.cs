@@ -288,10 +288,10 @@ namespace Com.Ralvirix.Obdavia.Authentication
                         // not ignored.
                         switch (e.InvalidReason)
                         {
-                            case LdapSettingInvalidReason.BaseDNEmpty: DialogService.ShowWarningDialog(SiteCode.APAppView, "MSG_0026_InputBaseDN"); break;
-                            case LdapSettingInvalidReason.HostNameEmpty: DialogService.ShowWarningDialog(SiteCode.APAppView, "MSG_0024_InputServername"); break;
-                            case LdapSettingInvalidReason.HostNameContainsProhibitedCharacter: DialogService.ShowWarningDialog(SiteCode.APAppView, "MSG_0025_InvalidServername"); break;
-                            case LdapSettingInvalidReason.LoginAttributeNameEmpty: DialogService.ShowWarningDialog(SiteCode.APAppView, "MSG_0148_InputLoginAttributeName"); break;
+                            case LdapSettingInvalidReason.BaseDNEmpty: DialogService.ShowWarningDialog(SiteCode.Authentication, "MSG_0026_InputBaseDN"); break;
+                            case LdapSettingInvalidReason.HostNameEmpty: DialogService.ShowWarningDialog(SiteCode.Authentication, "MSG_0024_InputServername"); break;
+                            case LdapSettingInvalidReason.HostNameContainsProhibitedCharacter: DialogService.ShowWarningDialog(SiteCode.Authentication, "MSG_0025_InvalidServername"); break;
+                            case LdapSettingInvalidReason.LoginAttributeNameEmpty: DialogService.ShowWarningDialog(SiteCode.Authentication, "MSG_0148_InputLoginAttributeName"); break;
                             default: throw;
                         }
                     }
@@ -336,7 +336,7 @@ namespace Com.Ralvirix.Obdavia.Authentication
             catch (Exception ex)
             {
                 _log.Warn(ex);
-                DialogService.ShowErrorDialog(SiteCode.APAppView, "MSG_0002_AuthenticationServerConnectionError");
+                DialogService.ShowErrorDialog(SiteCode.Authentication, "MSG_0002_AuthenticationServerConnectionError");
             }
         }
 

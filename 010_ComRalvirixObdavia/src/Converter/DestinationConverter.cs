@@ -20,10 +20,10 @@ namespace Com.Ralvirix.Obdavia.Converter
     /// </summary>
     private static readonly Dictionary<Destination, string> _map = new Dictionary<Destination, string>()
         {
-            { Destination.MD_OTHERS, Resources.APP_DestinationNotSelected},
-            { Destination.MD_JP,     Resources.APP_DestinationJapan},
-            { Destination.MD_NA,     Resources.APP_DestinationNorthAmeria},
-            { Destination.MD_EU,     Resources.APP_DestinationEurope},
+            { Destination.Unknown, Resources.APP_DestinationNotSelected},
+            { Destination.Japan,     Resources.APP_DestinationJapan},
+            { Destination.NorthAmerica,     Resources.APP_DestinationNorthAmeria},
+            { Destination.Europe,     Resources.APP_DestinationEurope},
         };
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)

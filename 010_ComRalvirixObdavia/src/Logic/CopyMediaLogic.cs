@@ -180,7 +180,7 @@ namespace Com.Ralvirix.Obdavia.Logic
         {
             using (dev.LogMethod(log))
             {
-                 return CopyOrImport(SiteCode.COPY_MEDIA_COPY, mediaList, machineSetting, isOverwriteConfirmed);
+                 return CopyOrImport(SiteCode.CopyMediaCatalog, mediaList, machineSetting, isOverwriteConfirmed);
             }
         }
 
@@ -194,7 +194,7 @@ namespace Com.Ralvirix.Obdavia.Logic
         {
             using (dev.LogMethod(log))
             {
-                return CopyOrImport(SiteCode.COPY_MEDIA_IMPORT, mediaList, machineSetting, false);
+                return CopyOrImport(SiteCode.Import, mediaList, machineSetting, false);
             }
         }
 

@@ -128,10 +128,10 @@ namespace Com.Ralvirix.Obdavia.Logic
 
             // New and GWAdd register a new media only once per session; after that, later calls
             // update it.
-            if (_currentWizardType == WizardType.New || _currentWizardType == WizardType.GWAdd)
+            if (_currentWizardType == WizardType.CreateNew || _currentWizardType == WizardType.Customize)
             {
                 // When GW is new or add, change to the edit mode for editing custom media within the same session
-                var logic = new RegisterNewCustomMediaLogic(_ownerWindow, SiteCode.WizardNewCustomMedia);
+                var logic = new RegisterNewCustomMediaLogic(_ownerWindow, SiteCode.CreateMediaCatalog);
                 var result = logic.Register(media, temporary);
                 if (result.Status)
                 {
@@ -141,7 +141,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                 }
                 return result;
             }
-            var updateLogic = new UpdateCustomMediaLogic(SiteCode.WizardEditCustomMedia, _ownerWindow);
+            var updateLogic = new UpdateCustomMediaLogic(SiteCode.EditMediaCatalog, _ownerWindow);
             return updateLogic.UpdateCustomMedia(media, temporary);
         }
 

@@ -113,7 +113,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                 resultList.AddRange(ret.DeleteSucessMediaList);
                 if (!ret.AllSuccess)
                 {
-                    DialogService.ShowErrorDialog(SiteCode.EC0363, "MSG_0067_MediaCatalogDeleteFailed");
+                    DialogService.ShowErrorDialog(SiteCode.DeleteMediaCatalog, "MSG_0067_MediaCatalogDeleteFailed");
                     return new DeleteMediaResult(false, resultList);
                 }
             }
@@ -124,7 +124,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                 resultList.AddRange(ret.DeleteSucessMediaList);
                 if (!ret.AllSuccess)
                 {
-                    DialogService.ShowErrorDialog(SiteCode.EC0363, "MSG_0067_MediaCatalogDeleteFailed");
+                    DialogService.ShowErrorDialog(SiteCode.DeleteMediaCatalog, "MSG_0067_MediaCatalogDeleteFailed");
                     return new DeleteMediaResult(false, resultList);
                 }
             }
@@ -167,7 +167,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                     catch (Exception e)
                     {
                         log.Error("Failed to delte custom media", e);
-                        DialogService.ShowErrorDialog(SiteCode.EC0363, "MSG_0067_MediaCatalogDeleteFailed");
+                        DialogService.ShowErrorDialog(SiteCode.DeleteMediaCatalog, "MSG_0067_MediaCatalogDeleteFailed");
                         return new DeleteMediaResult(false, resultList);
                     }
                 }
@@ -221,13 +221,13 @@ namespace Com.Ralvirix.Obdavia.Logic
             // nothing is deleted.
             if (ret.StatusCode != Utility.Constants.ErrorCodeDef.Any)
             {
-                LogicUtils.ShowConnectError(SiteCode.EC0363, ret.StatusCode);
+                LogicUtils.ShowConnectError(SiteCode.DeleteMediaCatalog, ret.StatusCode);
                 return new SyncDeleteResult(false, null);
             }
             var imformation = ret.Information;
             if (!machine.IsSameTypeAndModel(imformation.MachineType, imformation.MachineModel))
             {
-                DialogService.ShowErrorDialog(SiteCode.EC0363, "MSG_0056_DifferentModel");
+                DialogService.ShowErrorDialog(SiteCode.DeleteMediaCatalog, "MSG_0056_DifferentModel");
                 return new SyncDeleteResult(false, null);
             }
             // A serial mismatch is only a warning the user may accept; a type or model mismatch
@@ -255,7 +255,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             // Deleting while the device prints is refused; no entry is sent.
             if (imformation.IsPrinting)
             {
-                DialogService.ShowErrorDialog(SiteCode.EC0363, "MSG_175_FailedToUpdateToMachine_Printing");
+                DialogService.ShowErrorDialog(SiteCode.DeleteMediaCatalog, "MSG_175_FailedToUpdateToMachine_Printing");
                 return new SyncDeleteResult(false, null);
             }
 
@@ -284,7 +284,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                 if (deleteResult.StatusCode != Utility.Constants.ErrorCodeDef.Any && deleteResult.StatusCode != Utility.Constants.ErrorCodeDef.ApplicationBusy)
                 {
                     log.Warn(string.Format("failed to delete media on machine [{0}] ({1})", deleteResult.StatusCode, media.PrintControl?.UserRegisName));
-                    LogicUtils.ShowDeleteError(SiteCode.EC0363, deleteResult.StatusCode);
+                    LogicUtils.ShowDeleteError(SiteCode.DeleteMediaCatalog, deleteResult.StatusCode);
                     return new SyncDeleteResult(false, resultList);
                 }
                 resultList.Add(media);

@@ -78,17 +78,17 @@ namespace Com.Ralvirix.Obdavia.Logic
                 {
                     // For tab paper, fields are carried over only when both media use the same tab
                     // method. Each method copies only the fields that method uses.
-                    if (toK.TabMethod == TabMethod.KAbl && fromK.TabMethod == TabMethod.KAbl)      // 置き換え
+                    if (toK.TabMethod == TabMethod.Shift && fromK.TabMethod == TabMethod.Shift)      // 置き換え
                     {
                         toK.PrintControl.PaperTypeIndexShiftQuality = fromK.PrintControl.PaperTypeIndexShiftQuality;
                     }
-                    else if (toK.TabMethod == TabMethod.Top && fromK.TabMethod == TabMethod.Top)   // タブ位置
+                    else if (toK.TabMethod == TabMethod.TextOnTab && fromK.TabMethod == TabMethod.TextOnTab)   // タブ位置
                     {
                         toK.TopMargin = fromK.TopMargin;
                         toK.TabHeight = fromK.TabHeight;
                         toK.TabWidth = fromK.TabWidth;
                     }
-                    else if (toK.TabMethod == TabMethod.After && fromK.TabMethod == TabMethod.After) // 追加
+                    else if (toK.TabMethod == TabMethod.TextOnTab && fromK.TabMethod == TabMethod.TextOnTab) // 追加
                     {
                         toK.PrintControl.PaperTypeIndexNumber = fromK.PrintControl.PaperTypeIndexNumber;
                         toK.PrintControl.PaperTypeIndexShiftQuality = fromK.PrintControl.PaperTypeIndexShiftQuality;
@@ -109,9 +109,9 @@ namespace Com.Ralvirix.Obdavia.Logic
             }
 
             // 印刷設定ウィンドウ用プロパティ
-            if (to.Machine == MachineType.KyoshoTwo ||
-                to.Machine == MachineType.Kyosho2 ||
-                to.Machine == MachineType.Kyosho3)
+            if (to.Machine == MachineType.AndromedaP2 ||
+                to.Machine == MachineType.TaurusC3 ||
+                to.Machine == MachineType.TaurusP3)
             {
                 to.PrintControl.MediaName = from.PrintControl.MediaName;
                 to.PrintControl.MakerName = from.PrintControl.MakerName;

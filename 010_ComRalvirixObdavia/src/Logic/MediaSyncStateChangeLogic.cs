@@ -63,7 +63,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                 if (syncCount > machine.CatalogMaxEntries)
                 {
                     log.Warn(string.Format("Sync media count over [syncCount={0} / machineCatalogMaxEntries={1}]", syncCount, machine.CatalogMaxEntries));
-                    DialogService.ShowErrorDialog(SiteCode.MachineListErrorMessageSite, "OBDAVIA_MSG_0146_SyncMediaCountOver");
+                    DialogService.ShowErrorDialog(SiteCode.ModifyMediaCatalogSyncSetting, "OBDAVIA_MSG_0146_SyncMediaCountOver");
                     return;
                 }
             }
@@ -79,7 +79,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                 catch (Exception e)
                 {
                     log.Error("Failed to update custom media", e);
-                    DialogService.ShowErrorDialog(SiteCode.MachineListErrorMessageSite, "MSG_0014_FailedToSaveSetting");
+                    DialogService.ShowErrorDialog(SiteCode.ModifyMediaCatalogSyncSetting, "MSG_0014_FailedToSaveSetting");
                     return;
                 }
             }
@@ -164,7 +164,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                 catch (Exception e)
                 {
                     log.Error("Failed to save custom media", e);
-                    DialogService.ShowErrorDialog(SiteCode.MachineListErrorMessageSite, "MSG_0014_FailedToSaveSetting");
+                    DialogService.ShowErrorDialog(SiteCode.ModifyMediaCatalogSyncSetting, "MSG_0014_FailedToSaveSetting");
                     return;
                 }
             }

@@ -1,5 +1,6 @@
 using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Model;
+using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Lang;
 using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.ViewModel;
@@ -34,9 +35,9 @@ namespace Com.Ralvirix.Obdavia.Logic
             {
                 switch (_media.Machine)
                 {
-                    case Machine.EF_PRO_20_100:
-                    case Machine.BF_PRO_610_LMC:
-                    case Machine.JF_PRO_1631_LMC:
+                    case MachineType.AndromedaP2:
+                    case MachineType.TaurusC3:
+                    case MachineType.TaurusP3:
                         return true;
                     default:
                         return false;

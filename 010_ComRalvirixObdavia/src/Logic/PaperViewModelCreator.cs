@@ -63,8 +63,8 @@ namespace Com.Ralvirix.Obdavia.Logic
                 // it.
                 PaperTypeCode typeCode = PaperTypeCodeTypeName.GetPaperTypeCodeFromLibName(value);
                  
-                if (orientation == PaperFeedOrientation.SCSF &&
-                    typeCode == PaperTypeCode.PT_FORM)
+                if (orientation == PaperFeedOrientation.SEF &&
+                    typeCode == PaperTypeCode.Tab)
                 {
                     // Skip the form paper type for this orientation.
                     continue;
@@ -143,7 +143,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             {
                 // A colour absent from the list for this media type is left out rather than
                 // causing an error.
-                PaperColor white = join00List.FirstOrDefault(x => x.Code == PaperColorType.WHITE);
+                PaperColor white = join00List.FirstOrDefault(x => x.Code == PaperColorType.White);
                 if (white != null)
                 {
                     results.Add(white);
@@ -151,7 +151,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             }
             if (colorValues.Contains("black"))
             {
-                PaperColor black = join00List.FirstOrDefault(x => x.Code == PaperColorType.BLACK);
+                PaperColor black = join00List.FirstOrDefault(x => x.Code == PaperColorType.Black);
                 if (black != null)
                 {
                     results.Add(black);

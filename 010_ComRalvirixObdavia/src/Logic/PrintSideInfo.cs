@@ -137,7 +137,7 @@ namespace Com.Ralvirix.Obdavia.Logic
         {
             // Only DuplexTopBottom gets its own image; one side and DuplexLeftRight share the
             // other one.
-            return printSide == PrintSide.DuplexTopBottom ? "/MediaManagementTool;component/Resources/img_position_side4.png" : "/MediaManagementTool;component/Resources/img_position_side2.png";
+            return printSide == PrintSide.TwoSidedOpenToTopBottom ? "/MediaManagementTool;component/Resources/img_position_side4.png" : "/MediaManagementTool;component/Resources/img_position_side2.png";
         }
 
         #endregion

@@ -27,17 +27,17 @@ namespace Com.Ralvirix.Obdavia.Logic
         /// <summary>
         /// One side
         /// </summary>
-        private static readonly PrintSideSetting _oneSide = new PrintSideSetting(Resources.TestPrintPreviewScreenSingleSide, PrintSide.Off, DuplexNoneImage);
+        private static readonly PrintSideSetting _oneSide = new PrintSideSetting(Resources.TestPrintPreviewScreenSingleSide, PrintSide.OneSided, DuplexNoneImage);
 
         /// <summary>
         /// Double-sided printing (horizontal orientation)
         /// </summary>
-        private static readonly PrintSideSetting _duplexLeftRight = new PrintSideSetting(Resources.TestPrintPreviewScreenBothSideLeft, PrintSide.DuplexLeftRight, DuplexVerticalImage);
+        private static readonly PrintSideSetting _duplexLeftRight = new PrintSideSetting(Resources.TestPrintPreviewScreenBothSideLeft, PrintSide.TwoSidedOpenToLeftRight, DuplexVerticalImage);
 
         /// <summary>
         /// Double-sided printing (vertical orientation)
         /// </summary>
-        private static readonly PrintSideSetting _duplexTopBottom = new PrintSideSetting(Resources.TestPrintPreviewScreenBothSideTop, PrintSide.DuplexTopBottom, DuplexHorizontalImage);
+        private static readonly PrintSideSetting _duplexTopBottom = new PrintSideSetting(Resources.TestPrintPreviewScreenBothSideTop, PrintSide.TwoSidedOpenToTopBottom, DuplexHorizontalImage);
 
         /// <summary>
         /// Generate a collection of print sides to use by depending on whether duplex printing is enabled

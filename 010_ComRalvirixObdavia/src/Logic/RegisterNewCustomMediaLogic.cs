@@ -72,12 +72,12 @@ namespace Com.Ralvirix.Obdavia.Logic
             }
         }
 
-        private readonly SiteCode _siteCode = SiteCode.IGNORE_SITE;
+        private readonly SiteCode _siteCode = SiteCode.CreateMediaCatalog;
         private Window _view;
         /// <summary>
         /// constructor for media register panel.
         /// </summary>
-        public RegisterNewCustomMediaLogic(Window owner, SiteCode siteCode = SiteCode.IGNORE_SITE)
+        public RegisterNewCustomMediaLogic(Window owner, SiteCode siteCode = SiteCode.CreateMediaCatalog)
         {
             this._siteCode = siteCode;
             this._view = owner;

@@ -120,7 +120,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             // that the machine master was updated.
             if (addLocalList.Count + MediaContainer.GetAllCount() > ParameterDefine.MaxNumberOfMedia)
             {
-                this.DialogService.ShowErrorDialog(SiteCode.OBDAVIA_PC_01, "MSG_0051_LocalMediaMainLimitMediasMsg");
+                this.DialogService.ShowErrorDialog(SiteCode.SyncMediaCatalogs, "MSG_0051_LocalMediaMainLimitMediasMsg");
                 return SyncronizedResult.CreateErrorResult(hasChanageMachineTraySetting);
             }
 
@@ -200,7 +200,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             if (overCount > 0)
             {
                 log.Info(string.Format("count over [syncCount={0}, machine.CatalogMaxEntries={1}]", count, machine.CatalogMaxEntries));
-                this.DialogService.ShowErrorDialog(SiteCode.OBDAVIA_PC_01, "MSG_163_SyncFailedForMediaLimit", overCount);
+                this.DialogService.ShowErrorDialog(SiteCode.SyncMediaCatalogs, "MSG_163_SyncFailedForMediaLimit", overCount);
                 return SyncronizedResult.CreateErrorResult(false);
             }
 
@@ -423,7 +423,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             catch (Exception e)
             {
                 log.Error("Failed to save media", e);
-                this.DialogService.ShowErrorDialog(SiteCode.OBDAVIA_PC_01, "MSG_0062_MediaCatalogEditFailed");
+                this.DialogService.ShowErrorDialog(SiteCode.SyncMediaCatalogs, "MSG_0062_MediaCatalogEditFailed");
                 return false;
             }
 
@@ -452,7 +452,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                 if (result.StatusCode != Constants.ErrorCodeDef.Success)
                 {
                     log.Warn(string.Format("Failed to delete media from machine. [{0}]", result.StatusCode));
-                    LogicUtils.ShowDeleteError(SiteCode.OBDAVIA_PC_01, result.StatusCode);
+                    LogicUtils.ShowDeleteError(SiteCode.SyncMediaCatalogs, result.StatusCode);
                     return UpdateMachineMediaResult.Failure();
                 }
             }
@@ -464,7 +464,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             {
                 if (!LogicUtils.AreValidMedia(addMachineList))
                 {
-                    this.DialogService.ShowErrorDialog(SiteCode.OBDAVIA_PC_01, "MSG_0069_MediaCatalogAddToMachineFailed");
+                    this.DialogService.ShowErrorDialog(SiteCode.SyncMediaCatalogs, "MSG_0069_MediaCatalogAddToMachineFailed");
                     return UpdateMachineMediaResult.Failure();
                 }
 
@@ -488,7 +488,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                             myMachine.DeleteMedia(new List<CustomMedia>() { item });
                         }
 
-                        LogicUtils.ShowRegisterErrorWhenSyncToMachine(SiteCode.OBDAVIA_PC_01, result.StatusCode, item);
+                        LogicUtils.ShowRegisterErrorWhenSyncToMachine(SiteCode.SyncMediaCatalogs, result.StatusCode, item);
                         return UpdateMachineMediaResult.Failure();
                     }
 
@@ -507,7 +507,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             {
                 if (!LogicUtils.AreValidMedia(updateMachineList))
                 {
-                    this.DialogService.ShowErrorDialog(SiteCode.OBDAVIA_PC_01, "MSG_0064_MediaCatalogUpdateToMachineFailed");
+                    this.DialogService.ShowErrorDialog(SiteCode.SyncMediaCatalogs, "MSG_0064_MediaCatalogUpdateToMachineFailed");
                     return UpdateMachineMediaResult.Failure();
                 }
 
@@ -522,7 +522,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                     if (result.StatusCode != Constants.ErrorCodeDef.Success)
                     {
                         log.Warn(string.Format("Failed to update media on machine. [{0}]", result.StatusCode));
-                        LogicUtils.ShowUpdateErrorWhenSyncToMachine(SiteCode.OBDAVIA_PC_01, result.StatusCode, item);
+                        LogicUtils.ShowUpdateErrorWhenSyncToMachine(SiteCode.SyncMediaCatalogs, result.StatusCode, item);
                         return UpdateMachineMediaResult.Failure();
                     }
                     if (result.NeedUpdatePaperSizeToCustom)
@@ -642,7 +642,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             if (result.StatusCode != Constants.ErrorCodeDef.Success)
             {
                 log.Warn(string.Format("Failed to get machine info. [{0}]", result.StatusCode));
-                LogicUtils.ShowConnectError(SiteCode.OBDAVIA_PC_01, result.StatusCode);
+                LogicUtils.ShowConnectError(SiteCode.SyncMediaCatalogs, result.StatusCode);
                 return GetMachineMeidaResult.CreateErrorResult(false);
             }
 
@@ -651,7 +651,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             // 型式確認
             if (!machine.IsSameTypeAndModel(info.MachineType, info.MachineModel))
             {
-                this.DialogService.ShowErrorDialog(SiteCode.OBDAVIA_PC_01, "MSG_0056_DifferentModel");
+                this.DialogService.ShowErrorDialog(SiteCode.SyncMediaCatalogs, "MSG_0056_DifferentModel");
                 return GetMachineMeidaResult.CreateErrorResult(false);
             }
 
@@ -673,7 +673,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             // 印刷中は同期できない
             if (info.IsPrinting)
             {
-                this.DialogService.ShowErrorDialog(SiteCode.OBDAVIA_PC_01, "MSG_175_FailedToUpdateToMachine_Printing");
+                this.DialogService.ShowErrorDialog(SiteCode.SyncMediaCatalogs, "MSG_175_FailedToUpdateToMachine_Printing");
                 return GetMachineMeidaResult.CreateErrorResult(false);
             }
 
@@ -681,7 +681,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             if (result2.StatusCode != Constants.ErrorCodeDef.Success)
             {
                 log.Warn(string.Format("Failed to get media from machine. [{0}]", result2.StatusCode));
-                LogicUtils.ShowConnectError(SiteCode.OBDAVIA_PC_01, result2.StatusCode);
+                LogicUtils.ShowConnectError(SiteCode.SyncMediaCatalogs, result2.StatusCode);
                 return GetMachineMeidaResult.CreateErrorResult(hasChanageTraySetting);
             }
 

@@ -65,7 +65,7 @@ namespace Com.Ralvirix.Obdavia.Logic
         private Window _view;
 
         /// <param name="siteCode">サービスのサイト</param>
-        public UpdateCustomMediaLogic(SiteCode siteCode = SiteCode.media_regist_do, Window owner = null)
+        public UpdateCustomMediaLogic(SiteCode siteCode = SiteCode.EditMediaCatalog, Window owner = null)
         {
             _siteCode = siteCode;
             _view = owner;

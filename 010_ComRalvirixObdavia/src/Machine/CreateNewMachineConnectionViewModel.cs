@@ -91,7 +91,7 @@ using Com.Ralvirix.Obdavia.Columns;
                 // connection is attempted.
                 if (!CheckDuplication(machineSetting))
                 {
-                    DialogService.ShowWarningDialog(SiteCode.CODE32, "MSG_165_ConflictsWithRegisteredDevices");
+                    DialogService.ShowWarningDialog(SiteCode.MachineConnectionSetting, "MSG_165_ConflictsWithRegisteredDevices");
                     return;
                 }
 
@@ -108,7 +108,7 @@ using Com.Ralvirix.Obdavia.Columns;
                 // if the total would exceed the limit.
                 if (this._mediaContainer.GetAllCount() + infoAndMediaListResult.MediaListResult.MediaList.Count() > ParameterDefine.MaxNumberOfMedia)
                 {
-                    DialogService.ShowErrorDialog(SiteCode.CODE32, "MSG_0051_LocalMediaMainLimitMediasMsg");
+                    DialogService.ShowErrorDialog(SiteCode.MachineConnectionSetting, "MSG_0051_LocalMediaMainLimitMediasMsg");
                     return;
                 }
 

@@ -39,11 +39,11 @@ namespace Com.Ralvirix.Obdavia.Machine
             // with Prinect, throws here instead of returning null.
             throw new ArgumentException(string.Format("DfeModel not defined [externalType={0}, vendor={1}]", externalType, vendor));
         }
-        private static readonly DfeModel _totalFlow = new DfeModel(ExternalControlType.HTTP, DfeVendor.Generic);
+        private static readonly DfeModel _totalFlow = new DfeModel(ExternalControlType.Kurofune, DfeVendor.Ralvirix);
 
-        private static readonly DfeModel _prinectDfe = new DfeModel(ExternalControlType.HTTP, DfeVendor.Prinect);
+        private static readonly DfeModel _prinectDfe = new DfeModel(ExternalControlType.Kurofune, DfeVendor.HDM);
 
-        private static readonly DfeModel _fieryDfe = new DfeModel(ExternalControlType.SOAP, DfeVendor.Fiery);
+        private static readonly DfeModel _fieryDfe = new DfeModel(ExternalControlType.Fiery, DfeVendor.EFI);
 
         private static readonly DfeModel _none = new DfeModel(ExternalControlType.None, DfeVendor.None);
 

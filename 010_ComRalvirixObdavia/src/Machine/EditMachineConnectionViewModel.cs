@@ -29,7 +29,7 @@ namespace Com.Ralvirix.Obdavia.Machine
             _setting.Destination = BaseMachineSetting.Destination;
             _setting.DfeModel = DfeModel.GetDfeModel(BaseMachineSetting.ExternalType, BaseMachineSetting.DfeVendor);
 
-            if (BaseMachineSetting.ExternalType != ExternalControlType.PrinterControl)
+            if (BaseMachineSetting.ExternalType != ExternalControlType.None)
             {
                 _setting.ExtSetting.HostName = BaseMachineSetting.DfeConnectionSettings.HostName;
                 _setting.FierySetting.UserName = BaseMachineSetting.DfeConnectionSettings.UserName;
@@ -97,7 +97,7 @@ namespace Com.Ralvirix.Obdavia.Machine
 
             if (!CheckDuplication(machineSetting))
             {
-                DialogService.ShowWarningDialog(SiteCode.CODE32, "MSG_165_ConflictsWithRegisteredDevices");
+                DialogService.ShowWarningDialog(SiteCode.MachineConnectionSetting, "MSG_165_ConflictsWithRegisteredDevices");
                 return;
             }
 
@@ -113,7 +113,7 @@ namespace Com.Ralvirix.Obdavia.Machine
             // the printer is contacted.
             if (!BaseMachineSetting.IsSameTypeAndModel(machineSetting.Machine, machineSetting.MachineModel))
             {
-                DialogService.ShowWarningDialog(SiteCode.CODE32, "MSG_0017_MediaManagementModelNotMatchMsg");
+                DialogService.ShowWarningDialog(SiteCode.MachineConnectionSetting, "MSG_0017_MediaManagementModelNotMatchMsg");
                 return;
             }
 

@@ -241,7 +241,7 @@ namespace Com.Ralvirix.Obdavia.Machine
                 catch(Exception e)
                 {
                     log.Error("Failed to register machine setting", e);
-                    DialogService.ShowErrorDialog(SiteCode.FrmMedicalSubmitAutionView_btnContinue_Click_1,
+                    DialogService.ShowErrorDialog(SiteCode.MachineConnectionSetting,
                         "MSG_0015_MachineConnectionMediaSaveErrorMsg");
                     // On a failed save the grid, the event and the success message are all
                     // skipped.
@@ -277,7 +277,7 @@ namespace Com.Ralvirix.Obdavia.Machine
                 if (oldMachine == null || editedMachine == null)
                 {
                     log.Warn("machine setting not found in repository");
-                    DialogService.ShowErrorDialog(SiteCode.FrmMedicalSubmitAutionView_btnContinue_Click_1,
+                    DialogService.ShowErrorDialog(SiteCode.MachineConnectionSetting,
                         "MSG_0019_MachineConnectionEditFailed");
                     return;
                 }
@@ -294,7 +294,7 @@ namespace Com.Ralvirix.Obdavia.Machine
                 catch (Exception e)
                 {
                     log.Error("failed to save machineSettings to MachineRepository", e);
-                    DialogService.ShowErrorDialog(SiteCode.FrmMedicalSubmitAutionView_btnContinue_Click_1, "MSG_0019_MachineConnectionEditFailed");
+                    DialogService.ShowErrorDialog(SiteCode.MachineConnectionSetting, "MSG_0019_MachineConnectionEditFailed");
                     return;
                 }
                 // Unlike registration, the success message comes before the event and the grid
@@ -329,7 +329,7 @@ namespace Com.Ralvirix.Obdavia.Machine
                 catch (Exception e)
                 {
                     log.Error(e);
-                    DialogService.ShowErrorDialog(SiteCode.FrmMedicalSubmitAutionView_btnContinue_Click_1, "MSG_0023_MachineConnectionSelectMachineContoDeleteError");
+                    DialogService.ShowErrorDialog(SiteCode.MachineConnectionSetting, "MSG_0023_MachineConnectionSelectMachineContoDeleteError");
                 }
             }
         }

@@ -354,28 +354,28 @@ namespace Com.Ralvirix.Obdavia.Machine
             switch (ErrorCode)
             {
                 case Constants.ErrorCodeDef.AuthFailed:
-                    this.DialogService.ShowErrorDialog(SiteCode.FrmMedicalSubmitAutionView_btnContinue_Click_1,
+                    this.DialogService.ShowErrorDialog(SiteCode.MachineConnectionSetting,
                        "MSG_0103_MachineConnectFailed_AuthFailed");
                     break;
                 case Constants.ErrorCodeDef.NotAllow:
-                    this.DialogService.ShowErrorDialog(SiteCode.FrmMedicalSubmitAutionView_btnContinue_Click_1,
+                    this.DialogService.ShowErrorDialog(SiteCode.MachineConnectionSetting,
                        "MSG_0104_MachineConnectFailed_NotAllow");
                     break;
                 case Constants.ErrorCodeDef.UnexpectedHttpResult:
-                    this.DialogService.ShowErrorDialog(SiteCode.FrmMedicalSubmitAutionView_btnContinue_Click_1,
+                    this.DialogService.ShowErrorDialog(SiteCode.MachineConnectionSetting,
                        "MSG_0012_MachineConnectionCanNotGetProductionMsg");
                     break;
                 case Constants.ErrorCodeDef.Connection:
-                     this.DialogService.ShowErrorDialog(SiteCode.FrmMedicalSubmitAutionView_btnContinue_Click_1,
+                     this.DialogService.ShowErrorDialog(SiteCode.MachineConnectionSetting,
                        "MSG_0054_MediaManagementConnectionFailedMsg");
                     break;
                 case Constants.ErrorCodeDef.WebVersion:
-                    this.DialogService.ShowErrorDialog(SiteCode.FrmMedicalSubmitAutionView_btnContinue_Click_1,
+                    this.DialogService.ShowErrorDialog(SiteCode.MachineConnectionSetting,
                         "MSG_155_UnsupportMachineVersion");
                     break;
                 default:
                     log.Warn(string.Format("Unexpected ErrorCode [{0}], handled as ConnectionFailed", ErrorCode));
-                    this.DialogService.ShowErrorDialog(SiteCode.FrmMedicalSubmitAutionView_btnContinue_Click_1,
+                    this.DialogService.ShowErrorDialog(SiteCode.MachineConnectionSetting,
                         "MSG_0054_MediaManagementConnectionFailedMsg");
                     break;
             }

@@ -56,7 +56,7 @@ namespace Com.Ralvirix.Obdavia.Machine
             // TotalFlow printer section is left entirely empty.
             switch (this.DfeModel.ExternalType)
             {
-                case ExternalControlType.TotalFlowControl:
+                case ExternalControlType.Kurofune:
                     if (!this.ExtSetting.Validate())
                     {
                         return false;
@@ -68,7 +68,7 @@ namespace Com.Ralvirix.Obdavia.Machine
                     }
 
                     break;
-                case ExternalControlType.FieryControl:
+                case ExternalControlType.Fiery:
                     if (!this.ExtSetting.Validate())
                     {
                         return false;
@@ -85,7 +85,7 @@ namespace Com.Ralvirix.Obdavia.Machine
                     }
 
                     break;
-                case ExternalControlType.PrinterControl:
+                case ExternalControlType.None:
                     if (!this.PrinterSetting.Validate(false))
                     {
                         return false;

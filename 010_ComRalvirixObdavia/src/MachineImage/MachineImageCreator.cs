@@ -240,7 +240,7 @@ namespace Com.Ralvirix.Obdavia.MachineImage
             _coordinateX += _stepCoordinateX;
 
             TrayImagesBlockInfo imageBlock;
-            if (_machineSetting.Machine == MachineType.Jellyfish || _machineSetting.Machine == MachineType.Penguin)
+            if (_machineSetting.Machine == MachineType.TaurusP2 || _machineSetting.Machine == MachineType.TaurusP3)
                 imageBlock = trayImagesBlockList.Find(x => x.TrayBlocName.Equals("MainBody_P"));
             else
                 imageBlock = trayImagesBlockList.Find(x => x.TrayBlocName.Equals("MainBody"));

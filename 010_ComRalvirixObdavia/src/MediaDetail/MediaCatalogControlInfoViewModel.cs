@@ -99,7 +99,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
 
         private PaperLibraryReader _reader;
 
-        private CustomSize _customSize;
+        private Model.Paper.CustomSize _customSize;
         private IModelInfo _modelInfo;
         private ISupportedTrayData _supportedTrayData;
 
@@ -124,7 +124,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
             this._machineSetting = machineSetting;
             this._reader = PaperLibraryReader.GetInstance();
 
-            if (wizardType == WizardType.VIEW_MEDIA_CATALOG || wizardType == WizardType.VIEW_SMART_CHECKER)
+            if (wizardType == WizardType.ViewReference || wizardType == WizardType.ViewReference)
             {
                 this.IsEditMode = false;
             }
@@ -161,7 +161,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
                 this._media.PrintControl = new Model.Media.Control();
             }
 
-            this.CustomSizeEnable = this._media.PrintControl.PaperSizeCode == (uint)Com.Ralvirix.Obdavia.Model.Enums.PaperSize.CUSTOM_SIZE;
+            this.CustomSizeEnable = this._media.PrintControl.PaperSizeCode == (uint)Com.Ralvirix.Obdavia.Model.Enums.PaperSize.Indeterminate;
 
             this._supportedTrayData = this._paperConfig.GetSupportedTrayData(this.getAssignedTrays(this._media));
 
@@ -284,7 +284,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
         {
             get
             {
-                if (this._media.PaperSizeUnit != PaperSizeUnit.MM)
+                if (this._media.PaperSizeUnit != PaperSizeUnit.Millimeter)
                 {
                     return incStepChange;
                 }
@@ -375,7 +375,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
         {
             get
             {
-                if (this._media.PaperSizeUnit == PaperSizeUnit.MM)
+                if (this._media.PaperSizeUnit == PaperSizeUnit.Millimeter)
                 {
                     return Resources.MediaDetailExControlPrintRegistrationPaperFeedMm;
                 }
@@ -487,7 +487,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
                     var media = this._media as KurofuneMedia;
                     this.SetPropertyAndNotify(media, nameof(media.TabMethod), (TabMethod)(int)value.NumericalValue, nameof(this.TabPrintingMethod));
                 }
-                ChangeTabSettingItemStatus(this.GeneralInfo?.PaperType?.Code == PaperTypeCode.PaperTypeTABpaper);
+                ChangeTabSettingItemStatus(this.GeneralInfo?.PaperType?.Code == PaperTypeCode.Tab);
             }
         }
 
@@ -655,7 +655,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
         {
             get
             {
-                return this._wizardType == WizardType.ADD_MEDIA_CATALOG || this._wizardType == WizardType.ADD_SMART_CHECKER || this._media.CanChangeRegistrationName();
+                return this._wizardType == WizardType.CreateNew || this._wizardType == WizardType.Customize || this._media.CanChangeRegistrationName();
             }
         }
 
@@ -690,7 +690,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
         {
             get
             {
-                return this._media.MqpStatus == MqpStatus.OriginalMedia;
+                return this._media.MqpStatus == MqpStatus.UserCreate;
             }
         }
 
@@ -772,7 +772,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
                         mm = mmTopMarginMin;
                     }
 
-                    if (this._media.PaperSizeUnit == PaperSizeUnit.INCH)
+                    if (this._media.PaperSizeUnit == PaperSizeUnit.Inch)
                     {
                         mm = mm.ToInchFromMm();
                         TopMarginMin = mmTopMarginMin.ToInchFromMm();
@@ -793,7 +793,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
                 var tmpmm = CommonUtils.AdjustValue(value, TopMarginMin, TopMarginMax);
                 if (this._media is KurofuneMedia)
                 {
-                    if (this._media.PaperSizeUnit == PaperSizeUnit.INCH)
+                    if (this._media.PaperSizeUnit == PaperSizeUnit.Inch)
                     {
                         tmpmm = tmpmm.ToMmFromInch();
                     }
@@ -823,7 +823,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
                         mm = mmTabWidhtHeightMin;
                     }
 
-                    if (this._media.PaperSizeUnit == PaperSizeUnit.INCH)
+                    if (this._media.PaperSizeUnit == PaperSizeUnit.Inch)
                     {
                         mm = mm.ToInchFromMm();
                         TabWidhtHeightMin = mmTabWidhtHeightMin.ToInchFromMm();
@@ -845,7 +845,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
 
                 if (this._media is KurofuneMedia)
                 {
-                    if (this._media.PaperSizeUnit == PaperSizeUnit.INCH)
+                    if (this._media.PaperSizeUnit == PaperSizeUnit.Inch)
                     {
                         tmpmm = tmpmm.ToMmFromInch();
                     }
@@ -875,7 +875,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
                         mm = mmTabWidhtHeightMin;
                     }
 
-                    if (this._media.PaperSizeUnit == PaperSizeUnit.INCH)
+                    if (this._media.PaperSizeUnit == PaperSizeUnit.Inch)
                     {
                         mm = mm.ToInchFromMm();
                         TabWidhtHeightMin = mmTabWidhtHeightMin.ToInchFromMm();
@@ -896,7 +896,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
                 var tmpmm = CommonUtils.AdjustValue(value, TabWidhtHeightMin, TabWidhtHeightMax);
                 if (this._media is KurofuneMedia)
                 {
-                    if (this._media.PaperSizeUnit == PaperSizeUnit.INCH)
+                    if (this._media.PaperSizeUnit == PaperSizeUnit.Inch)
                     {
                         tmpmm = tmpmm.ToMmFromInch();
                     }
@@ -921,7 +921,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
                     mm = mmIndexShiftMin;
                 }
 
-                if (this._media.PaperSizeUnit == PaperSizeUnit.INCH)
+                if (this._media.PaperSizeUnit == PaperSizeUnit.Inch)
                 {
                     mm = mm.ToInchFromMm();
                     IndexShiftMin = mmIndexShiftMin.ToInchFromMm();
@@ -938,7 +938,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
             set
             {
                 var tmpmm = CommonUtils.AdjustValue(value, IndexShiftMin, IndexShiftMax);
-                if (this._media.PaperSizeUnit == PaperSizeUnit.INCH)
+                if (this._media.PaperSizeUnit == PaperSizeUnit.Inch)
                 {
                     tmpmm = tmpmm.ToMmFromInch();
                 }
@@ -960,7 +960,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
             {
                 if (this._supportedTrayData.IsCustomSizeSupported)
                 {
-                    StandardPaperSize StandardPaperSizeCustomSize = StandardPaperSize.Create(Com.Ralvirix.Obdavia.Model.Enums.PaperSize.CUSTOM_SIZE);
+                    StandardPaperSize StandardPaperSizeCustomSize = StandardPaperSize.Create(Com.Ralvirix.Obdavia.Model.Enums.PaperSize.Indeterminate);
 
                     if (value.Contains(StandardPaperSizeCustomSize) == false)
                     {
@@ -1220,7 +1220,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
         private void ChangeTabSettingItemStatus(bool status)
         {
             // Not TabPaper
-            if (!status || (this._media.PrintControl.PaperType != (byte)PaperTypeCode.PaperTypeTABpaper))
+            if (!status || (this._media.PrintControl.PaperType != (byte)PaperTypeCode.Tab))
             {
                 this.IndexShiftEnable = false;
                 this.TextOnTabSettingEnable = false;
@@ -1261,9 +1261,9 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
         /// </summary>
         private void CreateGui()
         {
-            this._customSize = new CustomSize(this._supportedTrayData, this.getAssignedTrays(this._media), this._machineSetting.ExternalType);
+            this._customSize = new Model.Paper.CustomSize(this._supportedTrayData, this.getAssignedTrays(this._media), this._machineSetting.ExternalType);
             this._customSize.SetSize(this._media.PrintControl.PaperSizeUnknownMain / 10.0d,
-                    this._media.PrintControl.PaperSizeUnknownVertical / 10.0d, PaperSizeUnit.MM);
+                    this._media.PrintControl.PaperSizeUnknownVertical / 10.0d, PaperSizeUnit.Millimeter);
 
             this.GeneralInfo = new PaperGeneralInfo(this._media, this.getAssignedTrays(this._media), this._machineSetting);
 
@@ -1377,7 +1377,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
         {
             if (string.IsNullOrEmpty(this.UserRegisName))
             {
-                this.DialogService.ShowWarningDialog(SiteCode.SIT_MP_4_8, "MSG_0052_WizardIMediaCatalogNameError");
+                this.DialogService.ShowWarningDialog(SiteCode.EditMediaCatalog, "MSG_0052_WizardIMediaCatalogNameError");
                 this._window.txtUserRegisName.Focus();
                 return false;
             }
@@ -1451,7 +1451,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
         {
             if (e.PropertyName == nameof(PaperGeneralInfo.PaperType))
             {
-                ChangeTabSettingItemStatus(this.GeneralInfo?.PaperType?.Code == PaperTypeCode.PaperTypeTABpaper);
+                ChangeTabSettingItemStatus(this.GeneralInfo?.PaperType?.Code == PaperTypeCode.Tab);
                 this.IsDuplexSupported = this.checkDuplexSupported();
                 this.RaisePropertyChanged("SelectedPaperType");
                 return;

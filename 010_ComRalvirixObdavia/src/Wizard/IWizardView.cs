@@ -11,7 +11,7 @@ namespace Com.Ralvirix.Obdavia.Wizard
     /// <summary>
     /// メディア適用完了時のハンドラ
     /// </summary>
-    public delegate bool NotifyApplyMediaCompletedDelegate(Model.Media.Media media, Window owner = null, WizardType type = WizardType.None);
+    public delegate bool NotifyApplyMediaCompletedDelegate(Model.Media.Media media, Window owner = null, WizardType type = WizardType.Unknown);
 
     /// <summary>
     /// メディア完了時のハンドラ

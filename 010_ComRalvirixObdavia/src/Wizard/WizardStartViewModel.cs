@@ -657,7 +657,7 @@ namespace Com.Ralvirix.Obdavia.Wizard
                         log.Info("Machine Name: " + _machineSetting.MachineName);
                     }
                 }
-                else if (_wizardType == WizardType.DuplicateMasterMedia)
+                else if (_wizardType == WizardType.Customize)
                 {
                     // Duplicating from a master media creates the custom media here without a
                     // machine. The machine is attached when the tray page raises the create-media
@@ -686,7 +686,7 @@ namespace Com.Ralvirix.Obdavia.Wizard
                 assignTrayAndTestChartPageViewModel.ParameterChangedEvent += AssignTrayAndTestChartPage_ParameterChangedEvent;
 
                 // 创建media的事件
-                if (_wizardType == WizardType.CreateNew || _wizardType == WizardType.DuplicateMasterMedia)
+                if (_wizardType == WizardType.CreateNew || _wizardType == WizardType.Customize)
                 {
                     assignTrayAndTestChartPageViewModel.NotifyCreateNewMediaEvent -= AssignTrayAndTestChartPage_NotifyCreateNewMediaEvent;
                     assignTrayAndTestChartPageViewModel.NotifyCreateNewMediaEvent += AssignTrayAndTestChartPage_NotifyCreateNewMediaEvent;
@@ -1195,7 +1195,7 @@ namespace Com.Ralvirix.Obdavia.Wizard
             // warning is shown.
             if (_customMedia == null || string.IsNullOrEmpty(_customMedia.PrintControl.UserRegisName))
             {
-                DialogService.ShowWarningDialog(SiteCode.WIZ, "MSG_0052_WizardIMediaCatalogNameError");
+                DialogService.ShowWarningDialog(SiteCode.CreateMediaCatalog, "MSG_0052_WizardIMediaCatalogNameError");
                 return false;
             }
             return true;

@@ -30,22 +30,22 @@ namespace Com.Ralvirix.Obdavia.Service.Engine
             return _instance;
         }
         /// <summary>
-        /// K2, K3 and K4 share the K4 configuration keyed by machine only, so model and destination
-        /// are ignored for them. K5, K6 and G7 are keyed by machine, model and destination. Any
+        /// AndromedaP1, TaurusC2 and TaurusP2 share the K4 configuration keyed by machine only, so model and destination
+        /// are ignored for them. AndromedaP2, TaurusC3 and TaurusP3 are keyed by machine, model and destination. Any
         /// other machine throws ArgumentException.
         /// </summary>
         public IFlexibleDefaultValueConfiguration GetFlexibleDefalutValueConfiguration(MachineType machine, MachineModel model, Destination destination)
         {
             switch (machine)
             {
-                case MachineType.K2:
-                case MachineType.K3:
-                case MachineType.K4:
+                case MachineType.AndromedaP1:
+                case MachineType.TaurusC2:
+                case MachineType.TaurusP2:
                     return getK4Config(machine);
 
-                case MachineType.K5:
-                case MachineType.K6:
-                case MachineType.G7:
+                case MachineType.AndromedaP2:
+                case MachineType.TaurusC3:
+                case MachineType.TaurusP3:
                     return getK5Config(machine, model, destination);
 
                 default:

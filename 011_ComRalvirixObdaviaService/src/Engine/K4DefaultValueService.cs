@@ -88,16 +88,16 @@ namespace Com.Ralvirix.Obdavia.Service.Engine
         }
 
         /// <summary>
-        /// K4T and K4T_HIGHSPEED share the T2 data. Any other machine is rejected.
+        /// TaurusC2 and TaurusP2 share the T2 data. Any other machine is rejected.
         /// </summary>
         private string GenerateReourceFolder(MachineType machine)
         {
             switch (machine)
             {
-                case MachineType.K4A:
+                case MachineType.AndromedaP1:
                     return "A1";
-                case MachineType.K4T:
-                case MachineType.K4T_HIGHSPEED:
+                case MachineType.TaurusC2:
+                case MachineType.TaurusP2:
                     return "T2";
                 default:
                     throw new System.NotSupportedException(string.Format("machine = {0}", machine));
@@ -110,10 +110,10 @@ namespace Com.Ralvirix.Obdavia.Service.Engine
         /// </summary>
         private PaperColorType GetCorrectedColor(PaperColorType color)
         {
-            if (color == PaperColorType.White || color == PaperColorType.Printer)
+            if (color == PaperColorType.White || color == PaperColorType.Black)
                 return color;
 
-            return PaperColorType.Color;
+            return PaperColorType.ColoredPaper1;
         }
     }
 }

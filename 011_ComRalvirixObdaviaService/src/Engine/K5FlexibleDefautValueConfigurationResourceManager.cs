@@ -42,10 +42,10 @@ namespace Com.Ralvirix.Obdavia.Service.Engine
             switch (type)
             {
                 // Both Taurus3 variants share one resource.
-                case MachineType.TAURUS3_MIDRANGE:
-                case MachineType.TAURUS3_HIGHSPEED:
+                case MachineType.TaurusC3:
+                case MachineType.TaurusP3:
                     return "Taurus3";
-                case MachineType.ANDROMEDAP2_LTWIDE:
+                case MachineType.AndromedaP2:
                     return "AndromedaP2";
                 default:
                     throw new System.NotSupportedException(string.Format("unknown type [{0}]", type));
@@ -71,7 +71,7 @@ namespace Com.Ralvirix.Obdavia.Service.Engine
         {
             switch (destination)
             {
-                case Destination.Domestic:
+                case Destination.Japan:
                     return "DOM";
                 case Destination.NorthAmerica:
                     return "NA";

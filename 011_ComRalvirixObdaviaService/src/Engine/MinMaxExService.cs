@@ -184,10 +184,10 @@ namespace Com.Ralvirix.Obdavia.Service.Engine
         /// </summary>
         private PaperColorType GetCorrectedColor(PaperColorType color)
         {
-            if (color == PaperColorType.White || color == PaperColorType.Printer)
+            if (color == PaperColorType.White || color == PaperColorType.Black)
                 return color;
 
-            return PaperColorType.Color;
+            return PaperColorType.ColoredPaper1;
         }
 
         private string GenerateConfigFileName(MediaBase media)
@@ -196,21 +196,21 @@ namespace Com.Ralvirix.Obdavia.Service.Engine
             // code for coated 1, type 2, not textured, punched.
             string fileName = string.Join("-", new[] { media.PrintControl.PaperCoated, media.PrintControl.PaperType, (media.PrintControl.TexturesSetting ? 1 : 0), (media.PrintControl.Punched ? 1 : 0), (int)GetCorrectedColor((PaperColorType)media.PrintControl.Color) });
             string machineRootFolder = string.Empty;
-            // K4T variants share T2, and Taurus3 variants share T3.
+            // TaurusC2 and TaurusP2 share T2, and TaurusC3 and TaurusP3 share T3.
             switch (media.Machine)
             {
-                case MachineType.K4A:
+                case MachineType.AndromedaP1:
                     machineRootFolder = "A1";
                     break;
-                case MachineType.ANDROMEDAP2_LTWIDE:
+                case MachineType.AndromedaP2:
                     machineRootFolder = "A2";
                     break;
-                case MachineType.K4T:
-                case MachineType.K4T_HIGHSPEED:
+                case MachineType.TaurusC2:
+                case MachineType.TaurusP2:
                     machineRootFolder = "T2";
                     break;
-                case MachineType.TAURUS3_MIDRANGE:
-                case MachineType.TAURUS3_HIGHSPEED:
+                case MachineType.TaurusC3:
+                case MachineType.TaurusP3:
                     machineRootFolder = "T3";
                     break;
             }

@@ -1,6 +1,5 @@
 using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Model.MQP;
-using Com.Ralvirix.Obdavia.Model.MQP.Fwu;
 using Com.Ralvirix.Obdavia.Service.Local;
 using Com.Ralvirix.Obdavia.Service.Repositories.MachineResouceRepositories;
 using log4net;
@@ -22,7 +21,7 @@ namespace Com.Ralvirix.Obdavia.Service.Import
         private static readonly string[] _extensions = new[] { "fwu" };
         public IEnumerable<string> SupportedExtensions { get { return _extensions; } }
 
-        public List<Media.Media> Import(string fileName)
+        public List<Media> Import(string fileName)
         {
             // A null name throws. Every other failure in this method returns an empty list.
             if (fileName == null) throw new ArgumentNullException(nameof(fileName));
@@ -34,7 +33,7 @@ namespace Com.Ralvirix.Obdavia.Service.Import
             catch (Exception e)
             {
                 log.Warn(string.Format("Failed to open fwu file [{0}]", fileName), e);
-                return new List<Media.Media>();
+                return new List<Media>();
             }
             var fwuParser = new FwuParser();
             byte[] mqp = null;
@@ -47,7 +46,7 @@ namespace Com.Ralvirix.Obdavia.Service.Import
             catch(FwuException e)
             {
                 log.Warn(string.Format("Failed to parse fwu file. [{0}]", fileName), e);
-                return new List<Media.Media>();
+                return new List<Media>();
             }
             
             // FileType.Fwu is passed so the MQP parser knows the data came from an fwu package,
@@ -60,7 +59,7 @@ namespace Com.Ralvirix.Obdavia.Service.Import
             catch(MqpException e)
             {
                 log.Warn(string.Format("Failed to parse fwu file.(mqp data error) [{0}]", fileName), e);
-                return new List<Media.Media>();
+                return new List<Media>();
             }
         }
     }

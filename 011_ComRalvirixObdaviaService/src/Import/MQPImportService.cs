@@ -6,8 +6,6 @@ using Com.Ralvirix.Obdavia.Model.Engine;
 using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Model.MQP;
 using Com.Ralvirix.Obdavia.Service.Local;
-using Com.Ralvirix.Obdavia.Service.Repositories.MachineResouceRepositories;
-using Com.Ralvirix.Obdavia.Service.Repositories.QueryData;
 using log4net;
 using static Com.Ralvirix.Obdavia.Utility.dev;
 
@@ -25,11 +23,11 @@ namespace Com.Ralvirix.Obdavia.Service.Import
 
         // パラメーターで受け取った製品インポートファイル(MQP)取り込みをします
         // 返却値：取り込んだ用紙種リスト
-        public List<Media.Media> Import(string fileName)
+        public List<Media> Import(string fileName)
         {
             CheckNotNullOrEmpty(fileName, nameof(fileName));
             
-            List<Media.Media> results = new List<Media.Media>();
+            List<Media> results = new List<Media>();
 
             var fi = new FileInfo(fileName);
             // Missing or zero-length files are rejected before reading, so an empty file never
@@ -50,7 +48,7 @@ namespace Com.Ralvirix.Obdavia.Service.Import
             catch (MqpException e)
             {
                 log.Warn(string.Format("Failed to import mqp file. [{0}]", fileName), e);
-                return new List<Media.Media>();
+                return new List<Media>();
             }
         }
     }

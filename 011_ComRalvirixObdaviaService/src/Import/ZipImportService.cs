@@ -8,9 +8,7 @@ using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Model.Media.Storage;
 using Com.Ralvirix.Obdavia.Service.Local;
-using Com.Ralvirix.Obdavia.Service.Repositories.MachineResouceRepositories;
 using Com.Ralvirix.Obdavia.Service.Repositories.PaperSettings;
-using Com.Ralvirix.Obdavia.Service.Repositories.QueryData;
 using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.Utility.Constants;
 using Com.Ralvirix.Obdavia.Utility.Helper;
@@ -30,7 +28,7 @@ namespace Com.Ralvirix.Obdavia.Service.Import
         private static readonly List<string> _extensions = new List<string> { "zip" };
         public IEnumerable<string> SupportedExtensions { get { return _extensions; } }
 
-        public List<Media.Media> Import(string fileName)
+        public List<Media> Import(string fileName)
         {
             using (LogMethod(log, "Import"))
             {
@@ -106,7 +104,7 @@ namespace Com.Ralvirix.Obdavia.Service.Import
 
                     //check body
                     CustomMediaFileFactory mFactory = new CustomMediaFileFactory();
-                    List<Media.Media> mediaList = new List<Media.Media>();
+                    List<Media> mediaList = new List<Media>();
                     for (int i = 1; i < lineList.Count; i++)
                     {
                         string[] lineArr = lineList[i].Split(':');
@@ -136,14 +134,14 @@ namespace Com.Ralvirix.Obdavia.Service.Import
                         }
                         else
                         {
-                            var ext = ExternalControlType.Clear;
+                            var ext = ExternalControlType.Unknown;
                             // The parse is case-insensitive and accepts the enum names. "DFE" is
                             // mapped explicitly as a fallback when parsing fails.
                             if (!Enum.TryParse<ExternalControlType>(lineArr[0], true, out ext))
                             {
                                 if(lineArr[0] == "DFE")
                                 {
-                                    ext = ExternalControlType.Dfe;
+                                    ext = ExternalControlType.Kurofune;
                                 }
                                 else
                                 {

@@ -105,7 +105,7 @@ namespace Com.Ralvirix.Obdavia.Service.Local
                     // The file is decrypted with the same pass key that SaveMeasureSetting uses to
                     // encrypt; changing the key on one side only makes every saved file
                     // unreadable.
-                    byte[] buf = new SecurityHelper(SecurityKeyWrapper.GetSecurityPassKey()).Decrypt(File.ReadAllBytes(filename));
+                    string buf = new SecurityHelper(SecurityKeyWrapper.GetSecurityPassKey()).Decrypt(File.ReadAllBytes(filename));
                     return XmlHelper.DeserializeFromMemory<Com.Ralvirix.Obdavia.Model.Common.MeasurePointSetting>(buf);
                 }
             }
@@ -377,16 +377,16 @@ namespace Com.Ralvirix.Obdavia.Service.Local
         private CustomMediaCatalogs createCustomMediaCatalogs(ExternalControlType dfeType, IEnumerable<CustomMedia> list)
         {
             // The cast to the catalog's media type throws InvalidCastException if any stored media
-            // is of another subtype; both BIZ_HUB_PRO kinds share the Gw catalog.
+            // is of another subtype; printer-direct (None) and Fiery machines share the Gw catalog.
             switch (dfeType)
             {
-            case ExternalControlType.KUROFUNE:
+            case ExternalControlType.Kurofune:
                 return new KurofuneMediaCatalogs(list.Select(x => (KurofuneMedia)x));
 
-            case ExternalControlType.BIZ_HUB_PRO_GW:
+            case ExternalControlType.None:
                 return new GwMediaCatalogs(list.Select(x => (GwMedia)x));
 
-            case ExternalControlType.BIZ_HUB_PRO_IM:
+            case ExternalControlType.Fiery:
                 return new GwMediaCatalogs(list.Select(x => (GwMedia)x));
 
             default:
@@ -514,9 +514,9 @@ namespace Com.Ralvirix.Obdavia.Service.Local
 
         public bool CanUpdateMedia(CustomMedia media, MachineSetting machine)
         {
-            // Only KUROFUNE machines are checked for a duplicate media; every other control type
+            // Only Kurofune machines are checked for a duplicate media; every other control type
             // always allows the update.
-            if (machine.ExternalType == ExternalControlType.KUROFUNE)
+            if (machine.ExternalType == ExternalControlType.Kurofune)
             {
                 CustomMediaCatalogs medias = GetCustomMedias(machine);
                 if (medias.HasSameMedia(media, true))

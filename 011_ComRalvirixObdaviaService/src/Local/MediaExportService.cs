@@ -5,7 +5,6 @@ using System.Linq;
 using Com.Ralvirix.Obdavia.Model.Media.Storage;
 using Com.Ralvirix.Obdavia.Model.Media;
 using System.Text;
-using Com.Ralvirix.Obdavia.Model.Media.PaperSettings.Storage;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Utility.Constants;
 using Com.Ralvirix.Obdavia.Model.Setting;

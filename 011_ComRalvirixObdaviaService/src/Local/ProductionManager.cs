@@ -9,7 +9,6 @@ using Com.Ralvirix.Obdavia.Service.Repositories.PaperSettings;
 using Com.Ralvirix.Obdavia.Utility.Helper;
 using log4net;
 using System.Xml.Serialization;
-using static Com.Ralvirix.Obdavia.Utility.dev;
 
 namespace Com.Ralvirix.Obdavia.Service.Local
 {

@@ -1,4 +1,3 @@
-using Com.Ralvirix.Obdavia.Service.Repositories.MachineResouceRepositories;
 using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.Utility.Constants;
 using Com.Ralvirix.Obdavia.Utility.Helper;

@@ -27,7 +27,7 @@ namespace Com.Ralvirix.Obdavia.Service.Machine
 
             switch (machine.ExternalType)
             {
-                case Model.Enums.ExternalControlType.ArtConsole:
+                case Model.Enums.ExternalControlType.Kurofune:
 
                     // With a printer connection configured, Kurofune media calls go to the
                     // controller, while printer-side work such as image registration goes to a
@@ -46,7 +46,7 @@ namespace Com.Ralvirix.Obdavia.Service.Machine
                 case Model.Enums.ExternalControlType.Fiery:
                     return new FieryMachineService(machine, PaperLibraryReader.GetInstance(),
                         LocalFileService.GetInstance(), LocalFileService.GetInstance());
-                case Model.Enums.ExternalControlType.Generic:
+                case Model.Enums.ExternalControlType.None:
                     return new GwMachineService(machine, PaperLibraryReader.GetInstance(), LocalFileService.GetInstance(),
                         LocalFileService.GetInstance());
                 // An unlisted control type throws instead of falling back to a default service.

@@ -1,5 +1,3 @@
-using Com.Ralvirix.Obdavia.Model.User;
-
 namespace Com.Ralvirix.Obdavia.Service.Net
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using Com.Ralvirix.Obdavia.Model.Setting;
-using Com.Ralvirix.Obdavia.Model.User;
 using Com.Ralvirix.Obdavia.Service.Net.Response;
 using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.Utility.Constants;
@@ -32,7 +31,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net
         /// </summary>
         protected Dictionary<int, RequestControlParam> RequestThread = new Dictionary<int, RequestControlParam>();
 
-        public WebServiceBase(NetworkBaseSetting connection, string username, string password)
+        public WebServiceBase(NetworkBaseSetting connection, string username = null, string password = null)
         {
             using (dev.LogMethod(log))
             {
@@ -139,7 +138,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net
         /// <summary>
         /// 同期リクエスト
         /// </summary>
-        protected virtual ResponseBaseParams SynSendAndReceive(Request.RequestBaseParams param, ResponseBaseParams responsDataType, RequestAuthenInfoDelegate authCallback)
+        protected virtual ResponseBaseParams SynSendAndReceive(Request.RequestBaseParams param, ResponseBaseParams responsDataType, RequestAuthenInfoDelegate authCallback = null)
         {
             using (dev.LogMethod(log))
             {
@@ -534,7 +533,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net
 
         public RequestAuthenInfoDelegate AuthCallback { get; private set; }
 
-        public AsynParam(Request.RequestBaseParams param, ResponseBaseParams responseDataType, ResponseReceiveCompleted callback, RequestAuthenInfoDelegate reqAuthCallback)
+        public AsynParam(Request.RequestBaseParams param, ResponseBaseParams responseDataType, ResponseReceiveCompleted callback, RequestAuthenInfoDelegate reqAuthCallback = null)
         {
             ResponseDataType = responseDataType;
             RequestParam = param;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Com.Ralvirix.Obdavia.Model.Common;
 using Com.Ralvirix.Obdavia.Model.Engine;
 using Com.Ralvirix.Obdavia.Model.ModelInfo;
 using Com.Ralvirix.Obdavia.Model.Setting;

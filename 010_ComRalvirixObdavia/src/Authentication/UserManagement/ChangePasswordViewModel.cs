@@ -136,12 +136,12 @@ namespace Com.Ralvirix.Obdavia.Authentication.UserManagement
                     // anything is sent to the provider.
                     if (CurrentPassword != CurrentUser.Password)
                     {
-                        DialogService.ShowWarningDialog(SiteCode.APChangePasswordView, "MSG_0099_CurentPasswordNotMatch");
+                        DialogService.ShowWarningDialog(SiteCode.ChangePassword, "MSG_0099_CurentPasswordNotMatch");
                         return;
                     }
                     if (NewPassword != NewPasswordConfirm)
                     {
-                        DialogService.ShowWarningDialog(SiteCode.APChangePasswordView, "MSG_0100_NewPasswordNotMatch");
+                        DialogService.ShowWarningDialog(SiteCode.ChangePassword, "MSG_0100_NewPasswordNotMatch");
                         return;
                     }
 
@@ -159,7 +159,7 @@ namespace Com.Ralvirix.Obdavia.Authentication.UserManagement
                     catch (Exception e)
                     {
                         _log.Error("Failed to change password", e);
-                        DialogService.ShowErrorDialog(SiteCode.APChangePasswordView, "MSG_0102_PasswordChangeFailed");
+                        DialogService.ShowErrorDialog(SiteCode.ChangePassword, "MSG_0102_PasswordChangeFailed");
                         return;
                     }
 
@@ -172,13 +172,13 @@ namespace Com.Ralvirix.Obdavia.Authentication.UserManagement
                         switch ((updateResult.First().Value as InvalidUserException)?.InvalidReason)
                         {
                             case UserInvalidReason.EmptyPassword:
-                                DialogService.ShowWarningDialog(SiteCode.APChangePasswordView, "MSG_0032_InputPassword");
+                                DialogService.ShowWarningDialog(SiteCode.ChangePassword, "MSG_0032_InputPassword");
                                 break;
                             case UserInvalidReason.PasswordContainsProhibitedCharacter:
-                                DialogService.ShowWarningDialog(SiteCode.APChangePasswordView, "MSG_0007_InvalidPassword");
+                                DialogService.ShowWarningDialog(SiteCode.ChangePassword, "MSG_0007_InvalidPassword");
                                 break;
                             default:
-                                DialogService.ShowErrorDialog(SiteCode.APChangePasswordView, "MSG_0102_PasswordChangeFailed");
+                                DialogService.ShowErrorDialog(SiteCode.ChangePassword, "MSG_0102_PasswordChangeFailed");
                                 break;
                         }
                         return;

@@ -143,7 +143,7 @@ namespace Com.Ralvirix.Obdavia.Authentication.UserManagement
                     // A mismatched confirmation stops Apply before the caller's validation runs.
                     if (User.Password != PasswordConfirm)
                     {
-                        DialogService.ShowWarningDialog(SiteCode.APAppView, "MSG_0036_PasswordNotMatch");
+                        DialogService.ShowWarningDialog(SiteCode.Authentication, "MSG_0036_PasswordNotMatch");
                         return;
                     }
                     // The dialog closes only when the caller's callback accepts the user; on false

@@ -215,19 +215,19 @@ namespace Com.Ralvirix.Obdavia.Authentication.UserManagement
 		{
 			switch (exception.InvalidReason) {
 			case UserInvalidReason.EmptyUserName:
-				DialogService.ShowWarningDialog (SiteCode.AUTHUSERMAN,"MSG_0030_InputUserName");
+				DialogService.ShowWarningDialog (SiteCode.Authentication,"MSG_0030_InputUserName");
 				break;
 			case UserInvalidReason.DuplicatedUserName:
-				DialogService.ShowWarningDialog (SiteCode.AUTHUSERMAN,"MSG_0037_AddUserUserNameExisted");
+				DialogService.ShowWarningDialog (SiteCode.Authentication,"MSG_0037_AddUserUserNameExisted");
 				break;
 			case UserInvalidReason.UserNameContainsProhibitedCharacter:
-				DialogService.ShowWarningDialog (SiteCode.AUTHUSERMAN,"MSG_0006_InvalidUserName");
+				DialogService.ShowWarningDialog (SiteCode.Authentication,"MSG_0006_InvalidUserName");
 				break;
 			case UserInvalidReason.EmptyPassword:
-				DialogService.ShowWarningDialog (SiteCode.AUTHUSERMAN,"MSG_0032_InputPassword");
+				DialogService.ShowWarningDialog (SiteCode.Authentication,"MSG_0032_InputPassword");
 				break;
 			case UserInvalidReason.PasswordContainsProhibitedCharacter:
-				DialogService.ShowWarningDialog (SiteCode.AUTHUSERMAN,"MSG_0007_InvalidPassword");
+				DialogService.ShowWarningDialog (SiteCode.Authentication,"MSG_0007_InvalidPassword");
 				break;
 			default:
 				throw exception;
@@ -311,7 +311,7 @@ namespace Com.Ralvirix.Obdavia.Authentication.UserManagement
 						if (ex is LocalAdminNotExistException || ex is LdapAdminNotExistException)
 						{
 							// Administratorが設定されていない場合はエラー
-							DialogService.ShowWarningDialog(SiteCode.AUTHUSERMAN, "MSG_0029_AdminUserNotExist");
+							DialogService.ShowWarningDialog(SiteCode.Authentication, "MSG_0029_AdminUserNotExist");
 						}
 						else
 						{

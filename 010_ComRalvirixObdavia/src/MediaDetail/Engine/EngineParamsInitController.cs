@@ -63,11 +63,11 @@ namespace Com.Ralvirix.Obdavia.MediaDetail.Engine
             _Model.PropertyChanged += _Model_PropertyChanged;
 
             // The two replace wizards get their own site code and every other wizard type falls
-            // back to COMMON.
+            // back to Other.
             _siteCode = (wizardType == WizardType.ReplaceWithCutSheetWizard ||
                          wizardType == WizardType.ReplaceRollWizard)
-                ? SiteCode.TEMPLATE_NO_REPLACE_COMFIRM
-                : SiteCode.COMMON;
+                ? SiteCode.CreateMediaCatalog
+                : SiteCode.Other;
         }
 
         private void _Model_PropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -522,7 +522,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail.ExControl
         {
             get
             {
-                if (_media.PrintRegistrationUnit == PaperSizeUnit.Mm)
+                if (_media.PrintRegistrationUnit == PaperSizeUnit.Millimeter)
                 {
                     return mmStep;
                 }
@@ -535,7 +535,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail.ExControl
         {
             get
             {
-                if (_media.PrintRegistrationUnit == PaperSizeUnit.Mm)
+                if (_media.PrintRegistrationUnit == PaperSizeUnit.Millimeter)
                 {
                     return 1;
                 }
@@ -551,7 +551,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail.ExControl
         {
             get
             {
-                if (_media.PrintRegistrationUnit == PaperSizeUnit.Mm)
+                if (_media.PrintRegistrationUnit == PaperSizeUnit.Millimeter)
                 {
                     return mmRegisMax;
                 }
@@ -564,7 +564,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail.ExControl
         {
             get
             {
-                if (_media.PrintRegistrationUnit == PaperSizeUnit.Mm)
+                if (_media.PrintRegistrationUnit == PaperSizeUnit.Millimeter)
                 {
                     return mmRegisMin;
                 }
@@ -768,7 +768,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail.ExControl
         //to mm or inch
         private double MediaPrintRegistrationToDisplayValue(double value)
         {
-            if (_media.PrintRegistrationUnit == PaperSizeUnit.Mm)
+            if (_media.PrintRegistrationUnit == PaperSizeUnit.Millimeter)
             {
                 return MathUtils.Round(value, 1);
             }
@@ -784,7 +784,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail.ExControl
             // Clamped to the limits of the current unit before conversion; for example, 7 in
             // becomes 6 in, which is stored as 152.4 mm.
             value = CommonUtils.AdjustValue(value, RegisMin, RegisMax);
-            if (_media.PrintRegistrationUnit == PaperSizeUnit.Mm)
+            if (_media.PrintRegistrationUnit == PaperSizeUnit.Millimeter)
             {
                 return MathUtils.Round(value, 1);
             }

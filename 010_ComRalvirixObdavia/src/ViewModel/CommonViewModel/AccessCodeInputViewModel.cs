@@ -103,7 +103,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.CommonViewModel
             }
 			else
 			{
-                DialogService.ShowErrorDialog(SiteCode.WP004005, "OBDAVIA_MSG_0149");
+                DialogService.ShowErrorDialog(SiteCode.Authentication, "OBDAVIA_MSG_0149");
             }
         }
 	}

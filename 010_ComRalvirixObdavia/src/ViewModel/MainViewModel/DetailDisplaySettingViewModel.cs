@@ -45,7 +45,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
         {
             // Only the title and prompt text differ between the display setting and search option
             // modes.
-            if (type == SearchOptionDisplayType.ForDisplatSetting)
+            if (type == SearchOptionDisplayType.DisplaySelection)
             {
                 this.DetailDisplaySettingWindowTitle = CommonResources.MediaDisplaySettingScreenTitle;
                 this.SelectionLabelContent = CommonResources.MediaDisplaySettingScreenMessage;

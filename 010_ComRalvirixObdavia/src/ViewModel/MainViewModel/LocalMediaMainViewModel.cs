@@ -35,6 +35,7 @@ using Com.Ralvirix.Obdavia.Wizard;
 using log4net;
 using Microsoft.Win32;
 using Media = Com.Ralvirix.Obdavia.Model.Media;
+using MediaState = Com.Ralvirix.Obdavia.Model.Enums.MediaState;
 using SystemData = Com.Ralvirix.Obdavia.Model.Media.SystemData;
 namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 {
@@ -456,7 +457,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
             // created.
             if (_mediaCollectionList[All].Count >= ParameterDefine.MaxNumberOfMedia)
             {
-                DialogService.ShowErrorDialog(SiteCode.VIEWMODELS, "MSG_0051_LocalMediaMainLimitMediasMsg");
+                DialogService.ShowErrorDialog(SiteCode.CreateMediaCatalog, "MSG_0051_LocalMediaMainLimitMediasMsg");
                 return;
             }
 
@@ -464,7 +465,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
             {
                 return;
             }
-            _wizardFrm = new WizardMainView(media, WizardType.NewRegistration);
+            _wizardFrm = new WizardMainView(media, WizardType.Customize);
             WizardStartViewModel vm = (WizardStartViewModel)_wizardFrm.DataContext;
             _wizardFrm.Owner = _window;
             bool isSetting = _wizardFrm.ShowDialog().Value;
@@ -728,7 +729,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				catch (Exception e)
 				{
 					log.Error("Failed to add media", e);
-					DialogService.ShowErrorDialog(SiteCode.LocalFileStore, "MSG_0015_MachineConnectionMediaSaveErrorMsg");
+					DialogService.ShowErrorDialog(SiteCode.MachineConnectionSetting, "MSG_0015_MachineConnectionMediaSaveErrorMsg");
 					return;
 				}
 				_mediaCollectionList[All].AddRange(listCustomMedia);
@@ -1553,10 +1554,10 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				if (_mediaCollectionList[All].Count >= ParameterDefine.MaxNumberOfMedia)
 				{
-					DialogService.ShowErrorDialog(SiteCode.VIEWMODELS, "MSG_0051_LocalMediaMainLimitMediasMsg");
+					DialogService.ShowErrorDialog(SiteCode.CreateMediaCatalog, "MSG_0051_LocalMediaMainLimitMediasMsg");
 					return;
 				}
-				_wizardFrm = new WizardMainView(null, WizardType.Normal);
+				_wizardFrm = new WizardMainView(null, WizardType.CreateNew);
 				WizardStartViewModel vm = _wizardFrm.DataContext as WizardStartViewModel;
 				_wizardFrm.Owner = _window;
 				bool flag = _wizardFrm.ShowDialog().Value;
@@ -1618,7 +1619,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				{
 					if (mediaGridviewItemSourceViewModel.IsAssignedToTray)
 					{
-						DialogService.ShowErrorDialog(SiteCode.MediaDelete, "MSG_0112_MachineDeleteCatalogFailed_TrayAssigned");
+						DialogService.ShowErrorDialog(SiteCode.DeleteMediaCatalog, "MSG_0112_MachineDeleteCatalogFailed_TrayAssigned");
 						return;
 					}
 					deletedMediaList.Add(mediaGridviewItemSourceViewModel.LocalMedia);
@@ -1697,7 +1698,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				}
 				if (string.IsNullOrEmpty(saveFileDialog.FileName))
 				{
-					DialogService.ShowErrorDialog(SiteCode.MediaExport, "MSG_0092_MediaExportFailed");
+					DialogService.ShowErrorDialog(SiteCode.Export, "MSG_0092_MediaExportFailed");
 				}
 				switch (ProgressWindow.DoActionWithProgressBar<ExportResult>(delegate
 				{
@@ -1709,16 +1710,16 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 					return new MediaExportService().ExportMediaToFile(list, saveFileDialog.FileName);
 				}, Resources.MSG_0138_ProcessingPleaseWait, _window))
 				{
-				case ExportResult.OK:
+				case ExportResult.Success:
 					DialogService.ShowInformationDialog("MSG_0091_MediaExportSuccess");
 					return;
-				case ExportResult.NG_SaveFile:
-					DialogService.ShowErrorDialog(SiteCode.MediaExport, "MSG_0085_FolderORFileNotAccess");
+				case ExportResult.UnauthorizedError:
+					DialogService.ShowErrorDialog(SiteCode.Export, "MSG_0085_FolderORFileNotAccess");
 					return;
-				case ExportResult.NoMediaSelected:
-				case ExportResult.Other:
+				case ExportResult.InvalidPathError:
+				case ExportResult.InternalError:
 				default:
-					DialogService.ShowErrorDialog(SiteCode.MediaExport, "MSG_0092_MediaExportFailed");
+					DialogService.ShowErrorDialog(SiteCode.Export, "MSG_0092_MediaExportFailed");
 					break;
 				}
 			}
@@ -1793,7 +1794,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				foreach (Media.Media current in downloadListMedia)
 				{
-					current.MqpStatus = MqpStatus.Download_Done;
+					current.MqpStatus = MqpStatus.MqpOriginal;
 				}
                 // Local master media whose master info matches a downloaded one are updated in
                 // place; they keep their Id and Guid and are taken out of the download list, so
@@ -1928,7 +1929,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				return;
 			}
-			_displayDetailFrm = new MediaDetailInfoView(media, null, WizardType.DetailEdit, null, null, true);
+			_displayDetailFrm = new MediaDetailInfoView(media, null, WizardType.Edit, null, null, true);
 			_displayDetailFrm.Owner = _window;
             MediaDetailInfoViewModel vm = (MediaDetailInfoViewModel)_displayDetailFrm.DataContext;
 
@@ -1962,7 +1963,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
             // limit of 1000 are refused.
             if (selectedItemToCopy.Count + _mediaCollectionList[All].Count > ParameterDefine.MaxNumberOfMedia)
             {
-                DialogService.ShowErrorDialog(SiteCode.ModelSelected, "MSG_0051_LocalMediaMainLimitMediasMsg");
+                DialogService.ShowErrorDialog(SiteCode.CopyMediaCatalog, "MSG_0051_LocalMediaMainLimitMediasMsg");
                 return;
             }
 
@@ -2200,7 +2201,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				CopyMediaLogic copyMediaLogic = new CopyMediaLogic(_window);
 				CopyResult copyResult = copyMediaLogic.Copy(mediaList, _machineSetting, isOverwriteConfirmed);
-				SaveMediaToLocalAndUpdateView(copyResult, SiteCode.ModelSelected);
+				SaveMediaToLocalAndUpdateView(copyResult, SiteCode.CopyMediaCatalog);
 			}
 		}
 		private void ImportAndSyncMedias(List<CustomMedia> mediaList)
@@ -2209,7 +2210,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				CopyMediaLogic copyMediaLogic = new CopyMediaLogic(_window);
 				CopyResult copyResult = copyMediaLogic.Import(mediaList, _machineSetting);
-				SaveMediaToLocalAndUpdateView(copyResult, SiteCode.MediaImport);
+				SaveMediaToLocalAndUpdateView(copyResult, SiteCode.Import);
 			}
 		}
 		internal void RestoreDefaultViewSetting()
@@ -2267,7 +2268,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 					log.Warn("media is null");
 					return;
 				}
-				this._wizardFrm = new WizardMainView(media, WizardType.UserDataEdit);
+				this._wizardFrm = new WizardMainView(media, WizardType.Edit);
 				WizardStartViewModel wizardStartViewModel = this._wizardFrm.DataContext as WizardStartViewModel;
 				this._wizardFrm.Owner = this._window;
 				bool flag = this._wizardFrm.ShowDialog().Value;
@@ -2381,12 +2382,12 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
             if (trayAsignMedia is CustomMedia)
             {
                 media = trayAsignMedia;
-				type = TrayAssignType.Edit;
+				type = TrayAssignType.TrayAssign;
 			}
 			else
 			{
 				media = trayAsignMedia.Clone() as Media.Media;
-				type = TrayAssignType.MasterCreateNew;
+				type = TrayAssignType.MasterTrayAssign;
             }
 			AssignTrayFormView assignTrayFormView = new AssignTrayFormView(media, type);
 			assignTrayFormView.Owner = _window;
@@ -2403,10 +2404,10 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 		{
             switch (assignType)
             {
-                case TrayAssignType.Edit:
+                case TrayAssignType.TrayAssign:
                     updateCustomMediaView(result);
                     break;
-                case TrayAssignType.MasterCreateNew:
+                case TrayAssignType.MasterTrayAssign:
                     addCustomMediaView(result);
                     break;
             }
@@ -2723,7 +2724,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				{
 					return;
 				}
-				MachineUpdateType valueOrDefault = _localService.GetSynchronizeSetting()?.MachineSynchronize ?? MachineUpdateType.All;
+				MachineUpdateType valueOrDefault = _localService.GetSynchronizeSetting()?.MachineSynchronize ?? MachineUpdateType.ByLocalMedia;
 				// Cast throws if the current node's list has any master media; this path is used
 				// only when a machine node set _machineGuid.
 				IEnumerable<CustomMedia> machineMedias = ((_mediaCollectionList[_nowTreeViewNodeName] == null) ? null : _mediaCollectionList[_nowTreeViewNodeName].Cast<CustomMedia>());

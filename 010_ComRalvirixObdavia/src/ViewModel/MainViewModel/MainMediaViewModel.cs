@@ -462,14 +462,14 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
             {
                 switch (backupResult)
                 {
-                    case FileServiceResult.SUCCESS:
+                    case FileServiceResult.Success:
                         DialogService.ShowInformationDialog("MSG_0083_BackupDataSuccess");
                         break;
-                    case FileServiceResult.FOLDERORFILE_NOTACCESS:
-                        DialogService.ShowErrorDialog(SiteCode.BACKUP_RESTORE_TOOL_FAILED, "MSG_0085_FolderORFileNotAccess");
+                    case FileServiceResult.UnauthorizedError:
+                        DialogService.ShowErrorDialog(SiteCode.Backup, "MSG_0085_FolderORFileNotAccess");
                         break;
                     default:
-                        DialogService.ShowErrorDialog(SiteCode.BACKUP_RESTORE_TOOL_FAILED, "MSG_0084_BackupDataError");
+                        DialogService.ShowErrorDialog(SiteCode.Backup, "MSG_0084_BackupDataError");
                         break;
                 }
             }));
@@ -515,7 +515,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                         AppStart.GetInstance().Restart();
                         _mainWindow.Close();
                     } else {
-                        DialogService.ShowErrorDialog(SiteCode.BACKUP_RESTORE_TOOL_RESTORE_FAILED, "MSG_0088_RestoreDataError");
+                        DialogService.ShowErrorDialog(SiteCode.Restore, "MSG_0088_RestoreDataError");
                     }
                 }
             }
@@ -565,7 +565,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
             {
                 if (e.InvalidReason == UserInvalidReason.UserNotFound)
                 {
-                    DialogService.ShowErrorDialog(SiteCode.LOGIN_CHECK_FAILED, "MSG_0145_CurrentLoginUserAlreadyRemoved");
+                    DialogService.ShowErrorDialog(SiteCode.ChangePassword, "MSG_0145_CurrentLoginUserAlreadyRemoved");
                 }
                 else
                 {

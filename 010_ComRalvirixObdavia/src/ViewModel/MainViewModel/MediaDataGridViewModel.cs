@@ -871,26 +871,26 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
             // Columns not listed here have no icon property and are ignored.
             switch (columnIndex)
             {
-                case ColumnKey.COLOR: ColorFilterIconImage = nextImage; break;
-                case ColumnKey.MACHINE_NAME: MachineNameFilterIconImage = nextImage; break;
-                case ColumnKey.MAKER_NAME: MakerNameFilterIconImage = nextImage; break;
-                case ColumnKey.MASTER_MEDIA_NAME: MasterMediaNameFilterIconImage = nextImage; break;
-                case ColumnKey.COATED_PAPER: CoatedpaperFilterIconImage = nextImage; break;
-                case ColumnKey.USER_REGIS_NAME: UserRegistMediaFilterIconImage = nextImage; break;
-                case ColumnKey.USER_SPECIFIC_1: UserSpecific1FilterIconImage = nextImage; break;
-                case ColumnKey.USER_SPECIFIC_2: UserSpecific2FilterIconImage = nextImage; break;
-                case ColumnKey.MODEL_NAME: ModelNameFilterIconImage = nextImage; break;
-                case ColumnKey.PAPER_SIZE: SizeFilterIconImage = nextImage; break;
-                case ColumnKey.PAPER_SIZE_TYPE: PaperTypeFilterIconImage = nextImage; break;
-                case ColumnKey.PUNCHED: PunchedFilterIconImage = nextImage; break;
-                case ColumnKey.PAPER_SERIAL_NUMBER: PaperSeriaNumberFilterIconImage = nextImage; break;
-                case ColumnKey.STATUS: StateFilterIconImage = nextImage; break;
-                case ColumnKey.TEXTURED: TexturedFilterIconImage = nextImage; break;
-                case ColumnKey.THICKNESS_RANGE: ThicknessRangeFilterIconImage = nextImage; break;
-                case ColumnKey.TRAY_NO: TrayNumberFilterIconImage = nextImage; break;
-                case ColumnKey.AUTHOR: AuthorFilterIconImage = nextImage; break;
-                case ColumnKey.CUSTOM_PAPER_ID: CustomPaperIdFilterIconImage = nextImage; break;
-                case ColumnKey.WEIGHT_RANGE: WeightRangeFilterIconImage = nextImage; break;
+                case ColumnKey.Color: ColorFilterIconImage = nextImage; break;
+                case ColumnKey.MachineName: MachineNameFilterIconImage = nextImage; break;
+                case ColumnKey.MakerName: MakerNameFilterIconImage = nextImage; break;
+                case ColumnKey.MediaName: MasterMediaNameFilterIconImage = nextImage; break;
+                case ColumnKey.Coated: CoatedpaperFilterIconImage = nextImage; break;
+                case ColumnKey.UserRegistrationName: UserRegistMediaFilterIconImage = nextImage; break;
+                case ColumnKey.Notes1: UserSpecific1FilterIconImage = nextImage; break;
+                case ColumnKey.Notes2: UserSpecific2FilterIconImage = nextImage; break;
+                case ColumnKey.ModelName: ModelNameFilterIconImage = nextImage; break;
+                case ColumnKey.PaperSize: SizeFilterIconImage = nextImage; break;
+                case ColumnKey.PaperType: PaperTypeFilterIconImage = nextImage; break;
+                case ColumnKey.PrePunched: PunchedFilterIconImage = nextImage; break;
+                case ColumnKey.SerialNumber: PaperSeriaNumberFilterIconImage = nextImage; break;
+                case ColumnKey.Status: StateFilterIconImage = nextImage; break;
+                case ColumnKey.Textured: TexturedFilterIconImage = nextImage; break;
+                case ColumnKey.Thickness: ThicknessRangeFilterIconImage = nextImage; break;
+                case ColumnKey.TrayNumber: TrayNumberFilterIconImage = nextImage; break;
+                case ColumnKey.Vendor: AuthorFilterIconImage = nextImage; break;
+                case ColumnKey.CustomPaperId: CustomPaperIdFilterIconImage = nextImage; break;
+                case ColumnKey.Weight: WeightRangeFilterIconImage = nextImage; break;
             }
         }
 
@@ -1151,7 +1151,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                     .Select(x => new ColumnSelectionItem(x, x.Visible))
                     .ToList();
 
-                var detailDisplaySettingViewModel = new DetailDisplaySettingViewModel(selectionItems, SearchOptionDisplayType.SettingTableFormat);
+                var detailDisplaySettingViewModel = new DetailDisplaySettingViewModel(selectionItems, SearchOptionDisplayType.DisplaySelection);
 
                 var detailDisplaySettingView = new DetailDisplaySettingView(detailDisplaySettingViewModel)
                 {
@@ -1190,7 +1190,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                 this._displayDetailFrm = new MediaDetailInfoView(
                         item.LocalMedia,     //Media
                         null,                 //Not definition
-                        WizardType.EDIT       //WizardType
+                        WizardType.Edit       //WizardType
                         );
 
                 this._displayDetailFrm.Owner = this._window;
@@ -1210,7 +1210,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                  .Select(x => new ColumnSelectionItem(x, x.IsSearchTarget))
                  .ToList();
 
-            var detailDisplaySettingViewModel = new DetailDisplaySettingViewModel(selectionItems, SearchOptionDisplayType.SettingSearchOption);
+            var detailDisplaySettingViewModel = new DetailDisplaySettingViewModel(selectionItems, SearchOptionDisplayType.SearchOption);
 
             var detailDisplaySettingView = new DetailDisplaySettingView(detailDisplaySettingViewModel)
             {

@@ -500,7 +500,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
             {
                 // The boolean flag is mapped onto the enum only so the shared display-name lookup
                 // can be reused.
-                return TextureTypeCodeTypeName.GetDisplayNameByType(this._media.PrintControl.TexturesSetting ? TextureType.Texture : TextureType.NoTexture);
+                return TextureTypeCodeTypeName.GetDisplayNameByType(this._media.PrintControl.TexturesSetting ? TextureType.TextureOn : TextureType.TextureeOff);
             }
         }
 

@@ -550,7 +550,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
       }
       else
       {
-        DialogService.ShowErrorDialog(SiteCode.RALVIRIX002002, "MSG_0089_InvalidExportFiled");
+        DialogService.ShowErrorDialog(SiteCode.Import, "MSG_0089_InvalidExportFiled");
         return false;
       }
 
@@ -607,7 +607,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
         // comes after those prompts.
         if (_mediaContainer.GetAllCount() + addCount > ParameterDefine.MaxNumberOfMedia)
         {
-          DialogService.ShowErrorDialog(SiteCode.RALVIRIX002002, "MSG_0153_NoMoreImportMedia");
+          DialogService.ShowErrorDialog(SiteCode.Import, "MSG_0153_NoMoreImportMedia");
           return;
         }
         // カスタムメディアのみの場合、選択された機種にインポートする
@@ -1079,7 +1079,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
     private bool DownloadConfirmMasterCustomer()
     {
       // ミッキシングしていないかのチェック
-      Com.Ralvirix.Obdavia.Model.Media.Media masterMedia = this._listMedia.Find(x => x.State == Com.Ralvirix.Obdavia.Model.Enums.MediaState.Default);
+      Com.Ralvirix.Obdavia.Model.Media.Media masterMedia = this._listMedia.Find(x => x.State == Com.Ralvirix.Obdavia.Model.Enums.MediaState.MASTER);
       Com.Ralvirix.Obdavia.Model.Media.Media customMedia = this._listMedia.Find(x => x is CustomMedia);
 
       // When both kinds are present, Custom is set last but the import is refused anyway. A media
@@ -1231,7 +1231,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
         return;
       }
 
-      this._displayDetailFrm = new Com.Ralvirix.Obdavia.MediaDetail.MediaDetailInfoView(vm.LocalMedia, null, WizardType.Inquiry, null, null, true);
+      this._displayDetailFrm = new Com.Ralvirix.Obdavia.MediaDetail.MediaDetailInfoView(vm.LocalMedia, null, WizardType.ViewReference, null, null, true);
       this._displayDetailFrm.Owner = this._window;
       this._displayDetailFrm.ShowDialog();
     }

@@ -194,7 +194,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                 // warning.
                 if (!string.IsNullOrEmpty(value) && isExistFolderName)
                 {
-                    DialogService.ShowWarningDialog(SiteCode.CODE39312, "MSG_0127_TreeNodeViewModelFolderExistedMsg");
+                    DialogService.ShowWarningDialog(SiteCode.Other, "MSG_0127_TreeNodeViewModelFolderExistedMsg");
                     return;
                 }
 
@@ -506,7 +506,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                     }
                     else
                     {
-                        DialogService.ShowErrorDialog(SiteCode.CODE39312, "TreeNodeInforDropExistedMedia");
+                        DialogService.ShowErrorDialog(SiteCode.Other, "TreeNodeInforDropExistedMedia");
                     }
                 }
             }

@@ -141,13 +141,13 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                 switch (value)
                 {
                     case 1:
-                        _synchronizeSetting.MachineSynchronize = MachineUpdateType.WithInventory;
+                        _synchronizeSetting.MachineSynchronize = MachineUpdateType.ByLocalMedia;
                         break;
                     case 2:
-                        _synchronizeSetting.MachineSynchronize = MachineUpdateType.Interactive;
+                        _synchronizeSetting.MachineSynchronize = MachineUpdateType.Auto;
                         break;
                     case 3:
-                        _synchronizeSetting.MachineSynchronize = MachineUpdateType.Manual;
+                        _synchronizeSetting.MachineSynchronize = MachineUpdateType.ByMachine;
                         break;
                 }
 
@@ -180,7 +180,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
             {
                 this._synchronizeSetting = new SynchronizeSetting();
                 this._synchronizeSetting.ServerSynchronize = true;
-                this._synchronizeSetting.MachineSynchronize = MachineUpdateType.WithInventory;
+                this._synchronizeSetting.MachineSynchronize = MachineUpdateType.ByLocalMedia;
             }
 
             // Runs through the property setters, so the setting object is rewritten with the same
@@ -196,7 +196,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
             // reported.
             if (!LocalFileService.GetInstance().SaveSynchronizeSetting(this._synchronizeSetting))
             {
-                this.DialogService.ShowErrorDialog(SiteCode.CODE80, "MSG_0014_FailedToSaveSetting");
+                this.DialogService.ShowErrorDialog(SiteCode.UpdateSetting, "MSG_0014_FailedToSaveSetting");
             }
 
             this._form.DialogResult = true;

@@ -114,27 +114,27 @@ namespace Com.Ralvirix.Obdavia.Wizard.FusingSetting
         {
             switch (_media.Machine)
             {
-                case MachineType.PagePressVM:
+                case MachineType.AndromedaP1:
                     ViewContent = new A1FusingOptimizationPageView(_media);
                     (ViewContent.DataContext as A1FusingOptimizationViewModel).ParameterChangedEvent -= this.FusingOptimizationViewModel_ParameterChangedEvent;
                     (ViewContent.DataContext as A1FusingOptimizationViewModel).ParameterChangedEvent += this.FusingOptimizationViewModel_ParameterChangedEvent;
                     break;
 
-                case MachineType.CGS7_4CW_SCO_RPD_305:
-                case MachineType.CGS9_4CW_SCO_RPD_305:
+                case MachineType.TaurusC2:
+                case MachineType.TaurusP2:
                     ViewContent = new T2FusingOptimizationPageView(_media);
                     (ViewContent.DataContext as T2FusingOptimizationViewModel).ParameterChangedEvent -= this.FusingOptimizationViewModel_ParameterChangedEvent;
                     (ViewContent.DataContext as T2FusingOptimizationViewModel).ParameterChangedEvent += this.FusingOptimizationViewModel_ParameterChangedEvent;
                     break;
 
-                case MachineType.BizImpressOmega:
+                case MachineType.AndromedaP2:
                     ViewContent = new A2FusingOptimizationPageView(_media);
                     (ViewContent.DataContext as A2FusingOptimizationViewModel).ParameterChangedEvent -= this.FusingOptimizationViewModel_ParameterChangedEvent;
                     (ViewContent.DataContext as A2FusingOptimizationViewModel).ParameterChangedEvent += this.FusingOptimizationViewModel_ParameterChangedEvent;
                     break;
 
-                case MachineType.T3_CGS8Std_SCO_RPD_305:
-                case MachineType.T3_CGS8Ad_SCO_RPD_305:
+                case MachineType.TaurusC3:
+                case MachineType.TaurusP3:
                     // Only the T3 page needs the machine setting, so _machineSetting must be set
                     // before this runs for T3 machines.
                     ViewContent = new T3FusingOptimizationPageView(_media, _machineSetting.FiveStationTonerType);

@@ -309,11 +309,11 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
             // is shown than for a general failure.
             if (errorCode == ERR_CODE__CANT_ACCEPT__ANALYZING_AND_PROCESSING)
             {
-                this._dialogService.ShowErrorDialog(SiteCode.AutoImagePositionAdjustment, "MSG_158_AutoImagePositionAdjustmentOfflineFailed");
+                this._dialogService.ShowErrorDialog(SiteCode.AutoPositioning, "MSG_158_AutoImagePositionAdjustmentOfflineFailed");
             }
             else
             {
-                this._dialogService.ShowErrorDialog(SiteCode.AutoImagePositionAdjustment, "MSG_157_AutoImagePositionAdjustmentFailed");
+                this._dialogService.ShowErrorDialog(SiteCode.AutoPositioning, "MSG_157_AutoImagePositionAdjustmentFailed");
             }
         }
 
@@ -322,15 +322,15 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
             switch (status)
             {
                 case AdjustAutoImageRegistrationStatus.PaperEnd:
-                    this._dialogService.ShowErrorDialog(SiteCode.AutoImagePositionAdjustment, "MSG_160_AutoImagePositionAdjustmentNoPaper");
+                    this._dialogService.ShowErrorDialog(SiteCode.AutoPositioning, "MSG_160_AutoImagePositionAdjustmentNoPaper");
                     break;
                 case AdjustAutoImageRegistrationStatus.Executing:
-                    this._dialogService.ShowErrorDialog(SiteCode.AutoImagePositionAdjustment, "MSG_159_AutoImagePositionAdjustmentProcessing");
+                    this._dialogService.ShowErrorDialog(SiteCode.AutoPositioning, "MSG_159_AutoImagePositionAdjustmentProcessing");
                     break;
                 case AdjustAutoImageRegistrationStatus.OtherError:
                 case AdjustAutoImageRegistrationStatus.TimeoutError:
                 case AdjustAutoImageRegistrationStatus.OverRange:
-                    this._dialogService.ShowErrorDialog(SiteCode.AutoImagePositionAdjustment, "MSG_157_AutoImagePositionAdjustmentFailed");
+                    this._dialogService.ShowErrorDialog(SiteCode.AutoPositioning, "MSG_157_AutoImagePositionAdjustmentFailed");
                     break;
                 // Statuses not listed here, such as SUCCESS, show no dialog; they are only logged
                 // as a warning.

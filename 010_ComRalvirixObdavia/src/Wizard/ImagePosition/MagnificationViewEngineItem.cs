@@ -77,9 +77,9 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
             {
                 // These models have no version check. They always use the item_58 numbers 1 to 8
                 // in property order, with the slide resource labels.
-                case MachineType.ModelC303SRSERIES:
-                case MachineType.ModelPro_C5300S_Printer:
-                case MachineType.ModelPro_C5310S_Printer:
+                case MachineType.AndromedaP1:
+                case MachineType.TaurusC2:
+                case MachineType.TaurusP2:
                     ImagePositionAcrossFeedSide1 = new MagnificationViewEngineItemMember(item_58_Mode_1_Num, Resources.WizardScreenRegistrationImagePositionAdjustmentSlide1B, media);
                     ImagePositionAcrossFeedSide2 = new MagnificationViewEngineItemMember(item_58_Mode_2_Num, Resources.WizardScreenRegistrationImagePositionAdjustmentSlide1D, media);
                     ImagePositionWithFeedSide1 = new MagnificationViewEngineItemMember(item_58_Mode_3_Num, Resources.WizardScreenRegistrationImagePositionAdjustmentSlide1A, media);
@@ -89,8 +89,8 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
                     MagnificationWithFeedSide1 = new MagnificationViewEngineItemMember(item_58_Mode_7_Num, Resources.WizardScreenRegistrationImageMagnificationAdjustmentSlideA, media);
                     MagnificationWithFeedSide2 = new MagnificationViewEngineItemMember(item_58_Mode_8_Num, Resources.WizardScreenRegistrationImageMagnificationAdjustmentSlideC, media);
                     break;
-                case MachineType.ModelPro_C5100S:
-                case MachineType.ModelPro_C5110S:
+                case MachineType.TaurusC3:
+                case MachineType.TaurusP3:
                     // On these models the system version decides between the item_92 numbers with
                     // the newer labels and the item_86 numbers with the older labels. Numbers and
                     // labels go together, so do not mix one set's numbers with the other set's
@@ -118,7 +118,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
                         MagnificationWithFeedSide2 = new MagnificationViewEngineItemMember(item_86_Mode_8_Num, Resources.obdavia_Wizard_setting_item_0040, media);
                     }
                     break;
-                case MachineType.ModelPro_C5200S:
+                case MachineType.AndromedaP2:
                     // This has the same version check as the C5100S branch. The labels are the
                     // same too, but the newer numbers come from the item_88 set, not the item_92
                     // set. The older branch uses the same item_86 numbers as the C5100S.

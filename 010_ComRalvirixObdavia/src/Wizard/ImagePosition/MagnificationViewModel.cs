@@ -1058,7 +1058,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
                     || _MagnificationWithFeedSide1 < MagnificationWithFeedSide1Min || _MagnificationWithFeedSide1 > MagnificationWithFeedSide1Max
                     || _MagnificationWithFeedSide2 < MagnificationWithFeedSide2Min || _MagnificationWithFeedSide2 > MagnificationWithFeedSide2Max)
                 {
-                    DialogService.ShowErrorDialog(SiteCode.E3000_528, "MSG_0139_FailedToCalculateAdjustment");
+                    DialogService.ShowErrorDialog(SiteCode.EditMediaCatalog, "MSG_0139_FailedToCalculateAdjustment");
                     return;
                 }
                 // Each setter clamps, rounds and snaps to its own step, so the stored value can
@@ -1078,7 +1078,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
             }
             catch (Exception ex)
             {
-                DialogService.ShowErrorDialog(SiteCode.E3000_528,"MSG_0139_FailedToCalculateAdjustment");
+                DialogService.ShowErrorDialog(SiteCode.EditMediaCatalog,"MSG_0139_FailedToCalculateAdjustment");
                 log.Error(ex);
             }
         }
@@ -1188,7 +1188,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
         {
             if (ValueChanged)
             {
-                DialogService.ShowWarningDialog(SiteCode.E3000_528, "MSG_0137_UrgeToCalculateAdjustment");
+                DialogService.ShowWarningDialog(SiteCode.EditMediaCatalog, "MSG_0137_UrgeToCalculateAdjustment");
                 return;
             }
             PrintTest.TestChartPrintFormView.ShowDialog(Window.GetWindow(_page), _media, _machineSetting, _trayNumber,
@@ -1202,7 +1202,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
         {
             if (ValueChanged)
             {
-                DialogService.ShowWarningDialog(SiteCode.E3000_528, "MSG_0137_UrgeToCalculateAdjustment");
+                DialogService.ShowWarningDialog(SiteCode.EditMediaCatalog, "MSG_0137_UrgeToCalculateAdjustment");
                 return;
             }
             AutoImagePositionAdjustmentView AutoImagePositionAdjustmentForm = new AutoImagePositionAdjustmentView(new AutoImagePositionAdjustmentViewModel(_machineService, _media, _trayNumber, NotifyApplyChangedToMedia)) { Owner = Window.GetWindow(_page) };
@@ -1233,7 +1233,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
         {
             if (ValueChanged)
             {
-                DialogService.ShowWarningDialog(SiteCode.E3000_528, "MSG_0137_UrgeToCalculateAdjustment");
+                DialogService.ShowWarningDialog(SiteCode.EditMediaCatalog, "MSG_0137_UrgeToCalculateAdjustment");
                 return false;
             }
 

@@ -251,7 +251,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
         {
            
             // Every print side other than TwoSided gets the side3 image.
-            if (printSide == PrintSide.TwoSided)
+            if (printSide == PrintSide.TwoSidedOpenToTopBottom)
             {
                 return "/MediaManagementTool;component/Resources/img_position_side5.png";
             }

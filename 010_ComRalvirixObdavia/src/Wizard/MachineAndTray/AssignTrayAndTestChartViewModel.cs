@@ -206,7 +206,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.MachineAndTray
             {
                 // Each call builds a new page and view model, replacing the old one; handlers stay
                 // attached to the replaced view model.
-                PageViewContent = new AssignTrayPage(_customMedia, TrayAssignType.New);
+                PageViewContent = new AssignTrayPage(_customMedia, TrayAssignType.PrintTest);
 
                 // Both casts use "as", so if the content is not an AssignTrayPage or its
                 // DataContext is not an AssignTrayViewModel, model is null and the next line

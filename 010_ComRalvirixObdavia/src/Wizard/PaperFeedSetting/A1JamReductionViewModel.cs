@@ -117,7 +117,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PaperFeedSetting
         {
             // Only TRAY_1 shows the extra section and the detail-setting button. Every other tray
             // hides both.
-            if (this._trayType == InputTrayInfoType.TRAY_1)
+            if (this._trayType == InputTrayInfoType.Tray1)
             { 
                 this.AnatolinaVisibility = Visibility.Visible; 
                 this.DisplayDetailSettingVisibility =Visibility.Visible;

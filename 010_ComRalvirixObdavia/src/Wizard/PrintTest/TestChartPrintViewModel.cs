@@ -197,7 +197,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
                         == 255
                         )
                     {
-                        this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "OBDAVIA_MSG_0134_TestChartPrintControlIndeterminateSize");
+                        this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "OBDAVIA_MSG_0134_TestChartPrintControlIndeterminateSize");
                         // Assigning the property re-enters this setter with the PDF choice, which
                         // resets the row height, the selected chart and the combo sources. The
                         // return that follows keeps the built-in choice from being stored
@@ -220,8 +220,8 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
         private void SettingParamForInternalJobName()
         {
             // 一旦ここから移動しないと他に影響でるのでここに
-            _PrintDataSetting.PrintColor = PrintColorSettingType.PrintInColor;
-            _PrintDataSetting.FuserSetting = FuserSetting.Auto;
+            _PrintDataSetting.PrintColor = PrintColorSettingType.Color;
+            _PrintDataSetting.FuserSetting = FuserSetting.None;
 
             //カラー、ファサーの並びは、利便性の観点からチャートすべて「カラー、ファサー自動」にしておく。
             if (this.TestChartSettingSelectedItem == ObdaviaLang.Resources.PrintTestPreviewScreenUsePDF)
@@ -512,9 +512,9 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
 
                 // These defaults are overwritten once TestChartSettingSelectedItem is assigned
                 // below, because SettingParamForInternalJobName resets color and fuser.
-                _PrintDataSetting.FuserSetting = FuserSetting.Slow;
+                _PrintDataSetting.FuserSetting = FuserSetting.HighQuality;
                 _PrintDataSetting.NumberOfCopies = 1;
-                _PrintDataSetting.PrintColor = PrintColorSettingType.PrintInWhiteAndBlack;
+                _PrintDataSetting.PrintColor = PrintColorSettingType.B_W;
 
                 //長手・短手の判定
                 if (_PrintDataSetting.MediaInfo.PrintControl.PaperSizeUnknownMain
@@ -573,7 +573,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
                     // With no usable tray, printing is blocked through canPrint, because
                     // OutputBinEnable feeds its result.
                     OutputBinEnable = false;
-                    DialogService.ShowWarningDialog(SiteCode.TestChartPrint, "OBDAVIA_MSG_0136_OutputTrayNotExist");
+                    DialogService.ShowWarningDialog(SiteCode.PrintTestChart, "OBDAVIA_MSG_0136_OutputTrayNotExist");
                 }
             }
         }
@@ -590,7 +590,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
                 if (!_PrintDataSetting.MediaInfo.IsValid())
                 {
                     log.Error("invalid media data");
-                    this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_169_TestChartFailedSendPrintJob");
+                    this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_169_TestChartFailedSendPrintJob");
                     return;
                 }
 
@@ -616,7 +616,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
                     // selected.
                     if (!InsertString2PdfFile(out pdfFile, out pageNum, out orientation, ref replacedCharCount))
                     {
-                        this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_169_TestChartFailedSendPrintJob");
+                        this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_169_TestChartFailedSendPrintJob");
                         return;
                     }
 
@@ -685,7 +685,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
                 case PrintResult.Success:
                     if (replacedCharCount > 0)
                     {
-                        this.DialogService.ShowWarningDialog(SiteCode.TestChartPrint, "MSG_181_ConvertedPdfInsertString");
+                        this.DialogService.ShowWarningDialog(SiteCode.PrintTestChart, "MSG_181_ConvertedPdfInsertString");
                     }
                     else
                     {
@@ -694,31 +694,31 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
                     break;
 
                 case PrintResult.MediaCountOver:
-                    this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "OBDAVIA_MSG_0144");
+                    this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "OBDAVIA_MSG_0144");
                     break;
 
                 case PrintResult.MediaExisted:
-                    this.DialogService.ShowWarningDialog(SiteCode.TestChartPrint, "MSG_0059_MediaManagementDataExistedMsg");
+                    this.DialogService.ShowWarningDialog(SiteCode.PrintTestChart, "MSG_0059_MediaManagementDataExistedMsg");
                     break;
 
                 case PrintResult.TimeOut:
-                    this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "OBDAVIA_MSG_0071_PrintingOverPeriodTimeMsg");
+                    this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "OBDAVIA_MSG_0071_PrintingOverPeriodTimeMsg");
                     break;
 
                 case PrintResult.Unauthorized:
-                    this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_0115_TestPrint_Failed_AuthFailed");
+                    this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_0115_TestPrint_Failed_AuthFailed");
                     break;
 
                 case PrintResult.Forbidden:
-                    this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_0116_TestPrint_Failed_NotAllowed");
+                    this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_0116_TestPrint_Failed_NotAllowed");
                     break;
 
                 case PrintResult.PdfPrintNotSupport:
-                    this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_166_PdfPrintNotSupport");
+                    this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_166_PdfPrintNotSupport");
                     break;
 
                 default:
-                    this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_169_TestChartFailedSendPrintJob");
+                    this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_169_TestChartFailedSendPrintJob");
                     break;
             }
         }
@@ -730,19 +730,19 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
                 switch (infoResult.StatusCode)
                 {
                     case ErrorCodeDef.Unauthorized:
-                        this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_0115_TestPrint_Failed_AuthFailed");
+                        this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_0115_TestPrint_Failed_AuthFailed");
                         break;
                     case ErrorCodeDef.Forbidden:
-                        this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_0116_TestPrint_Failed_NotAllowed");
+                        this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_0116_TestPrint_Failed_NotAllowed");
                         break;
                     case ErrorCodeDef.MachineVersionNotSupport:
-                        this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_155_UnsupportMachineVersion");
+                        this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_155_UnsupportMachineVersion");
                         break;
                     case ErrorCodeDef.OmsVersionNotSupport:
-                        this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_0055_MediaManagementMethodNotAllowedMsg");
+                        this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_0055_MediaManagementMethodNotAllowedMsg");
                         break;
                     default:
-                        this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_0054_MediaManagementConnectionFailedMsg");
+                        this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_0054_MediaManagementConnectionFailedMsg");
                         break;
                 }
                 return false;
@@ -751,7 +751,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
             MachineInformation information = infoResult.Information;
             if (!machine.IsSameTypeAndModel(information.MachineType, information.MachineModel))
             {
-                this.DialogService.ShowErrorDialog(SiteCode.TestChartPrint, "MSG_0056_DifferentModel");
+                this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_0056_DifferentModel");
                 return false;
             }
 

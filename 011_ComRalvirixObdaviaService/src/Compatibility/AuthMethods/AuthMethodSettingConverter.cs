@@ -19,7 +19,7 @@ namespace Com.Ralvirix.Obdavia.Service.Compatibility.AuthMethods
         private static readonly String DATA_FILE_PATH = Path.Combine(CommonConstants.SETTING_FOLDER, "AuthMethodSetting.dat");
 
         /// <summary>
-        /// Only V1_0_0_0 data is converted. Every other version leaves the file untouched.
+        /// Only Precedence (v1.0) data is converted. Every other version leaves the file untouched.
         /// </summary>
         public void Convert(VersionType dataVersion)
         {
@@ -27,7 +27,7 @@ namespace Com.Ralvirix.Obdavia.Service.Compatibility.AuthMethods
             {
                 switch (dataVersion)
                 {
-                    case VersionType.V1_0_0_0:
+                    case VersionType.Precedence:
                         // When no setting file exists there is nothing to convert, and this is not
                         // treated as an error.
                         if (!File.Exists(DATA_FILE_PATH))

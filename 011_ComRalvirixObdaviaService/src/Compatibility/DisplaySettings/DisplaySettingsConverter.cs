@@ -57,7 +57,7 @@ namespace Com.Ralvirix.Obdavia.Service.Compatibility.DisplaySettings
         public void Convert(VersionType dataVersion)
         {
             // Only data from V1_0 is converted; any other version leaves the files untouched.
-            if (dataVersion != VersionType.V1_0) return;
+            if (dataVersion != VersionType.Precedence) return;
 
             try
             {
@@ -123,55 +123,55 @@ namespace Com.Ralvirix.Obdavia.Service.Compatibility.DisplaySettings
         {
             switch (key)
             {
-                case ColumnKey.PaperCoated:
+                case ColumnKey.Coated:
                     return creator.Create(key, x => x.PaperCoatedDisplayIndex, x => x.PaperCoatedColumnWidth, "PaperCoated", "PaperCoated");
                 case ColumnKey.Color:
                     return creator.Create(key, x => x.ColorDisplayIndex, x => x.ColorColumnWidth, "Color", "Color");
-                case ColumnKey.ID:
+                case ColumnKey.Id:
                     return creator.Create(key, x => x.IdDisplayIndex, x => x.IdColumnWidth, "MediaId", "Id");
-                case ColumnKey.Machine:
+                case ColumnKey.MachineName:
                     return creator.Create(key, x => x.MachineDisplayIndex, x => x.MachineColumnWidth, "MachineName", "MachineName");
-                case ColumnKey.LinkedData:
-                    // 過去バージョンでは LinkedData は存在しなかったので、
+                case ColumnKey.MakerName:
+                    // 過去バージョンでは MakerName は存在しなかったので、
                     // 既定値を利用する。
                     return creator.Create(key, 4.5, 140, false);
-                case ColumnKey.MasterMediaName:
+                case ColumnKey.MediaName:
                     return creator.Create(key, x => x.MasterMediaNameDisplayIndex, x => x.MasterMediaNameColumnWidth, "MediaName", "MediaName");
                 case ColumnKey.ModelName:
                     return creator.Create(key, x => x.ModelDisplayIndex, x => x.ModelColumnWidth, "ProductionName", "ProductionName");
-                case ColumnKey.PendingTask:
-                    // 過去バージョンでは PendingTask は存在しなかったので、
+                case ColumnKey.MqpStatus:
+                    // 過去バージョンでは MqpStatus は存在しなかったので、
                     // 既定値を利用する。
                     return creator.Create(key, 2.5, 70, true);
-                case ColumnKey.UserSpecific1:
+                case ColumnKey.Notes1:
                     return creator.Create(key, x => x.UserSpecific1DisplayIndex, x => x.UserSpecific1ColumnWidth, "UserSpecific1", "UserSpecific1");
-                case ColumnKey.UserSpecific2:
+                case ColumnKey.Notes2:
                     return creator.Create(key, x => x.UserSpecific2DisplayIndex, x => x.UserSpecific2ColumnWidth, "UserSpecific2", "UserSpecific2");
-                case ColumnKey.Size:
+                case ColumnKey.PaperSize:
                     return creator.Create(key, x => x.SizeDisplayIndex, x => x.SizeColumnWidth, "PaperSizeCode", "PaperSizeCode");
                 case ColumnKey.PaperType:
                     return creator.Create(key, x => x.PaperTypeDisplayIndex, x => x.PaperTypeColumnWidth, "PaperType", "PaperType");
-                case ColumnKey.Punched:
+                case ColumnKey.PrePunched:
                     return creator.Create(key, x => x.PunchedDisplayIndex, x => x.PunchedColumnWidth, "Punched", "Prepunched");
-                case ColumnKey.PaperSerial:
+                case ColumnKey.SerialNumber:
                     return creator.Create(key, x => x.PaperSerialDisplayIndex, x => x.PaperSerialColumnWidth, "PaperSeriaNumber", "PaperSeriaNumber");
-                case ColumnKey.State:
+                case ColumnKey.Status:
                     return creator.Create(key, x => x.StateDisplayIndex, x => x.StateColumnWidth, "State", "State");
-                case ColumnKey.SynchStatus:
+                case ColumnKey.SynchronizedStatus:
                     return creator.Create(key, x => x.SynchronizationDisplayIndex, x => x.SynchrColumnWidth, "Synchronization", "SynchStatus");
                 case ColumnKey.Textured:
                     return creator.Create(key, x => x.TexturedDisplayIndex, x => x.TexturedColumnWidth, "TexturesSetting", "Textured");
-                case ColumnKey.UpstTray:
-                    // 過去バージョンでは UpstTray は存在しなかったので、
+                case ColumnKey.Thickness:
+                    // 過去バージョンでは Thickness は存在しなかったので、
                     // 既定値を利用する。
                     return creator.Create(key, 7.5, 154, true);
-                case ColumnKey.Tray:
+                case ColumnKey.TrayNumber:
                     return creator.Create(key, x => x.TrayNumberDisplayIndex, x => x.TrayNumberColumnWidth, "TrayNumber", "Tray");
-                case ColumnKey.RegistUser:
+                case ColumnKey.UserRegistrationName:
                     return creator.Create(key, x => x.MediaNameDisplayIndex, x => x.MediaNameColumnWidth, "UserRegisName", "UserRegisName");
                 case ColumnKey.Vendor:
                     return creator.Create(key, x => x.AuthorDisplayIndex, x => x.AuthorColumnWidth, "Vendor", "Vendor");
-                case ColumnKey.PaperWeight:
+                case ColumnKey.Weight:
                     return creator.Create(key, x => x.WeightDisplayIndex, x => x.WeightColumnWidth, "PaperWeight", "PaperWeight");
             }
 

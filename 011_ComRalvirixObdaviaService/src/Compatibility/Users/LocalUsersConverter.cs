@@ -29,7 +29,7 @@ namespace Com.Ralvirix.Obdavia.Service.Compatibility.Users
             try
             {
                 // 変更前のバージョンが V1_0 の場合のみコンバート対象
-                if (dataVersion != VersionType.V1_0)
+                if (dataVersion != VersionType.Precedence)
                 {
                     return;
                 }

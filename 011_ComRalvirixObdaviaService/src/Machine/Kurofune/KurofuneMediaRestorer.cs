@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Com.Ralvirix.Obdavia.Machine;
 using Com.Ralvirix.Obdavia.Model.Enums;
-using Com.Ralvirix.Obdavia.Model.Kurofune;
 using Com.Ralvirix.Obdavia.Model.Kurofune.Constants;
 using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Model.Setting;
@@ -13,6 +12,7 @@ using Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune.Request;
 using Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune.Response;
 using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.Utility.Constants;
+using TrayAssign = Com.Ralvirix.Obdavia.Model.Setting.TrayAssign;
 
 namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
 {
@@ -214,7 +214,7 @@ namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
 
             MediaModifyRequestParams requestParams = new MediaModifyRequestParams(_krService.GetConnector(), senderId);
             requestParams.MediaList = new List<KurofuneMedia>() { _restoreMedia };
-            requestParams.UpdateMethod = KurofuneUpdateMethodName.GetKurofuneUpdateMethodName(KurofuneUpdateMethod.PAPER_CATALOG_MODIFY_REQ);
+            requestParams.UpdateMethod = KurofuneUpdateMethodName.GetKurofuneUpdateMethodName(KurofuneUpdateMethod.Incremental);
             MediaModifyResponseParams response = _krService.MofifyMedias(requestParams);
             result.StatusCode = response.ErrorCode;
             return result;
@@ -227,7 +227,7 @@ namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
 
             MediaModifyRequestParams requestParams = new MediaModifyRequestParams(_krService.GetConnector(), senderId);
             requestParams.MediaList = new List<KurofuneMedia>() { _restoreMedia };
-            requestParams.UpdateMethod = KurofuneUpdateMethodName.GetKurofuneUpdateMethodName(KurofuneUpdateMethod.PAPER_CATALOG_COMMIT_NEW_REQ);
+            requestParams.UpdateMethod = KurofuneUpdateMethodName.GetKurofuneUpdateMethodName(KurofuneUpdateMethod.Complete);
 
             //edit media has same engine select
             KurofuneCommon common = new KurofuneCommon();

@@ -92,32 +92,32 @@ namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
             }
 
 
-            // LargeCapacity is always reported. The others depend on which input trays exist.
+            // A3TrayKit is always reported. The others depend on which input trays exist.
             info.FeederOptions = new List<Model.Machine.FeederOption>()
             {
-                Model.Machine.FeederOption.LargeCapacity,
+                Model.Machine.FeederOption.A3TrayKit,
             };
 
             InputTrayInfoType type = InputTrayNames.GetInputTrayType(info.InputTrays);
 
-            if (type == InputTrayInfoType.SFCExist)
+            if (type == InputTrayInfoType.Siberia)
             {
-                info.FeederOptions.Add(Model.Machine.FeederOption.SingleFeeder);
+                info.FeederOptions.Add(Model.Machine.FeederOption.LCTSiberia);
             }
-            else if (type == InputTrayInfoType.PFCExist)
+            else if (type == InputTrayInfoType.Anatolia)
             {
                 // With a paper feeder present, trays "3", "5" and "7" each add one feeder option.
                 if (info.InputTrays.Contains("3"))
                 {
-                    info.FeederOptions.Add(Model.Machine.FeederOption.PaperFeederPF1);
+                    info.FeederOptions.Add(Model.Machine.FeederOption.LCTAnatolia1);
                 }
                 if (info.InputTrays.Contains("5"))
                 {
-                    info.FeederOptions.Add(Model.Machine.FeederOption.PaperFeederPF2);
+                    info.FeederOptions.Add(Model.Machine.FeederOption.LCTAnatolia2);
                 }
                 if (info.InputTrays.Contains("7"))
                 {
-                    info.FeederOptions.Add(Model.Machine.FeederOption.PaperFeederPF3);
+                    info.FeederOptions.Add(Model.Machine.FeederOption.LCTAnatolia3);
                 }
             }
 

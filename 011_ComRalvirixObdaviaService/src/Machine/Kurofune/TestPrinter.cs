@@ -101,17 +101,17 @@ namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
         }
 
         /// <summary>
-        /// Running and Paused_Color_Registration also count as finished, so the wait ends as soon
+        /// ACTIVE and PRINTING_STOPPED also count as finished, so the wait ends as soon
         /// as the job reaches either of them.
         /// </summary>
         private bool isFinished(KurofuneJobStatus status)
         {
             switch (status)
             {
-                case KurofuneJobStatus.Completed:
-                case KurofuneJobStatus.Paused_Color_Registration:
-                case KurofuneJobStatus.Running:
-                case KurofuneJobStatus.Cancelled:
+                case KurofuneJobStatus.FINISHED:
+                case KurofuneJobStatus.PRINTING_STOPPED:
+                case KurofuneJobStatus.ACTIVE:
+                case KurofuneJobStatus.CANCELED:
                     return true;
                 default:
                     return false;
@@ -119,15 +119,15 @@ namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
         }
 
         /// <summary>
-        /// Only SUCCESS together with Completed maps to Success. A successful code with Running,
-        /// Paused_Color_Registration or Cancelled maps to Exception.
+        /// Only SUCCESS together with FINISHED maps to Success. A successful code with ACTIVE,
+        /// PRINTING_STOPPED or CANCELED maps to Exception.
         /// </summary>
         private PrintResult getResult(KurofuneJobStatus jobStatus, ErrorCodeDef errorCode)
         {
             // error handling：Machine do not warm(when the machine is used by another person)
             if (errorCode == ErrorCodeDef.SUCCESS)
             {
-                if (jobStatus == KurofuneJobStatus.Completed)
+                if (jobStatus == KurofuneJobStatus.FINISHED)
                     return PrintResult.Success;
                 else
                     return PrintResult.OtherError;

@@ -10,6 +10,7 @@ namespace Com.Ralvirix.Obdavia.Service.Repositories.Machines {
     using Com.Ralvirix.Obdavia.Utility.Constants;
     using Com.Ralvirix.Obdavia.Model.Machine;
     using System.Xml.Serialization;
+    using System.Xml.Linq;
     using Com.Ralvirix.Obdavia.Model.Setting;
     using Com.Ralvirix.Obdavia.Utility;
 

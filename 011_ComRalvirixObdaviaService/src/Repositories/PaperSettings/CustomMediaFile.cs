@@ -10,9 +10,7 @@ using Com.Ralvirix.Obdavia.Service.Repositories.PaperSettings.Kurofune;
 using Com.Ralvirix.Obdavia.Utility.Constants;
 using Com.Ralvirix.Obdavia.Service.Local;
 using Com.Ralvirix.Obdavia.Utility.Helper;
-using Com.Ralvirix.Obdavia.Model.Common;
 using Com.Ralvirix.Obdavia.Gw;
-using Com.Ralvirix.Obdavia.Model.Configurations;
 using System.Xml.Linq;
 using System.Runtime.Serialization;
 using Com.Ralvirix.Obdavia.Model.Engine;
@@ -37,10 +35,10 @@ namespace Com.Ralvirix.Obdavia.Service.Repositories.PaperSettings
                     // PaperLibraryReader.
                     return new KurofuneMediaFile(filePath, LocalFileService.GetInstance(), PaperLibraryReader.GetInstance());
 
-                case ExternalControlType.GW:
+                case ExternalControlType.None:
                     return new GwMediaFile(filePath, LocalFileService.GetInstance(), PaperLibraryReader.GetInstance());
                 // Manual control uses the same GW file handler.
-                case ExternalControlType.Manual:
+                case ExternalControlType.Fiery:
                     return new GwMediaFile(filePath, LocalFileService.GetInstance(), PaperLibraryReader.GetInstance());
             }
 

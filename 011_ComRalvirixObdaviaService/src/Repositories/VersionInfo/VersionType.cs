@@ -5,6 +5,9 @@ namespace Com.Ralvirix.Obdavia.Service.Repositories.VersionInfo
     /// </summary>
     public enum VersionType
     {
+        /// <summary>
+        /// Data from before the version file existed (v1.0); the converters migrate it.
+        /// </summary>
         Precedence,
         Product
     }

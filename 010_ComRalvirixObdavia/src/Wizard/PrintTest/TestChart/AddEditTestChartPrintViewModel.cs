@@ -188,7 +188,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
                     // extension gives an empty extension and shows the not-PDF warning.
                     if (!Path.GetExtension(this.TestChartFileTextBoxText).ToLower().Equals(".pdf"))
                     {
-                        DialogService.ShowWarningDialog(SiteCode.TEST_PRINT, "MSG_0073_TestPrint_NotPdf");
+                        DialogService.ShowWarningDialog(SiteCode.EditTestChart, "MSG_0073_TestPrint_NotPdf");
                         return;
                     }
                     // A missing file shows the add-failed error without throwing, yet the dialog
@@ -208,12 +208,12 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
                         {
                             log.Error("failed to update test chart");
                             log.Error(exp);
-                            DialogService.ShowErrorDialog(SiteCode.TEST_PRINT, "MSG_0076_TestPrint_AddFaild");
+                            DialogService.ShowErrorDialog(SiteCode.EditTestChart, "MSG_0076_TestPrint_AddFaild");
                         }
                     }
                     else
                     {
-                        DialogService.ShowErrorDialog(SiteCode.TEST_PRINT, "MSG_0076_TestPrint_AddFaild");
+                        DialogService.ShowErrorDialog(SiteCode.EditTestChart, "MSG_0076_TestPrint_AddFaild");
 
                     }
 
@@ -236,7 +236,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
                         log.Error("failed to update test chart");
                         log.Error(exp);
                         _editTargetViewModel.Testchart.TestChartName = orgName;
-                        DialogService.ShowErrorDialog(SiteCode.TEST_PRINT, "MSG_0077_TestPrint_EditFailed");
+                        DialogService.ShowErrorDialog(SiteCode.EditTestChart, "MSG_0077_TestPrint_EditFailed");
                     }
                 }
 

@@ -63,17 +63,17 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
         /// Only charts whose background PDF reading has finished can be printed; IN_PROGRESS and
         /// FAILED charts cannot.
         /// </summary>
-        public virtual bool IsPrintable => _testchart.Status == TestChartStatus.COMPLETED;
+        public virtual bool IsPrintable => _testchart.Status == TestChartStatus.Created;
 
-        public virtual bool IsCreatingThumbnail => _testchart.Status == TestChartStatus.IN_PROGRESS;
+        public virtual bool IsCreatingThumbnail => _testchart.Status == TestChartStatus.Processing;
 
-        public virtual bool ExistsThumbnail => _testchart.Status == TestChartStatus.COMPLETED;
+        public virtual bool ExistsThumbnail => _testchart.Status == TestChartStatus.Created;
 
         public virtual BitmapSource ImageSourceFile
         {
             get
             {
-                if (_testchart.Status == TestChartStatus.COMPLETED)
+                if (_testchart.Status == TestChartStatus.Created)
                 {
                     return LoadImageFormFile(_testchart.GetThumbnailPath());
                 }
@@ -120,7 +120,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
         {
             get
             {
-                if (_testchart.Status == TestChartStatus.COMPLETED)
+                if (_testchart.Status == TestChartStatus.Created)
                 {
                     return _testchart.PdfPageNumber.ToString();
                 }

@@ -195,7 +195,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
         {
             return ChartPrintSeletedItem != null
                 && ChartPrintSeletedItem.Testchart != null
-                && ChartPrintSeletedItem.Testchart.Type == TestChartType.OPEN;
+                && ChartPrintSeletedItem.Testchart.Type == TestChartType.UserSpecified;
         }
 
 
@@ -288,7 +288,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
                     // The selected item is read again here for the log message after the removal
                     // attempt.
                     log.Error($"Failed to delete Test Chart [{this.ChartPrintSeletedItem.Testchart.TestChartName}]", ex);
-                    DialogService.ShowErrorDialog(SiteCode.TEST_PRINT, "MSG_0079_TestPrint_DeleteFailed");
+                    DialogService.ShowErrorDialog(SiteCode.EditTestChart, "MSG_0079_TestPrint_DeleteFailed");
                 }
 
 

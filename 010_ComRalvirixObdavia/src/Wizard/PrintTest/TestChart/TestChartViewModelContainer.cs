@@ -106,8 +106,8 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
 
             TestChartInfo testChartInfo = new TestChartInfo();
             testChartInfo.Guid = guid;
-            testChartInfo.Type = Model.Enums.TestChartType.OPEN;
-            testChartInfo.Status = Model.TestChart.TestChartStatus.IN_PROGRESS;
+            testChartInfo.Type = Model.Enums.TestChartType.UserSpecified;
+            testChartInfo.Status = Model.TestChart.TestChartStatus.Processing;
             testChartInfo.TestChartName = name;
             testChartInfo.TestChartFile = baseFilePath;
             testChartInfo.PdfResource = guid + ".pdf";
@@ -148,20 +148,20 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
                 return PdfService.GetInstance().GetPdfInformation(chartViewModel.Testchart.GetPdfPath(), chartViewModel.Testchart.GetThumbnailPath());
             });
 
-            if (getInfoResult.Status != PdfBoxSerivceResult.SUCCESS)
+            if (getInfoResult.Status != PdfBoxSerivceResult.Success)
             {
-                DialogService.ShowErrorDialog(SiteCode.TEST_PRINT, "MSG_0076_TestPrint_AddFaild");
+                DialogService.ShowErrorDialog(SiteCode.EditTestChart, "MSG_0076_TestPrint_AddFaild");
 
                 // A failed chart is removed from the repository and the list, but the copied PDF
                 // is left in the user folder.
-                chartViewModel.Testchart.Status = Model.TestChart.TestChartStatus.FAILED;
+                chartViewModel.Testchart.Status = Model.TestChart.TestChartStatus.Error;
                 TestChartRepository.Delete(chartViewModel.Testchart);
 
                 _list.Remove(chartViewModel);
             }
             else
             {
-                chartViewModel.Testchart.Status = Model.TestChart.TestChartStatus.COMPLETED;
+                chartViewModel.Testchart.Status = Model.TestChart.TestChartStatus.Created;
 
                 // The size from the PDF service is multiplied by 10 before being stored, so a
                 // height of 29.7 is saved as 297.

@@ -1,4 +1,3 @@
-using Com.Ralvirix.Obdavia.Machine.UIControl;
 using Com.Ralvirix.Obdavia.Model.Engine;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.Kurofune.Constants;
@@ -7,8 +6,6 @@ using Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune.Request;
 using Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune.Response;
 using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.Utility.Constants;
-using Com.Ralvirix.Obdavia.Utility.Extension;
-using Com.Ralvirix.Obdavia.Utility.Logger;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -126,7 +123,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
                         var assiginTrays = newMedia.GetTrayList().ToList();
 
                         var addRequest = new MediaModifyRequestParams(this.kfService.GetConnector(), request.SenderId);
-                        addRequest.UpdateMethod = KurofuneUpdateMethodName.GetKurofuneUpdateMethodName(KurofuneUpdateMethod.Add);
+                        addRequest.UpdateMethod = KurofuneUpdateMethodName.GetKurofuneUpdateMethodName(KurofuneUpdateMethod.Complete);
                         addRequest.MediaList = new List<KurofuneMedia>();
                         addRequest.MediaList.Add(newMedia);
                         // The add request carries just the first tray. The remaining trays are
@@ -240,17 +237,17 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
 
         /// <summary>
         /// The result is true only when the requested size is one of the four listed sizes and the
-        /// device now reports that media's size as UnknownSize. A failed list read, a missing entry
+        /// device now reports that media's size as Custom_SizeNotSpecified. A failed list read, a missing entry
         /// or any other size gives false.
         /// </summary>
         private bool EditPaperSize(string paperCatalogName, PaperSize obdaviaSize, string senderId)
         {
-            if (obdaviaSize == PaperSize.UnknownSize)
+            if (obdaviaSize == PaperSize.Custom_SizeNotSpecified)
             {
                 return false;
             }
 
-            if (!new List<PaperSize>() { PaperSize.Size20x30, PaperSize.UserDefineSize, PaperSize.LetterwLE, PaperSize.CustomSize }.Any(x => x == obdaviaSize))
+            if (!new List<PaperSize>() { PaperSize.Size20x30, PaperSize.UserDefineSize, PaperSize.LetterwLE, PaperSize.Indeterminate }.Any(x => x == obdaviaSize))
             {
                 return false;
             }
@@ -265,7 +262,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
 
             // The media is matched by its registered name, not by its guid.
             var newMediaData = response.MediaList.Find(x => x.PrintControl.UserRegisName == paperCatalogName);
-            if (newMediaData != null && newMediaData.PrintControl.PaperSizeCode == (uint)PaperSize.UnknownSize)
+            if (newMediaData != null && newMediaData.PrintControl.PaperSizeCode == (uint)PaperSize.Custom_SizeNotSpecified)
             {
                 return true;
             }
@@ -484,7 +481,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
                 {
                     //生成请求对象
                     MediaModifyRequestParams request = new MediaModifyRequestParams(this.kfService.GetConnector(), Guid.NewGuid().ToString());
-                    request.UpdateMethod = KurofuneUpdateMethodName.GetKurofuneUpdateMethodName(KurofuneUpdateMethod.Change);
+                    request.UpdateMethod = KurofuneUpdateMethodName.GetKurofuneUpdateMethodName(KurofuneUpdateMethod.Incremental);
                     request.MediaList = new List<KurofuneMedia>();
                     foreach (var item in mediaList)
                     {
@@ -623,7 +620,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
                         {
                             //生成请求对象
                             var requestInherit = new MediaModifyRequestParams(this.kfService.GetConnector(), request.SenderId);
-                            requestInherit.UpdateMethod = KurofuneUpdateMethodName.GetKurofuneUpdateMethodName(KurofuneUpdateMethod.Change);
+                            requestInherit.UpdateMethod = KurofuneUpdateMethodName.GetKurofuneUpdateMethodName(KurofuneUpdateMethod.Incremental);
 
                             if (needUpdateEngineData)
                             {

@@ -73,20 +73,20 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
             deviceMedia.PrintControl.PaperAutoSelect = toolMedia.PrintControl.PaperAutoSelect;
             deviceMedia.PrintControl.PaperCoated = PaperCoatedName.GetJmfPaperCoatedName((PaperCoatedCode)toolMedia.PrintControl.PaperCoated);
             deviceMedia.PrintControl.PaperSizeUnknownMain = MathUtils.ToPointFromToolSize(toolMedia.PrintControl.PaperSizeUnknownMain);
-            if (toolMedia.PrintControl.PaperType == (byte)PaperTypeCode.TabStock)
+            if (toolMedia.PrintControl.PaperType == (byte)PaperTypeCode.Tab)
             {
-                // For tab stock the device expects the main size to include the tab. With INDENT
+                // For tab stock the device expects the main size to include the tab. With TextOnTab
                 // the tool's tab height is added; otherwise a fixed 36 points is added.
                 // ToToolMedia subtracts the same amount, so the two branches must stay in step
                 // with it.
-                if (toolMedia.TabMethod == TabMethod.INDENT)
+                if (toolMedia.TabMethod == TabMethod.TextOnTab)
                 {
                     deviceMedia.PrintControl.PaperSizeUnknownMain += MathUtils.ToPointFromToolSize(toolMedia.TabHeight);
                 }
                 else
                 {
-                    // 36 points is used as the tab allowance whenever the method is not INDENT,
-                    // including NONE. Example: a main size of 792 points is sent as 828.
+                    // 36 points is used as the tab allowance whenever the method is not TextOnTab,
+                    // including None. Example: a main size of 792 points is sent as 828.
                     deviceMedia.PrintControl.PaperSizeUnknownMain += 36d;
                 }
             }
@@ -179,7 +179,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
             toolMedia.DataChanged = 2;
             toolMedia.CalibrationType = deviceMedia.CalibrationType;
             toolMedia.Description = deviceMedia.Description;
-            toolMedia.Destination = string.IsNullOrEmpty(deviceMedia.Destination) ? Destination.None : DestinationName.GetDestination(deviceMedia.Destination);
+            toolMedia.Destination = string.IsNullOrEmpty(deviceMedia.Destination) ? Destination.Unknown : DestinationName.GetDestination(deviceMedia.Destination);
             toolMedia.EdgeSensitive = deviceMedia.EdgeSensitive;
             if(deviceMedia.EngineParam != null)
             {
@@ -218,7 +218,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
 
             if (deviceMedia.PrintControl.PaperType == KurofunePaperType.TabStock)
             {
-                if (deviceMedia.TabMethod == TabMethodEnum.INDENT)
+                if (deviceMedia.TabMethod == TabMethodEnum.TextOnTab)
                 {
                     // The device stores the tab-stock main size with the tab allowance added (see
                     // ToDeviceMedia), so the same allowance is taken off here before the size is
@@ -229,7 +229,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
                 else
                 {
                     // Mirrors the fixed 36-point allowance added in ToDeviceMedia for any tab
-                    // method other than INDENT.
+                    // method other than TextOnTab.
                     deviceMedia.PrintControl.PaperSizeUnknownMain -= 36d;
                 }
             }
@@ -414,33 +414,33 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
         /// </summary>
         private static UnitEnum toUnitEnum(PaperSizeUnit value)
         {
-            if (value == PaperSizeUnit.Micro) return UnitEnum.Micro;
-            if (value == PaperSizeUnit.Milli) return UnitEnum.Milli;
+            if (value == PaperSizeUnit.Inch) return UnitEnum.Inch;
+            if (value == PaperSizeUnit.Millimeter) return UnitEnum.Millimeter;
             if (value == PaperSizeUnit.Point) return UnitEnum.Point;
             throw new ArgumentException(string.Format("inavlid value [{0}]", value));
         }
 
         private static PaperSizeUnit toPaperSizeUnit(UnitEnum value)
         {
-            if (value == UnitEnum.Micro) return PaperSizeUnit.Micro;
-            if (value == UnitEnum.Milli) return PaperSizeUnit.Milli;
+            if (value == UnitEnum.Inch) return PaperSizeUnit.Inch;
+            if (value == UnitEnum.Millimeter) return PaperSizeUnit.Millimeter;
             if (value == UnitEnum.Point) return PaperSizeUnit.Point;
             throw new ArgumentException(string.Format("inavlid value [{0}]", value));
         }
 
         private static TabMethod toTabMethod(TabMethodEnum value)
         {
-            if (value == TabMethodEnum.NONE) return TabMethod.NONE;
-            if (value == TabMethodEnum.INDENT) return TabMethod.INDENT;
-            if (value == TabMethodEnum.OUTDENT) return TabMethod.OUTDENT;
+            if (value == TabMethodEnum.None) return TabMethod.None;
+            if (value == TabMethodEnum.TextOnTab) return TabMethod.TextOnTab;
+            if (value == TabMethodEnum.Shift) return TabMethod.Shift;
             throw new ArgumentException(string.Format("inavlid value [{0}]", value));
         }
 
         private static TabMethodEnum toTabMethodEnum(TabMethod value)
         {
-            if (value == TabMethod.NONE) return TabMethodEnum.NONE;
-            if (value == TabMethod.INDENT) return TabMethodEnum.INDENT;
-            if (value == TabMethod.OUTDENT) return TabMethodEnum.OUTDENT;
+            if (value == TabMethod.None) return TabMethodEnum.None;
+            if (value == TabMethod.TextOnTab) return TabMethodEnum.TextOnTab;
+            if (value == TabMethod.Shift) return TabMethodEnum.Shift;
             throw new ArgumentException(string.Format("inavlid value [{0}]", value));
         }
 
@@ -451,9 +451,9 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
         {
             switch (machineType)
             {
-                case MachineType.K107:
-                case MachineType.DL86:
-                case MachineType.LL86:
+                case MachineType.AndromedaP2:
+                case MachineType.TaurusC3:
+                case MachineType.TaurusP3:
                     return true;
             }
             return false;

@@ -14,9 +14,9 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
         public KurofuneMqpRanks(byte[] deviceData)
         {
             // ProcessSetting is the default for any rank the device data does not supply.
-            FourSt = MqpRank.ProcessSetting;
-            FiveStClear = MqpRank.ProcessSetting;
-            FiveStWhite = MqpRank.ProcessSetting;
+            FourSt = MqpRank.None;
+            FiveStClear = MqpRank.None;
+            FiveStWhite = MqpRank.None;
             if (deviceData == null) {
                 return;
             }

@@ -48,7 +48,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
             }
             log.Warn(string.Format("invalid mqpStatus [{0}]", mqpStatus));
             // Statuses without a device code fall back to the control's not-specified value.
-            return Control.MqpStatusNotSpecifiedValue;
+            return Model.Kurofune.Control.MqpStatusNotSpecifiedValue;
         }
     }
 }

@@ -14,6 +14,7 @@ using System.Net;
 using System.Reflection;
 using System.Threading;
 using ApplicationException = Com.Ralvirix.Obdavia.Utility.ApplicationException;
+using KurofuneMedia = Com.Ralvirix.Obdavia.Model.Media.KurofuneMedia;
 namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
 {
     public class KurofunePrintController : PrintController
@@ -247,12 +248,12 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
         {
             switch (fusersetting)
             {
-                case FuserSetting.FUSERSETTING_PHOTO:
-                    return FuserSettingType.FUSERSETTING_PHOTO;
-                case FuserSetting.FUSERSETTING_POSTERIZE:
-                    return FuserSettingType.FUSERSETTING_POSTERIZE;
+                case FuserSetting.HighQuality:
+                    return FuserSettingType.FSS_HIGH_QUALITY;
+                case FuserSetting.Standard:
+                    return FuserSettingType.FSS_STANDARD;
                 default:
-                    return FuserSettingType.FUSERSETTING_NORMAL;
+                    return FuserSettingType.FSS_NOT_SET;
             }
         }
 
@@ -263,14 +264,14 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
         {
             switch (printSide)
             {
-                case PrintSide.SINGLE:
-                    return Model.Kurofune.Constants.PrintSideMode.SINGLE;
-                case PrintSide.FOLIO:
-                    return Model.Kurofune.Constants.PrintSideMode.FOLIO;
-                case PrintSide.DUPLEX:
-                    return Model.Kurofune.Constants.PrintSideMode.DUPLEX;
+                case PrintSide.OneSided:
+                    return Model.Kurofune.Constants.PrintSideMode.OneSide;
+                case PrintSide.TwoSidedOpenToTopBottom:
+                    return Model.Kurofune.Constants.PrintSideMode.OpenToTop;
+                case PrintSide.TwoSidedOpenToLeftRight:
+                    return Model.Kurofune.Constants.PrintSideMode.OpenToLeft;
                 default:
-                    return Model.Kurofune.Constants.PrintSideMode.UNKNOWN;
+                    return Model.Kurofune.Constants.PrintSideMode.NotSet;
             }
         }
     }

@@ -4,6 +4,8 @@ using Com.Ralvirix.Obdavia.Service.Net.Response;
 using Com.Ralvirix.Obdavia.Utility.Constants;
 using System.Linq;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("MediaManagementTool.Tests")]
+
 namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
 {
     /// <summary>

@@ -11,7 +11,6 @@ using System.IO;
 using Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune.Response;
 using Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune.Request;
 using System.Text;
-using Com.Ralvirix.Obdavia.Utility.FieryManager;
 using Com.Ralvirix.Obdavia.Service.Net.Job.Printing;
 using Com.Ralvirix.Obdavia.Service.Local;
 
@@ -203,13 +202,13 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
 				responseParam.DeviceStatusDetail = KurofuneDeviceStatusNames.GetDeviceStatusDetail(responseAttrs.DeviceStatusDetail);
 
 				// Punch unit
-				responseParam.PunchUnit = PunchUnitTwoHolesType.NONE;
+				responseParam.PunchUnit = PunchUnitTwoHolesType.NoPunchUnit;
 				if (responseAttrs.HoleMakingCounts != null)
 				{
 					if (responseAttrs.HoleMakingCounts.Contains(-1))
 						responseParam.PunchUnit = PunchUnitTwoHolesType.TWO_HOLES_OPTIONAL;
 					else
-						responseParam.PunchUnit = PunchUnitTwoHolesType.TWO_HOLES;
+						responseParam.PunchUnit = PunchUnitTwoHolesType.Type2Holes;
 				}
 
 				// Get toner type
@@ -388,7 +387,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
 					TrayNumber = submitJobRequestParams.TrayNumber,
 					FuserAttributeType = submitJobRequestParams.FuserAttributeType,
 					InternalJobName = submitJobRequestParams.InternalJobName,
-					WhiteBlackColorMode = submitJobRequestParams.PrintColor == PrintColorSettingType.COLOR ? true : false,
+					WhiteBlackColorMode = submitJobRequestParams.PrintColor == PrintColorSettingType.Color ? true : false,
 					NumberOfCopies = submitJobRequestParams.NumberOfCopies,
 					PrintSide = submitJobRequestParams.PrintSide,
 					PaperCatalog = submitJobRequestParams.Media.PrintControl.UserRegisName,

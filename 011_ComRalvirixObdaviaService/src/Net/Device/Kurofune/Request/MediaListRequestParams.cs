@@ -9,7 +9,7 @@ using Com.Ralvirix.Obdavia.Model.Kurofune.Constants;
 namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune.Request
 {
     /// <summary>
-    /// Request to list media. ResourceType defaults to MEDIA_CONFIG_BASIC, and IsInfo and
+    /// Request to list media. ResourceType defaults to Media, and IsInfo and
     /// TrayNumbers are left for the caller to set.
     /// </summary>
     public class MediaListRequestParams : KurofunePostRequestBaseParams
@@ -38,7 +38,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune.Request
         /// <summary>
         /// XMLリソースタイプ
         /// </summary>
-        private KurofuneResourceName resourceType = KurofuneResourceName.MEDIA_CONFIG_BASIC; 
+        private KurofuneResourceName resourceType = KurofuneResourceName.Media; 
 
         public MediaListRequestParams(ITFPSConnectorWrapper connector,string senderId)
             : base(connector)

@@ -3,6 +3,8 @@ using Com.Ralvirix.Obdavia.Model.Kurofune;
 using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Service.Machine;
 using Com.Ralvirix.Obdavia.Utility.Constants;
+using Constants = Com.Ralvirix.Obdavia.Model.Kurofune.Constants;
+using KurofuneMedia = Com.Ralvirix.Obdavia.Model.Media.KurofuneMedia;
 
 namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune.Request
 {

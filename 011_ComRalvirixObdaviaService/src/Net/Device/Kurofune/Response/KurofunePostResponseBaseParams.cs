@@ -32,7 +32,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune.Response
         /// </summary>
         protected override ErrorCodeDef ParseErrorCode()
         {
-            return GetErrorCode<ErrorCodeDef>(errorMapping, Errors);
+            return GetErrorCode(errorMapping, Errors);
         }
 
         /// <summary>
