@@ -6,7 +6,6 @@ using Com.Ralvirix.Obdavia.FieryApi.ApiProviders.Versions;
 using Com.Ralvirix.Obdavia.FieryApi.ApiProviders.Login;
 using Com.Ralvirix.Obdavia.Model.Setting;
 using Com.Ralvirix.Obdavia.Machine;
-using Com.Ralvirix.Obdavia.Model.Common;
 
 namespace Com.Ralvirix.Obdavia.Fiery
 {

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Utility;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("MediaManagementTool.Tests")]
+
 namespace Com.Ralvirix.Obdavia.Fiery{
 	/// <summary>
 	/// 用紙サイズをマッピングするクラス
