@@ -289,9 +289,9 @@ namespace Com.Ralvirix.Obdavia.Service
                 // Runs the jar in "#server" mode with a 1024 MB heap cap. It reads one setting
                 // path per stdin line and answers with "#return <code>" on stdout.
                 info.Arguments = string.Format("-Xmx1024m -jar \"{0}\" #server \"{1}\"", PDFBOXWRAPPER_JAR_FILE, CommonConstants.APPLICATION_LOG_FOLDER);
-                // The path is quoted because it is built from the application folder, which may
-                // contain spaces.
-                info.FileName = string.Format("\"{0}\"", JVM_FILE);
+                // The path is built from the application folder, which may contain spaces; Process
+                // quotes it itself (a quoted FileName is not found under Mono).
+                info.FileName = JVM_FILE;
 
                 PdfBoxProcess = new Process();
                 PdfBoxProcess.StartInfo = info;
