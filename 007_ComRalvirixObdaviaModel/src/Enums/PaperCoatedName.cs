@@ -14,7 +14,7 @@ namespace Com.Ralvirix.Obdavia.Model.Enums
         /// <summary>Code, paper library name, JMF coating, screen label.</summary>
         private static readonly Tuple<PaperCoatedCode, string, MediaCoatingEnum, string>[] _table =
         {
-            Tuple.Create(PaperCoatedCode.NoCoat, "none", MediaCoatingEnum.MA_NONE, Resources.MediaDetailMediaCatalogCoatedPaperNone),
+            Tuple.Create(PaperCoatedCode.NoCoat, "None", MediaCoatingEnum.MA_NONE, Resources.MediaDetailMediaCatalogCoatedPaperNone),
             Tuple.Create(PaperCoatedCode.Gloss, "gloss", MediaCoatingEnum.MA_GLOSSY, Resources.MediaDetailMediaCatalogCoatedPaperGloss),
             Tuple.Create(PaperCoatedCode.GlossGassed, "highGloss", MediaCoatingEnum.MA_HIGH_GLOSS, Resources.MediaDetailMediaCatalogCoatedPaperStrong),
             Tuple.Create(PaperCoatedCode.Matte, "mat", MediaCoatingEnum.MA_MATTE, Resources.MediaDetailMediaCatalogCoatedPaperMatt),

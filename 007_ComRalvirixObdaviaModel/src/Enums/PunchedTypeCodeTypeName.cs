@@ -10,8 +10,8 @@ namespace Com.Ralvirix.Obdavia.Model.Enums
     {
         private static readonly Dictionary<PunchedType, string[]> _names = new Dictionary<PunchedType, string[]>
         {
-            { PunchedType.NoPunched, new[] { "false", Resources.MediaDetailMediaCatalogPrepunchedOff } },
-            { PunchedType.Punched, new[] { "true", Resources.MediaDetailMediaCatalogPrepunchedOn } },
+            { PunchedType.NoPunched, new[] { "CM_BOOL_NO", Resources.MediaDetailMediaCatalogPrepunchedOff } },
+            { PunchedType.Punched, new[] { "CM_BOOL_YES", Resources.MediaDetailMediaCatalogPrepunchedOn } },
         };
 
         public static string GetPaperLibName(PunchedType type)

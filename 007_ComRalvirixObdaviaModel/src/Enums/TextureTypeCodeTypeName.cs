@@ -11,8 +11,8 @@ namespace Com.Ralvirix.Obdavia.Model.Enums
     {
         private static readonly Dictionary<TextureType, string[]> _names = new Dictionary<TextureType, string[]>
         {
-            { TextureType.TextureeOff, new[] { "false", Resources.MediaDetailMediaCatalogTextureOff } },
-            { TextureType.TextureOn, new[] { "true", Resources.MediaDetailMediaCatalogTextureOn } },
+            { TextureType.TextureeOff, new[] { "CM_BOOL_NO", Resources.MediaDetailMediaCatalogTextureOff } },
+            { TextureType.TextureOn, new[] { "CM_BOOL_YES", Resources.MediaDetailMediaCatalogTextureOn } },
         };
 
         public static string GetPaperLibName(TextureType type)
