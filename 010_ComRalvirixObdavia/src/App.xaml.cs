@@ -270,7 +270,7 @@ namespace Com.Ralvirix.Obdavia
 
                 DeleteInvalidTestCharts();
 
-                if (AuthenticationManager.Instance.Login(true, null) == null)
+                if (Authentication.AuthenticationManager.Instance.Login(true, null) == null)
                 {
                     //認証をキャンセル
                     Shutdown(-1);

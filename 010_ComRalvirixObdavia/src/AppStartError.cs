@@ -10,6 +10,10 @@ namespace Com.Ralvirix.Obdavia
         /// </summary>
         RestoreError,
         /// <summary>
+        /// 復元したデータが使えず、復元前のデータに戻した(再起動で戻したデータを使う)
+        /// </summary>
+        ConfigError,
+        /// <summary>
         /// 他要因エラー
         /// </summary>
         Unknown

@@ -25,7 +25,7 @@ namespace Com.Ralvirix.Obdavia.AttachedProperties
             return (ColumnKey?)obj.GetValue(NameProperty);
         }
 
-        public static void SetName(DependencyObject obj, string value)
+        public static void SetName(DependencyObject obj, ColumnKey? value)
         {
             obj.SetValue(NameProperty, value);
         }

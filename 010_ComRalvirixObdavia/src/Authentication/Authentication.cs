@@ -1,12 +1,6 @@
 using Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider;
-using Com.Ralvirix.Obdavia.Authentication.ViewModel;
-using Com.Ralvirix.Obdavia.Authentication.View;
 using Com.Ralvirix.Obdavia.Lang.Properties;
 using Com.Ralvirix.Obdavia.Model.Setting.Columns;
-using Com.Ralvirix.Obdavia.Model.Setting.MachineSettings;
-using Com.Ralvirix.Obdavia.Setting;
-using Com.Ralvirix.Obdavia.Setting.Columns;
-using Com.Ralvirix.Obdavia.Setting.MachineSettings;
 using Microsoft.Win32;
 using System;
 using System.ComponentModel.DataAnnotations;

@@ -9,8 +9,6 @@ using Com.Ralvirix.Obdavia.Model.Common;
 
 namespace Com.Ralvirix.Obdavia.CustomControl
 {
-	public delegate void OnNotifyChanged(object sender, int setting, double val);
-
 	public partial class DropdownUserControl : UserControl
 	{
 		private static readonly ILog log = LogManager.GetLogger(typeof(DropdownUserControl));
@@ -36,7 +34,7 @@ namespace Com.Ralvirix.Obdavia.CustomControl
 			set { SetValue(DisplayNameWidthProperty, value); }
 		}
 		public static readonly DependencyProperty DisplayNameWidthProperty =
-			DependencyProperty.Register("DisplayNameWidth", typeof(int), typeof(DropdownUserControl), new UIPropertyMetadata(null));
+			DependencyProperty.Register("DisplayNameWidth", typeof(int), typeof(DropdownUserControl), new UIPropertyMetadata(0));
 
 		public string DisplayName
 		{
@@ -58,10 +56,10 @@ namespace Com.Ralvirix.Obdavia.CustomControl
 			}
 		}
 		public static readonly DependencyProperty CurrentOptionProperty =
-			DependencyProperty.Register("Option", typeof(int), typeof(DropdownUserControl), new UIPropertyMetadata(null));
+			DependencyProperty.Register("Option", typeof(int), typeof(DropdownUserControl), new UIPropertyMetadata(0));
 
 		public static readonly DependencyProperty DefaultOptionProperty =
-			DependencyProperty.Register("DefaultOption", typeof(int), typeof(DropdownUserControl), new UIPropertyMetadata(null));
+			DependencyProperty.Register("DefaultOption", typeof(int), typeof(DropdownUserControl), new UIPropertyMetadata(0));
 
 		/// <summary>
 		/// setting must be a DropDownSetting; any other type leaves _setting null and the sort

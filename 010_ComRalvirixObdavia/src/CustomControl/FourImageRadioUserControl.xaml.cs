@@ -70,13 +70,13 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         /// CurrentOption
         /// </summary>
         public static readonly DependencyProperty CurrentOptionProperty = DependencyProperty.Register("Option",
-            typeof(int), typeof(FourImageRadioUserControl), new UIPropertyMetadata(null));
+            typeof(int), typeof(FourImageRadioUserControl), new UIPropertyMetadata(0));
         
         /// <summary>
         /// DefaultOption
         /// </summary>
             public static readonly DependencyProperty DefaultOptionProperty = DependencyProperty.Register("DefaultOption",
-                typeof(int), typeof(FourImageRadioUserControl), new UIPropertyMetadata(null));
+                typeof(int), typeof(FourImageRadioUserControl), new UIPropertyMetadata(0));
         /// <summary>
         /// Option changed notification
         /// </summary>

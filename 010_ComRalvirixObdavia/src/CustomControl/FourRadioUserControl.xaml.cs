@@ -31,13 +31,13 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         public static readonly DependencyProperty RadioButton4DisplayNameProperty =
             DependencyProperty.Register("OptionFourName", typeof(string), typeof(FourRadioUserControl), new UIPropertyMetadata(null));
         /// <summary>
-        /// A null default for an int property; this relies on the same WPF default handling as the
-        /// three-option control.
+        /// The defaults are 0, as in the three-option control: WPF rejects a null default for an int
+        /// property.
         /// </summary>
         public static readonly DependencyProperty CurrentOptionProperty =
-            DependencyProperty.Register("Option", typeof(int), typeof(FourRadioUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("Option", typeof(int), typeof(FourRadioUserControl), new UIPropertyMetadata(0));
         public static readonly DependencyProperty DefaultOptionProperty =
-            DependencyProperty.Register("DefaultOption", typeof(int), typeof(FourRadioUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("DefaultOption", typeof(int), typeof(FourRadioUserControl), new UIPropertyMetadata(0));
 
         public SettingBase Setting { get; set; }
 

@@ -6,13 +6,6 @@ using Com.Ralvirix.Obdavia.Utility;
 namespace Com.Ralvirix.Obdavia.CustomControl
 {
     /// <summary>
-    /// Signature shared by the controls here for reporting a changed setting; Id identifies the
-    /// setting and newValue carries the new value, a double or a setting value.
-    /// </summary>
-    public delegate void OnNotifyChanged(object sender, int Id, object newValue);
-
-
-    /// <summary>
     /// NumericButtonUserControl.xaml 的交互逻辑
     /// </summary>
     public partial class NumericButtonUserControl : UserControl
@@ -33,13 +26,13 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         /// Name Width Dependency Property
         /// </summary>
         public static readonly DependencyProperty NameWidthProperty =
-            DependencyProperty.Register("DisplayNameWidth", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("DisplayNameWidth", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// Numeric Button TextBox Width Dependency Property
         /// </summary>
         public static readonly DependencyProperty NumbericButtonTextBoxWidthProperty =
-            DependencyProperty.Register("ValueBoxWidth", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("ValueBoxWidth", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// Unit Label Content Dependency Property
@@ -51,37 +44,37 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         /// Unit Width Dependency Property
         /// </summary>
         public static readonly DependencyProperty UnitLblWidthProperty =
-            DependencyProperty.Register("UnitBoxWidth", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("UnitBoxWidth", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// Round Dependency Property
         /// </summary>
         public static readonly DependencyProperty NumericRoundProperty =
-            DependencyProperty.Register("Round", typeof(int), typeof(NumericButtonUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("Round", typeof(int), typeof(NumericButtonUserControl), new UIPropertyMetadata(0));
 
         /// <summary>
         /// Numeric Button Change Step Dependency Property
         /// </summary>
         public static readonly DependencyProperty NumericChangeStepProperty =
-            DependencyProperty.Register("Step", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("Step", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// Numeric Button Content Dependency Property
         /// </summary>
         public static readonly DependencyProperty NumericButtonContentProperty =
-           DependencyProperty.Register("Value", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(null));
+           DependencyProperty.Register("Value", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// Max Value Display Dependency Property
         /// </summary>
         public static readonly DependencyProperty MaxValueDisplayProperty =
-            DependencyProperty.Register("Maximum", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("Maximum", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(0d));
         
         /// <summary>
         /// Min Value Display Dependency Property
         /// </summary>
         public static readonly DependencyProperty MinValueDisplayProperty =
-            DependencyProperty.Register("Minimum", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("Minimum", typeof(double), typeof(NumericButtonUserControl), new UIPropertyMetadata(0d));
 
         #endregion
 

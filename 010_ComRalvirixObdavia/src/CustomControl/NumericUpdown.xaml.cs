@@ -56,7 +56,7 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         /// Step Property Definition
         /// </summary>
         public static readonly DependencyProperty StepProperty =
-            DependencyProperty.Register("Step", typeof(int), typeof(NumericUpdown), new UIPropertyMetadata(null));
+            DependencyProperty.Register("Step", typeof(int), typeof(NumericUpdown), new UIPropertyMetadata(0));
         public int Value
         {
             get

@@ -110,13 +110,13 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         /// Current Option Dependency Property
         /// </summary>
         public static readonly DependencyProperty CurrentOptionProperty =
-            DependencyProperty.Register("Option", typeof(int), typeof(SevenImageRadioUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("Option", typeof(int), typeof(SevenImageRadioUserControl), new UIPropertyMetadata(0));
 
         /// <summary>
         /// Default Option Dependency Property
         /// </summary>
         public static readonly DependencyProperty DefaultOptionProperty =
-            DependencyProperty.Register("DefaultOption", typeof(int), typeof(SevenImageRadioUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("DefaultOption", typeof(int), typeof(SevenImageRadioUserControl), new UIPropertyMetadata(0));
         #endregion
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         /// <summary>
         /// Define DisplayNameWidth
         /// </summary>
-        public static readonly DependencyProperty DisplayNameWidthProperty = DependencyProperty.Register("DisplayNameWidth", typeof(int), typeof(SliderUserControl), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty DisplayNameWidthProperty = DependencyProperty.Register("DisplayNameWidth", typeof(int), typeof(SliderUserControl), new UIPropertyMetadata(0));
 
         /// <summary>
         /// Define DisplayName
@@ -38,31 +38,31 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         /// Define DisplayMaxValue
         /// </summary>
         public static readonly DependencyProperty MaxValueDisplayProperty = DependencyProperty.Register("Maximum",
-            typeof(double), typeof(SliderUserControl), new UIPropertyMetadata(null));
+            typeof(double), typeof(SliderUserControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// Define DisplayMinValue
         /// </summary>
         public static readonly DependencyProperty MinValueDisplayProperty = DependencyProperty.Register("Minimum",
-            typeof(double), typeof(SliderUserControl), new UIPropertyMetadata(null));
+            typeof(double), typeof(SliderUserControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// Define DisplayStepChange
         /// </summary>
         public static readonly DependencyProperty StepChangeProperty = DependencyProperty.Register("Step",
-            typeof(double), typeof(SliderUserControl), new UIPropertyMetadata(null));
+            typeof(double), typeof(SliderUserControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// Define DisplayValue
         /// </summary>
         public static readonly DependencyProperty SliderValueProperty = DependencyProperty.Register("Value",
-            typeof(double), typeof(SliderUserControl), new UIPropertyMetadata(null));
+            typeof(double), typeof(SliderUserControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// Define Round
         /// </summary>
         public static readonly DependencyProperty RoundProperty = DependencyProperty.Register("Round",
-            typeof(int), typeof(SliderUserControl), new UIPropertyMetadata(null));
+            typeof(int), typeof(SliderUserControl), new UIPropertyMetadata(0));
 
         /// <summary>
         /// Define DisplayValueType

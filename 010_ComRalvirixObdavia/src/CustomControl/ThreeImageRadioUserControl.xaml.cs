@@ -36,13 +36,13 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         public static readonly DependencyProperty RadioButton3DisplayNameProperty =
             DependencyProperty.Register("OptionThreeName", typeof(string), typeof(ThreeImageRadioUserControl), new UIPropertyMetadata(null));
         /// <summary>
-        /// The default metadata is null while the type is int; WPF rejects a null default for a
-        /// value type when this field is first initialized.
+        /// The defaults are 0, not null: WPF rejects a null default for a value type when this
+        /// field is first initialized.
         /// </summary>
         public static readonly DependencyProperty CurrentOptionProperty =
-            DependencyProperty.Register("Option", typeof(int), typeof(ThreeImageRadioUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("Option", typeof(int), typeof(ThreeImageRadioUserControl), new UIPropertyMetadata(0));
         public static readonly DependencyProperty DefaultOptionProperty =
-            DependencyProperty.Register("DefaultOption", typeof(int), typeof(ThreeImageRadioUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("DefaultOption", typeof(int), typeof(ThreeImageRadioUserControl), new UIPropertyMetadata(0));
 
         public SettingBase Setting { get; set; }
 

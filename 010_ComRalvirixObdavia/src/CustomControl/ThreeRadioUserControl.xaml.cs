@@ -77,7 +77,7 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         }
 
         public static readonly DependencyProperty DisplayNameWidthProperty =
-                DependencyProperty.Register("DisplayNameWidth", typeof(int), typeof(ThreeRadioUserControl), new UIPropertyMetadata(null));
+                DependencyProperty.Register("DisplayNameWidth", typeof(int), typeof(ThreeRadioUserControl), new UIPropertyMetadata(0));
 
         public static readonly DependencyProperty DisplayNameProperty =
                 DependencyProperty.Register("DisplayName", typeof(string), typeof(ThreeRadioUserControl), new UIPropertyMetadata(null));
@@ -92,10 +92,10 @@ namespace Com.Ralvirix.Obdavia.CustomControl
                 DependencyProperty.Register("OptionThreeName", typeof(string), typeof(ThreeRadioUserControl), new UIPropertyMetadata(null));
 
         public static readonly DependencyProperty CurrentOptionProperty =
-            DependencyProperty.Register("Option", typeof(int), typeof(ThreeRadioUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("Option", typeof(int), typeof(ThreeRadioUserControl), new UIPropertyMetadata(0));
 
         public static readonly DependencyProperty DefaultOptionProperty =
-            DependencyProperty.Register("DefaultOption", typeof(int), typeof(ThreeRadioUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("DefaultOption", typeof(int), typeof(ThreeRadioUserControl), new UIPropertyMetadata(0));
 
         /// <summary>
         /// Receives this control, Setting.ItemId and the matched value whenever a button is

@@ -86,7 +86,7 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         }
 
         public static readonly DependencyProperty DisplayNameWidthProperty =
-                DependencyProperty.Register("DisplayNameWidth", typeof(int), typeof(TwoImageRadioUserControl), new UIPropertyMetadata(null));
+                DependencyProperty.Register("DisplayNameWidth", typeof(int), typeof(TwoImageRadioUserControl), new UIPropertyMetadata(0));
 
         public static readonly DependencyProperty DisplayNameProperty =
                 DependencyProperty.Register("DisplayName", typeof(string), typeof(TwoImageRadioUserControl), new UIPropertyMetadata(null));
@@ -104,10 +104,10 @@ namespace Com.Ralvirix.Obdavia.CustomControl
                 DependencyProperty.Register("OptionTwoName", typeof(string), typeof(TwoImageRadioUserControl), new UIPropertyMetadata(null));
 
         public static readonly DependencyProperty CurrentOptionProperty =
-            DependencyProperty.Register("Option", typeof(int), typeof(TwoImageRadioUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("Option", typeof(int), typeof(TwoImageRadioUserControl), new UIPropertyMetadata(0));
 
         public static readonly DependencyProperty DefaultOptionProperty =
-            DependencyProperty.Register("DefaultOption", typeof(int), typeof(TwoImageRadioUserControl), new UIPropertyMetadata(null));
+            DependencyProperty.Register("DefaultOption", typeof(int), typeof(TwoImageRadioUserControl), new UIPropertyMetadata(0));
 
         /// <summary>
         /// Callback invoked with this control, the setting's ItemId and the chosen value. It stays

@@ -21,7 +21,7 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         /// <summary>
         /// DisplayNameWidth
         /// </summary>
-        public static readonly DependencyProperty DisplayNameWidthProperty = DependencyProperty.Register("DisplayNameWidth", typeof(int), typeof(UpdownControl), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty DisplayNameWidthProperty = DependencyProperty.Register("DisplayNameWidth", typeof(int), typeof(UpdownControl), new UIPropertyMetadata(0));
 
         /// <summary>
         /// DisplayName 
@@ -33,25 +33,25 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         /// DisplayMaxValue 
         /// </summary>
         public static readonly DependencyProperty MaxValueProperty = DependencyProperty.Register("Maximum",
-            typeof(double), typeof(UpdownControl), new UIPropertyMetadata(null));
+            typeof(double), typeof(UpdownControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// DisplayMinValue
         /// </summary>
         public static readonly DependencyProperty MinValueProperty = DependencyProperty.Register("Minimum",
-            typeof(double), typeof(UpdownControl), new UIPropertyMetadata(null));
+            typeof(double), typeof(UpdownControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// DisplayStepChange 
         /// </summary>
             public static readonly DependencyProperty StepChangeProperty = DependencyProperty.Register("Step",
-                typeof(double), typeof(UpdownControl), new UIPropertyMetadata(null));
+                typeof(double), typeof(UpdownControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// UpdownValue 
         /// </summary>
         public static readonly DependencyProperty SettingValueProperty = DependencyProperty.Register("Value",
-            typeof(double), typeof(UpdownControl), new UIPropertyMetadata(null));
+            typeof(double), typeof(UpdownControl), new UIPropertyMetadata(0d));
 
         /// <summary>
         /// DefaultValue
@@ -63,7 +63,7 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         /// Round
         /// </summary>
         public static readonly DependencyProperty RoundProperty = DependencyProperty.Register("Round",
-            typeof(int), typeof(UpdownControl), new UIPropertyMetadata(null));
+            typeof(int), typeof(UpdownControl), new UIPropertyMetadata(0));
 
         /// <summary>
         /// Unit
@@ -80,7 +80,7 @@ namespace Com.Ralvirix.Obdavia.CustomControl
         /// ReadOnly
         /// </summary>
         public static readonly DependencyProperty ReadOnlyProperty = DependencyProperty.Register("ReadOnly",
-            typeof(bool), typeof(UpdownControl), new UIPropertyMetadata(null));
+            typeof(bool), typeof(UpdownControl), new UIPropertyMetadata(false));
         #endregion
 
         #region Getter/Setter

@@ -1,4 +1,3 @@
-using Com.Ralvirix.Obdavia.Logic.UiLogic;
 using Com.Ralvirix.Obdavia.Machine;
 using Com.Ralvirix.Obdavia.Model;
 using Com.Ralvirix.Obdavia.Model.Enums;

@@ -1,14 +1,11 @@
 using System.Collections.Generic;
 using Com.Ralvirix.Obdavia.Model;
-using Com.Ralvirix.Obdavia.Utility.Media;
 using Com.Ralvirix.Obdavia.Lang;
 using System.Xml.Serialization;
 using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.ViewModel;
-using Com.Ralvirix.Obdavia.Utility.Ext;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.Media;
-using Com.Ralvirix.Obdavia.Logic.UiLogic;
 using System.Windows;
 using System.Windows.Controls;
 using Com.Ralvirix.Obdavia.Machine;

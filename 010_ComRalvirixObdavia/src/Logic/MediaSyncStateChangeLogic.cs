@@ -9,7 +9,6 @@ using Com.Ralvirix.Obdavia.Service;
 using System.Reflection;
 using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Machine;
-using Com.Ralvirix.Obdavia.Model.Media.Utils;
 using Com.Ralvirix.Obdavia.ViewModel;
 using Com.Ralvirix.Obdavia.ViewModel.MainViewModel;
 using Com.Ralvirix.Obdavia.Utility;

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Linq;
 using Com.Ralvirix.Obdavia.Model.Machine;
-using Com.Ralvirix.Obdavia.Properties;
 using Com.Ralvirix.Obdavia.ViewModel;
 using log4net;
 

@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using log4net;
 using Com.Ralvirix.Obdavia.Lang.Properties;
 using Com.Ralvirix.Obdavia.Machine;
-using Com.Ralvirix.Obdavia.Machine.Snmp;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.Machine;
 using Com.Ralvirix.Obdavia.Model.Media;
@@ -17,11 +16,7 @@ using Com.Ralvirix.Obdavia.Service.Machine;
 using Com.Ralvirix.Obdavia.Service.Repositories.Machines;
 using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.Utility.Constants;
-using Com.Ralvirix.Obdavia.Utility.Mvvm;
 using Com.Ralvirix.Obdavia.View.CommonView;
-using Com.Ralvirix.Obdavia.Resource.Image;
-using Com.Ralvirix.Obdavia.Resource.Settings;
-using Com.Ralvirix.Obdavia.ArchitectureWpf.ViewModels;
 using System.Windows;
 
 namespace Com.Ralvirix.Obdavia.Logic

@@ -4,9 +4,7 @@ using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Service;
 using Com.Ralvirix.Obdavia.Utility;
 using System;
-using Com.Ralvirix.Obdavia.Utility.Ext;
 using Com.Ralvirix.Obdavia.View.CommonView;
-using Com.Ralvirix.Obdavia.Properties;
 using Constants = Com.Ralvirix.Obdavia.Utility.Constants;
 
 namespace Com.Ralvirix.Obdavia.Logic

@@ -18,7 +18,7 @@ using Com.Ralvirix.Obdavia.Service.Machine;
 using Com.Ralvirix.Obdavia.Service.Repositories.Machines;
 using Constants = Com.Ralvirix.Obdavia.Utility.Constants;
 using Com.Ralvirix.Obdavia.View.CommonView;
-using Com.Ralvirix.Obdavia.ViewModel.ModelContainer;
+using static Com.Ralvirix.Obdavia.ViewModel.ModelContainer;
 
 using log4net;
 

@@ -10,7 +10,6 @@ namespace Com.Ralvirix.Obdavia.Machine
     using Com.Ralvirix.Obdavia.Common;
     using Com.Ralvirix.Obdavia.Logic;
     using Com.Ralvirix.Obdavia.Machine;
-    using Com.Ralvirix.Obdavia.Media;
     using Com.Ralvirix.Obdavia.Model;
     using Com.Ralvirix.Obdavia.Model.Common;
     using Com.Ralvirix.Obdavia.Model.Enums;

@@ -1,6 +1,5 @@
 using log4net;
 using Com.Ralvirix.Obdavia.Lang.Properties;
-using Com.Ralvirix.Obdavia.Machine.Unicode;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.Machine;
 using Com.Ralvirix.Obdavia.Model.Media;
@@ -9,11 +8,9 @@ using Com.Ralvirix.Obdavia.Service;
 using Com.Ralvirix.Obdavia.Service.Machine;
 using Com.Ralvirix.Obdavia.Service.Repositories.Machines;
 using Com.Ralvirix.Obdavia.Utility;
-using Com.Ralvirix.Obdavia.Utility.User;
 using Com.Ralvirix.Obdavia.View;
 using Com.Ralvirix.Obdavia.View.CommonView;
 using Com.Ralvirix.Obdavia.ViewModel;
-using Com.Ralvirix.Obdavia.ViewModel.Enums;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,5 +1,4 @@
 using Com.Ralvirix.Obdavia.Model.Media;
-using Com.Ralvirix.Obdavia.Setting;
 using System;
 
 namespace Com.Ralvirix.Obdavia.MediaDetail

@@ -1,14 +1,8 @@
 using Com.Ralvirix.Obdavia.Common;
-using Com.Ralvirix.Obdavia.Common.DataContainer;
 using Com.Ralvirix.Obdavia.Common.DataContainer.Constants;
-using Com.Ralvirix.Obdavia.Common.UnitsManagement;
-using Com.Ralvirix.Obdavia.Config;
-using Com.Ralvirix.Obdavia.Core.Helper;
-using Com.Ralvirix.Obdavia.Enums;
 using Com.Ralvirix.Obdavia.Lang.Properties;
 using Com.Ralvirix.Obdavia.Logic;
 using Com.Ralvirix.Obdavia.Model.Enums;
-using Com.Ralvirix.Obdavia.Model.Ipp;
 using Com.Ralvirix.Obdavia.Model.Machine;
 using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Model.ModelInfo;
@@ -17,11 +11,8 @@ using Com.Ralvirix.Obdavia.Model.Setting;
 using Com.Ralvirix.Obdavia.Service;
 using Com.Ralvirix.Obdavia.Service.Repositories.Machines;
 using Com.Ralvirix.Obdavia.Utility;
-using Com.Ralvirix.Obdavia.Utility.Logging;
 using Com.Ralvirix.Obdavia.ViewModel;
-using Com.Ralvirix.Obdavia.ViewModel.Commands;
-using Com.Ralvirix.Obdavia.ViewModel.ModelContainer;
-using Com.Ralvirix.Obdavia.ViewModel.Repositories.Media;
+using static Com.Ralvirix.Obdavia.ViewModel.ModelContainer;
 using log4net;
 using System;
 using System.Collections.Generic;
@@ -986,6 +977,20 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
             get
             {
                 return this._selectedStandardPaperSize;
+            }
+            set
+            {
+                // In edit mode the chosen size becomes the media's size; the custom size is
+                // editable only for the indeterminate (custom) size.
+                if (!this.SetPropertyAndNotify(ref this._selectedStandardPaperSize, value, nameof(this.SelectedStandardPaperSize))
+                    || value == null || !this.IsEditMode || (uint)value.Code == this._media.PrintControl.PaperSizeCode)
+                {
+                    return;
+                }
+                this._media.PrintControl.PaperSizeCode = (uint)value.Code;
+                this.CustomSizeEnable = value.Code == Com.Ralvirix.Obdavia.Model.Enums.PaperSize.Indeterminate;
+                this.GeneralInfo?.Reload();
+                this.IsDuplexSupported = this.checkDuplexSupported();
             }
         }
 

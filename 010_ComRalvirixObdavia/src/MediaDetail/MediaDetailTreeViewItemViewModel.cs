@@ -147,7 +147,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
             set
             {
                 // Writes through to the model's Name, so the TreeNode and this node stay in step.
-                this.SetPropertyAndNotify<string>(this._treeNode, "Name", value, "TreeNodeName");
+                this.SetPropertyAndNotify(this._treeNode, "Name", value, "TreeNodeName");
             }
         }
 

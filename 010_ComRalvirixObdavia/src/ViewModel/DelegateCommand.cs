@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Input;
-using Com.Ralvirix.Obdavia.UI.Parameters.WizardParameter;
 using log4net;
 using System.Reflection;
-using Com.Ralvirix.Obdavia.UI.Parameters;
 
 
 namespace Com.Ralvirix.Obdavia.ViewModel

@@ -1,9 +1,6 @@
 using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Model.Paper;
-using Com.Ralvirix.Obdavia.Setting;
 using System;
-using Com.Ralvirix.Obdavia.Model.Setting.MachineSettings;
-using Com.Ralvirix.Obdavia.Setting.MachineSettings;
 using Com.Ralvirix.Obdavia.Model.Setting;
 
 namespace Com.Ralvirix.Obdavia.Wizard

@@ -1,6 +1,3 @@
-using Com.Ralvirix.Obdavia.Model.Setting.MachineSettings;
-using Com.Ralvirix.Obdavia.Setting;
-using Com.Ralvirix.Obdavia.Setting.MachineSettings;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;

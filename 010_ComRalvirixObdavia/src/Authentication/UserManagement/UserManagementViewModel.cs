@@ -6,7 +6,6 @@ using System.Collections.ObjectModel;
 using Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider;
 using Com.Ralvirix.Obdavia.Common;
 using Com.Ralvirix.Obdavia.Service;
-using Com.Ralvirix.OBDAVIA.Util.Log;
 using Com.Ralvirix.Obdavia.ViewModel;
 using System.Windows;
 using Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider.Ldap;

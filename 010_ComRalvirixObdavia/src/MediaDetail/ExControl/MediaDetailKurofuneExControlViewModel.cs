@@ -1,6 +1,5 @@
 namespace Com.Ralvirix.Obdavia.MediaDetail.ExControl
 {
-    using Com.Ralvirix.Obdavia.Gw.Machines;
     using Com.Ralvirix.Obdavia.Lang.Properties;
     using Com.Ralvirix.Obdavia.Model.Enums;
     using Com.Ralvirix.Obdavia.Model.Machine;

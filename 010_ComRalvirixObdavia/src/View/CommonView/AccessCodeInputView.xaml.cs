@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using Com.Ralvirix.Obdavia.ViewModel.CommonViewModel;
 using Com.Ralvirix.Obdavia.Model;
 using System.Windows.Interop;
-using Com.Ralvirix.Obdavia.View.Comparers;
 using Lang = Com.Ralvirix.Obdavia.Lang;
 
 namespace Com.Ralvirix.Obdavia.View.CommonView

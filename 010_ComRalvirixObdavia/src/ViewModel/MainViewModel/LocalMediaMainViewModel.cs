@@ -12,7 +12,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using Com.Ralvirix.Obdavia.Columns;
 using Com.Ralvirix.Obdavia.Common;
-using Com.Ralvirix.Obdavia.Exceptions;
 using Com.Ralvirix.Obdavia.Gw;
 using Com.Ralvirix.Obdavia.Logic;
 using Com.Ralvirix.Obdavia.Lang.Properties;
@@ -426,7 +425,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                 // Media単位の処理(結果処理)
                 if ((mosesSearchLocalMedias != null) && (mosesSearchLocalMedias.Count > 0))
                 {
-                    ServerMediaDownloadView mediaView = new ServerMediaDownloadView(mosesSearchLocalMedias, DownloadImportMosesType.Moses, null, this);
+                    ServerMediaDownloadView mediaView = new ServerMediaDownloadView(mosesSearchLocalMedias, DownloadImportMosesType.MosesSearchToLocal, null, this);
                     ServerMediaDownloadViewModel vm = (ServerMediaDownloadViewModel)mediaView.DataContext;
 
                     vm.OnRequestCreateNewMedia += CustomMedia;
@@ -660,7 +659,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 		{
 			using (dev.LogMethod(log, "SettingParameter"))
 			{
-				MachineRepository.GetInstance().ClearCache();
+				Service.Repositories.Machines.MachineRepository.GetInstance().ClearCache();
 				_displayType = DisplayType.LocalMedia;
 				categoryRootFolder = new List<TreeNodeViewModel>();
 				_mediaCollectionList.Clear();
@@ -1748,7 +1747,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 					return;
 				}
                 List<Media.Media> importList = ProgressWindow.DoActionWithProgressBar(() => importService.Import(dialog.FileName),Resources.MSG_0138_ProcessingPleaseWait, _window);
-				ServerMediaDownloadView mediaView = new ServerMediaDownloadView(importList, DownloadImportMosesType.Import, _trayCollectionList, this);
+				ServerMediaDownloadView mediaView = new ServerMediaDownloadView(importList, DownloadImportMosesType.ImportDownload, _trayCollectionList, this);
 				mediaView.Owner = _window;
                 ServerMediaDownloadViewModel vm = (ServerMediaDownloadViewModel)mediaView.DataContext;
 				if (vm._IsCloseWindow)
@@ -1761,7 +1760,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				{
 					return;
 				}
-				if (vm.ImportType == ServerMediaDownloadViewModel.ImportTypeEnum.Master)
+				if (vm.ImportType == ServerMediaDownloadViewModel.ImportMediaType.Master)
 				{
 					AddMasterMediasToLocal(importList);
 					return;

@@ -9,7 +9,6 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
     using System.Windows.Input;
 
     using Behavior;
-    using Media;
     using Model.Common;
     using Model.Enums;
     using Service;

@@ -1,22 +1,16 @@
 using Com.Ralvirix.Obdavia.Model.Media;
-using Com.Ralvirix.Obdavia.ViewModel.WizardViewModel.FusingSetting;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Reflection;
 using System.ComponentModel.DataAnnotations;
-using Com.Ralvirix.Obdavia.Model.LicenseManagement;
 using Com.Ralvirix.Obdavia.Logic;
 using log4net;
-using Com.Ralvirix.Obdavia.ViewModel.WizardViewModel;
-using Com.Ralvirix.Obdavia.Wizard.AlignmentSetting;
 using Com.Ralvirix.Obdavia.ViewModel;
 using Com.Ralvirix.Obdavia.Model.Setting;
-using Com.Ralvirix.Obdavia.Model.Communication;
 using System.Collections.Concurrent;
 using Com.Ralvirix.Obdavia.Utility;
 using System.Windows.Threading;
-using Com.Ralvirix.Obdavia.Utility.WpfUtility;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.MediaDetail;
 
@@ -111,7 +105,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.AdvancedSetting
         /// <param name="sender"></param>
         private void ShowDetailSetting(object sender)
         {
-            using (LogHelper.dev.LogMethod(log, "ShowDetailSetting"))
+            using (dev.LogMethod(log, "ShowDetailSetting"))
             {
                 (_media as CustomMedia).IsApplied = false;
                 // The dialog receives this page's apply-change handler and OnEditCompleted as
@@ -168,7 +162,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.AdvancedSetting
         /// <param name="machineSetting">machineSetting</param>
         public void SettingMachineAndMedia(CustomMedia customeMedia, MachineSetting machineSetting)
         {
-            using (LogHelper.dev.LogMethod(log,"SettingMachineAndMedia"))
+            using (dev.LogMethod(log,"SettingMachineAndMedia"))
             {
                 // Replaces the media and machine references outright; a detail dialog opened
                 // afterwards works on these new objects.

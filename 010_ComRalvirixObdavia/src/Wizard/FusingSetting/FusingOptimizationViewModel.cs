@@ -1,7 +1,6 @@
 using log4net;
 using System.Reflection;
 using System.Windows.Controls;
-using Com.Ralvirix.Obdavia.Controller;
 using Com.Ralvirix.Obdavia.Model.Common;
 using Com.Ralvirix.Obdavia.Model.Engine;
 using Com.Ralvirix.Obdavia.Model.Enums;

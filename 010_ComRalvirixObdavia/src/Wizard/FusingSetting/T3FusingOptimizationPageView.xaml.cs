@@ -1,7 +1,5 @@
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.Media;
-using Com.Ralvirix.Obdavia.UI.Parameters.WizardParameter;
-using Com.Ralvirix.Obdavia.ViewModel.WizardViewModel.FusingSetting;
 using System.Windows;
 using System.Windows.Controls;
 

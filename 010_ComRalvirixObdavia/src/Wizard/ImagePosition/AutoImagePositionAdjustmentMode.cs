@@ -1,7 +1,6 @@
 using Com.Ralvirix.Obdavia.CustomControl;
 using Com.Ralvirix.Obdavia.Lang;
 using Com.Ralvirix.Obdavia.Lang.Properties;
-using Com.Ralvirix.Obdavia.ViewModel.ProgressBarViewModel;
 using System.Windows;
 
 namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition

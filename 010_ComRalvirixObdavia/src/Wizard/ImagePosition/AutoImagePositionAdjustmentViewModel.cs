@@ -1,7 +1,6 @@
 using System;
 using Com.Ralvirix.Obdavia.ViewModel;
 using Com.Ralvirix.Obdavia.Model.Media;
-using Com.Ralvirix.Obdavia.Model.Media.Printer;
 using Com.Ralvirix.Obdavia.Model.Setting;
 using Com.Ralvirix.Obdavia.Model.Common;
 using Com.Ralvirix.Obdavia.Model.Enums;
@@ -20,12 +19,6 @@ using Constants = Com.Ralvirix.Obdavia.Utility.Constants;
 
 namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
 {
-    /// <summary>
-    /// Returns false when applying the pending changes to the media failed; callers stop at that
-    /// point.
-    /// </summary>
-    public delegate bool NotifyApplyChangedToMediaDelegate();
-
     /// <summary>
     /// オートイメージポジション調整画面のViewModel
     /// </summary>

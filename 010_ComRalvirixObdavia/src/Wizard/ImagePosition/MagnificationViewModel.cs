@@ -8,7 +8,6 @@ using Com.Ralvirix.Obdavia.ViewModel;
 using Com.Ralvirix.Obdavia.Utility;
 using System.Windows.Controls;
 using System.Reflection;
-using Com.Ralvirix.Obdavia.UI.Helper;
 using Com.Ralvirix.Obdavia.Model.Engine;
 using System.ComponentModel;
 using System.Windows;
@@ -1084,20 +1083,11 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
         }
         private double GetRegistAdj(double measured, double ideal)
         {
-            // The position correction is ideal minus measured, rounded to 3 decimals. Example:
-            // ideal 10, measured 10.4 gives -0.4, so a positive result means the mark was printed
-            // short of its ideal point.
-            return MathUtils.Round((ideal - measured), 3);
+            return MagnificationCalculation.GetRegistAdj(measured, ideal);
         }
         private double GetMagnificationAdj(double measured, double ideal)
         {
-            var step = 0.025;
-            // Converts a measured distance into a magnification correction in percent, snapped to
-            // 0.025 steps and rounded to 3 decimals. Example: ideal 200, measured 199 gives
-            // 100*(1-199/200)=0.5, 0.5/0.025=20, plus 0.0125 rounds to 20, times 0.025 is 0.5. The
-            // ratio is taken in float, so an ideal of zero yields infinity or NaN rather than an
-            // exception, and the range check in OnCalculationCommand decides what happens next.
-            return MathUtils.Round(MathUtils.Round((double)((float)((100 * (1 - (float)measured / (float)ideal)) / step) + (float)(step / 2)), 0) * step, 3);
+            return MagnificationCalculation.GetMagnificationAdj(measured, ideal);
         }
 
         public DelegateCommand MeasurePointSettingCommand

@@ -5,24 +5,18 @@ using System.Windows;
 using Com.Ralvirix.Obdavia.Model.Machine;
 using Com.Ralvirix.Obdavia.Model.Common;
 using Com.Ralvirix.Obdavia.Model.Media;
-using Com.Ralvirix.Obdavia.PaperFeed.ViewModel;
 using Com.Ralvirix.Obdavia.ViewModel;
 using Com.Ralvirix.Obdavia.Model;
 using Com.Ralvirix.Obdavia.Service;
 using Com.Ralvirix.Obdavia.Service.Local;
 using Com.Ralvirix.Obdavia.Lang.Properties;
 using Com.Ralvirix.Obdavia.Utility;
-using Com.Ralvirix.Obdavia.Model.Constant;
-using Com.Ralvirix.Obdavia.Wizard.Media;
 using System.Windows.Controls;
 using Com.Ralvirix.Obdavia.Gw;
-using Com.Ralvirix.Obdavia.Gw.Print;
 using Com.Ralvirix.Obdavia.Model.Enums;
-using Com.Ralvirix.Obdavia.Internal.Model;
 using System.Windows.Threading;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
-using Com.Ralvirix.Obdavia.WS;
 
 namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
 {

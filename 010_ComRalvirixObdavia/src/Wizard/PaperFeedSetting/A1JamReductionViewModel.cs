@@ -4,6 +4,7 @@ using System.ComponentModel;
 using Com.Ralvirix.Obdavia.Model.Common;
 using Com.Ralvirix.Obdavia.View.CommonView;
 using Com.Ralvirix.Obdavia.Lang.Properties;
+using Properties = Com.Ralvirix.Obdavia.Lang.Properties;
 using Com.Ralvirix.Obdavia.ViewModel;
 using Com.Ralvirix.Obdavia.Model.Media;
 using System.Windows;

@@ -3,15 +3,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Com.Ralvirix.Obdavia.Common;
-using Com.Ralvirix.Obdavia.Exceptions;
 using Com.Ralvirix.Obdavia.Lang;
-using Com.Ralvirix.Obdavia.Log;
 using Com.Ralvirix.Obdavia.MediaDetail;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.Machine;
 using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Model.Setting;
-using Com.Ralvirix.Obdavia.Model.Validation;
 using Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart;
 
 namespace Com.Ralvirix.Obdavia.Wizard.PrintTest

@@ -87,8 +87,6 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
             }
         }
 
-        public delegate bool NotifyApplyChangedToMediaDelegate();
-
         public event NotifyApplyChangedToMediaDelegate NotifyApplyChangedToMedia;
 
         public event MediaDetailInfoViewModel.NotifyMakeDetailWindowAppliedDelegate NotifyMakeDetailWindowApplied;

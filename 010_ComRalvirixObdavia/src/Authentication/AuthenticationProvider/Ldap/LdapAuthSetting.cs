@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
-using Com.Ralvirix.Obdavia.Gw.Misc.Ldap;
 
 namespace Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider.Ldap
 {

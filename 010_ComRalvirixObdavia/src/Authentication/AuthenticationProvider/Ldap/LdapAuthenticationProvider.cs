@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider.Local;
-using Com.Ralvirix.Obdavia.Gw.Misc.Ldap;
 using Com.Ralvirix.Obdavia.Utility.Constants;
 using Com.Ralvirix.Obdavia.Utility.Helper;
 using log4net;
@@ -18,10 +17,10 @@ namespace Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider.Ldap
 
         public static string UniqueIdPrefix = "[LDAPUSER]";
         private static readonly AuthenticationProviderCapabilities CAPABILITIES = 
-            new AuthenticationProviderCapabilities(supportsUserAdd: false, 
-                                                   supportsUserUpdate: false, 
-                                                   supportsUserRemove: false,
-                                                   supportsAutoRemoveAccessControl: true);
+            new AuthenticationProviderCapabilities(canAddAndRemoveUser: false, 
+                                                   canEditUserName: false, 
+                                                   canEditPassword: false,
+                                                   canEditAuthority: true);
         private static readonly LdapUserInfo DEFAULT_USER_INFO = new LdapUserInfo(Authority.Operator);
 
         private readonly LdapAuthSetting _authSetting;

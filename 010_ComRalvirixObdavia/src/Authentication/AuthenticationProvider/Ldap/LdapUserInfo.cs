@@ -32,7 +32,7 @@ namespace Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider.Ldap
             return new User(userName: userName,
                             password: password,
                             authority: Authority,
-                            uniqueID: uniqueID);
+                            uniqueId: uniqueID);
         }
     }
 }

@@ -13,10 +13,10 @@ namespace Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider.Local
         // LocalAuthenticationProvider自体がサポートする機能
         // (LocalAuthenticationProviderが使われているかどうかに関わらず）
         private static readonly AuthenticationProviderCapabilities CAPABILITIES =
-            new AuthenticationProviderCapabilities(supportsUserAdd: true,
-                                                   supportsUserUpdate: true,
-                                                   supportsUserRemove: true,
-                                                   supportsAutoRemoveAccessControl: true);
+            new AuthenticationProviderCapabilities(canAddAndRemoveUser: true,
+                                                   canEditUserName: true,
+                                                   canEditPassword: true,
+                                                   canEditAuthority: true);
         private static readonly UserConstraint _userConstraint = new UserConstraint(
             validateUser:
             (User user) =>

@@ -44,7 +44,7 @@ namespace Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider.Local
             return new User(userName: UserName,
                             password: Password,
                             authority: Authority,
-                            uniqueID: uniqueID);
+                            uniqueId: uniqueID);
         }
     }
 }

@@ -10,8 +10,6 @@ using Com.Ralvirix.Obdavia.Model.Common;
 using Com.Ralvirix.Obdavia.Utility;
 using System.Windows.Controls;
 using System.Linq;
-using Com.Ralvirix.Obdavia.Gw.Print;
-using Com.Ralvirix.Obdavia.Model.Constant;
 
 namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition.DetailSetting
 {

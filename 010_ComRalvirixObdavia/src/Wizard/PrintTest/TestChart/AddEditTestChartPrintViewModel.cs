@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows;
 using Com.Ralvirix.Obdavia.Lang.Properties;
-using Com.Ralvirix.Obdavia.Common.ExceptionHandler;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.Setting;
 using Com.Ralvirix.Obdavia.Model.TestChart;
@@ -10,7 +9,6 @@ using Com.Ralvirix.Obdavia.Service;
 using Com.Ralvirix.Obdavia.Service.Repositories.TestCharts;
 using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.Utility.Constants;
-using Com.Ralvirix.Obdavia.Utility.Helpers;
 using Com.Ralvirix.Obdavia.ViewModel;
 using log4net;
 using Microsoft.Win32;
@@ -97,7 +95,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
         public string TestChartFileTextBoxText
         {
             get { return this._testChartFileTextBoxText; }
-            set { this.SetPropertyAndNotify(ref this._testChartFileTextBoxText, value, () => TestChartFileTextBoxText); }
+            set { this.SetPropertyAndNotify(ref this._testChartFileTextBoxText, value, nameof(TestChartFileTextBoxText)); }
         }
 
         private string _testChartNameTextBoxText;
@@ -105,7 +103,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
         public string TestChartNameTextBoxText
         {
             get { return this._testChartNameTextBoxText; }
-            set { this.SetPropertyAndNotify(ref this._testChartNameTextBoxText, value, () => TestChartNameTextBoxText); }
+            set { this.SetPropertyAndNotify(ref this._testChartNameTextBoxText, value, nameof(TestChartNameTextBoxText)); }
         }
 
         public bool IsAddModeEnabled => _isAddTestChart;

@@ -68,7 +68,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
             Grid grid = sender as Grid;
             if (grid.Visibility == Visibility.Visible)
             {
-                CommonViewModel.AnimatedGIFControl anim = new CommonViewModel.AnimatedGIFControl();
+                ViewModel.CommonViewModel.AnimatedGIFControl anim = new ViewModel.CommonViewModel.AnimatedGIFControl();
                 grid.Children.Add(anim);
             }
             else

@@ -1,12 +1,10 @@
 using Com.Ralvirix.Obdavia.Common;
-using Com.Ralvirix.Obdavia.Common.ExceptionHandler;
 using Com.Ralvirix.Obdavia.Model.Enums;
 using Com.Ralvirix.Obdavia.Model.TestChart;
 using Com.Ralvirix.Obdavia.Service;
 using Com.Ralvirix.Obdavia.Service.Repositories.TestCharts;
 using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.Utility.Constants;
-using Com.Ralvirix.Obdavia.Utility.Helpers;
 using Com.Ralvirix.Obdavia.ViewModel;
 using log4net;
 using System;
@@ -127,7 +125,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
             {
                 return _chartPrintSettingItemsSource;
             }
-            private set { this.SetPropertyAndNotify(ref this._chartPrintSettingItemsSource, value, () => TestChartList); }
+            private set { this.SetPropertyAndNotify(ref this._chartPrintSettingItemsSource, value, nameof(TestChartList)); }
         }
 
 
@@ -138,7 +136,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart
             {
                 return _chartPrintSeletedItem;
             }
-            set { this.SetPropertyAndNotify(ref this._chartPrintSeletedItem, value, () => ChartPrintSeletedItem); }
+            set { this.SetPropertyAndNotify(ref this._chartPrintSeletedItem, value, nameof(ChartPrintSeletedItem)); }
         }
 
         public TestChartInfo TestChart => ChartPrintSeletedItem?.Testchart;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Threading.Tasks;
 using System.Windows;
 using Com.Ralvirix.Obdavia.Common;
-using Com.Ralvirix.Obdavia.Common.ExceptionHandler;
 using Com.Ralvirix.Obdavia.Model.TestChart;
 using Com.Ralvirix.Obdavia.Service;
 using Com.Ralvirix.Obdavia.Service.Repositories.TestCharts;

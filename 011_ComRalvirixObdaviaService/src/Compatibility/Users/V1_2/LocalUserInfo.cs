@@ -5,7 +5,10 @@ using Com.Ralvirix.Obdavia.Utility.Helper;
 
 namespace Com.Ralvirix.Obdavia.Service.Compatibility.Users.V1_2
 {
-    [DataContract]
+    /// <summary>
+    /// Same data contract namespace as the program's LocalUserInfo, which reads LocalUser.dat.
+    /// </summary>
+    [DataContract(Namespace = "http://schemas.datacontract.org/2004/07/Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider.Local")]
     public class LocalUserInfo
     {
         /// <summary>
