@@ -269,6 +269,7 @@ namespace Com.Ralvirix.Obdavia
                 AppStart.GetInstance().Start(new RepositoriesConverter());
 
                 DeleteInvalidTestCharts();
+                InitializePdfService();
 
                 if (Authentication.AuthenticationManager.Instance.Login(true, null) == null)
                 {

@@ -13,7 +13,7 @@ Mono's certificate check matches the CN, not an IP subjectAltName).
 
 Settings (environment): GW_MODEL_NAME (model reported by deviceInfo; default: the name that the
 shipped 011 Resource/MachineData/system1.dat lists for TaurusC3, read at start; 127.0.0.2 reports
-the AndromedaP2 name instead, for a Fiery machine's printer side; GW_MODEL_NAME_127_0_0_2 etc.
+the TaurusC2 name instead, for a Fiery machine's printer side; GW_MODEL_NAME_127_0_0_2 etc.
 override one address), GW_VENDOR_NAME, GW_TRAYS (input trays, default tray1,tray2,tray3),
 GW_CUSTOM_PAPER_MAX, GW_ADVANCED_INFO_MAX.
 The program reaches it through PrinterConnectionSettings.HostName = "127.0.0.1" (no port: the same
@@ -35,7 +35,7 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlsplit, parse_qs
 
 # Model names: the production names that the shipped 011 Resource/MachineData/system1.dat lists for
-# TaurusC3 (a GW machine) and, on 127.0.0.2, for AndromedaP2 (the printer side of a Fiery machine).
+# TaurusC3 (a GW machine) and, on 127.0.0.2, for TaurusC2 (the printer side of a Fiery machine).
 SYSTEM1 = os.path.join(os.path.dirname(os.path.abspath(__file__)), '..', '..', '011_ComRalvirixObdaviaService', 'Resource', 'MachineData', 'system1.dat')
 
 def production_name(machine_type, fallback):
@@ -48,11 +48,11 @@ def production_name(machine_type, fallback):
     return fallback
 
 MODEL = os.environ.get('GW_MODEL_NAME') or production_name('TaurusC3', 'IM C8000')
-MODEL_BY_ADDRESS = {'127.0.0.2': production_name('AndromedaP2', 'Pro C9500')}
+MODEL_BY_ADDRESS = {'127.0.0.2': production_name('TaurusC2', 'Pro C5300S')}
 VENDOR = os.environ.get('GW_VENDOR_NAME', 'Ralvirix')
 TRAYS = os.environ.get('GW_TRAYS', 'tray1,tray2,tray3').split(',')
 CUSTOM_PAPER_MAX = int(os.environ.get('GW_CUSTOM_PAPER_MAX', '100'))
-ADVANCED_INFO_MAX = int(os.environ.get('GW_ADVANCED_INFO_MAX', '300'))
+ADVANCED_INFO_MAX = int(os.environ.get('GW_ADVANCED_INFO_MAX', '430'))
 # Tray sizes: SizeName wire strings that 003 GwMediaMapper maps to a tool paper size.
 TRAY_SIZES = ['iso_a3', 'iso_a3_landscape', 'iso_a4', 'iso_a4_landscape', 'jis_b4', 'jis_b5', 'sra3']
 PDLS = ['pdf', 'pcl', 'ps', 'pjl_pcl5e']

@@ -18,7 +18,8 @@ Each port answers plain HTTP and, when a certificate is given, HTTPS too (the fi
 connection tells them apart): the program turns the setting "127.0.0.1:8010" into https://..:8010,
 "http://127.0.0.1:8010" into http://, and a bare "127.0.0.1" into http://127.0.0.1:80.
 Settings (environment): KUROFUNE_MODEL_NAME (default: the name that the shipped 011
-Resource/MachineData/system1.dat lists for TaurusC2, the K4/Kurofune family, read at start),
+Resource/MachineData/system1.dat lists for AndromedaP2, the data's Kurofune machine, read at start;
+the program's Kurofune code takes the K4 and K5 families alike),
 KUROFUNE_CONTROL_VERSION (default 2.4.0), KUROFUNE_TONER (FiveStationTonerSetting, default AKICMYOR),
 KUROFUNE_TRAYS (JMF input tray names, default tray1,tray2,tray3), KUROFUNE_CATALOG_MAX,
 KUROFUNE_CALIBRATIONS, KUROFUNE_JOB_SECONDS, KUROFUNE_BAD_NAME_CHARS.
@@ -49,8 +50,8 @@ def production_name(machine_type, fallback):
     return fallback
 
 
-# TaurusC2 is the K4 (Kurofune) family.
-MODEL = os.environ.get('KUROFUNE_MODEL_NAME') or production_name('TaurusC2', 'Pro C5300S')
+# AndromedaP2 is the shipped data's Kurofune machine (KurofuneMediaMapper handles K4 and K5 alike).
+MODEL = os.environ.get('KUROFUNE_MODEL_NAME') or production_name('AndromedaP2', 'Pro C9500')
 CONTROL_VERSION = os.environ.get('KUROFUNE_CONTROL_VERSION', '2.4.0')
 TONER = os.environ.get('KUROFUNE_TONER', 'AKICMYOR')       # a KurofuneFiveStationTonerType member name
 JMF_TRAYS = os.environ.get('KUROFUNE_TRAYS', 'tray1,tray2,tray3').split(',')

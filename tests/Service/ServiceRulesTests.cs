@@ -214,6 +214,8 @@ namespace MediaManagementTool.Tests.Service
             var machine = new MachineSetting { Machine = MachineType.TaurusC3, MachineModel = (MachineModel)1, Guid = Guid.NewGuid().ToString(), ExternalType = ExternalControlType.Kurofune };
             var media = ToolMedia();
             media.Guid = Guid.NewGuid().ToString();
+            // Catalogs other tests left behind would be counted too.
+            if (Directory.Exists(CommonConstants.CUSTOM_FOLDER)) Directory.Delete(CommonConstants.CUSTOM_FOLDER, true);
             try
             {
                 new MediaFileManager().GetCustomMediaFile(machine).Add(new CustomMedia[] { media });
@@ -238,6 +240,11 @@ namespace MediaManagementTool.Tests.Service
         [Fact]
         public void RepositoriesConverter_keeps_the_data_folders_and_deletes_everything_else()
         {
+            // Media catalogs other tests left behind are not of the old version this converts.
+            foreach (var folder in new[] { CommonConstants.MASTER_FOLDER, CommonConstants.CUSTOM_FOLDER })
+            {
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
             var kept = new[] { CommonConstants.MASTER_FOLDER, CommonConstants.CUSTOM_FOLDER, CommonConstants.SETTING_FOLDER, CommonConstants.USER_FOLDER, CommonConstants.PDF_USER_FOLDER, CommonConstants.APPLICATION_LOG_FOLDER };
             foreach (var folder in kept)
             {

@@ -217,8 +217,10 @@ namespace Com.Ralvirix.Obdavia.Logic
             var property = LogicUtils.SetDefaultCalibrationIfNecessary(machine, media);
             var updateResult = machineService.UpdateMedia(new List<CustomMedia> { media }, temporary);
             // The device does not know this paper, so the update is turned into a registration,
-            // but only if the user agrees.
-            if (updateResult.StatusCode == Constants.ErrorCodeDef.PAPER_TYPE_NOT_EXIST)
+            // but only if the user agrees. GW answers EngineRegisMediaNoMatch, Kurofune
+            // ERROR_DEVICE_MEDIA_NOT_EXIST.
+            if (updateResult.StatusCode == Constants.ErrorCodeDef.EngineRegisMediaNoMatch
+                || updateResult.StatusCode == Constants.ErrorCodeDef.ERROR_DEVICE_MEDIA_NOT_EXIST)
             {
                 // メディアが存在しないときは登録する
                 if (!DialogService.ShowYesNoDialog("MSG_0063_MediaCatalogEditFailed_Add"))

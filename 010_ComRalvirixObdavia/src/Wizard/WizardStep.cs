@@ -1,3 +1,5 @@
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("MediaManagementTool.Tests")]
+
 namespace Com.Ralvirix.Obdavia.Wizard
 {
     /// <summary>

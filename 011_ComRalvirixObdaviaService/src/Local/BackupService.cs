@@ -135,9 +135,9 @@ namespace Com.Ralvirix.Obdavia.Service.Local
                 else if (File.Exists(backupDir)) //for file 
                 {
                     FileUtils.ForceCopy(backupDir, Path.Combine(backupTmpDirPath, dir.Name));
-                    // The leading backslash matches the form copyDir produces, such as
+                    // The leading separator matches the form copyDir produces, such as
                     // "\\Master\\a.xml".
-                    copyList.Add($"\\{dir.Name}");
+                    copyList.Add(Path.DirectorySeparatorChar + dir.Name);
                 }
             }
             return copyList;

@@ -34,9 +34,9 @@ namespace Com.Ralvirix.Obdavia.Service.Local
             headerDataBuilder.AppendLine("OBDAVIA_Rollback");
             foreach (var item in copiedList)
             {
-                if (item.StartsWith(CommonConstants.ROLLBACK_FOLDER + "\\"))
+                if (item.StartsWith(CommonConstants.ROLLBACK_FOLDER + Path.DirectorySeparatorChar))
                 {
-                    headerDataBuilder.AppendLine(item.Replace(CommonConstants.ROLLBACK_FOLDER + "\\", string.Empty));
+                    headerDataBuilder.AppendLine(item.Replace(CommonConstants.ROLLBACK_FOLDER + Path.DirectorySeparatorChar, string.Empty));
                 }
                 else
                 {

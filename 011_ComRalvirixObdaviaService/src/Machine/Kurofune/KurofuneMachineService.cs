@@ -370,13 +370,15 @@ namespace Com.Ralvirix.Obdavia.Service.Machine.Kurofune
                     connetor.MediaController.CheckUpdateMedia(userRegisName);
 
                 MachineMediaExistedResult result = new MachineMediaExistedResult();
-                // 509 means the media is used by an internal setting. 0 and 502 both mean no one
-                // uses it, and any other code gives an unknown status.
+                // 509 means the media is used by an internal setting. 0, 502 and the "media not
+                // found" answer (which KurofuneService.CheckUpdateMedia turns into
+                // ERROR_DEVICE_MEDIA_NOT_EXIST) mean no one uses it; any other code is unknown.
                 if (Constants.ErrorCodeDef.MachineResponse509 == statusCode)
                 {
                     result.MediaStatus = MachineMediaStatus.Existed;
                 }
-                else if ((Constants.ErrorCodeDef)0 == statusCode || Constants.ErrorCodeDef.MachineResponse502 == statusCode)
+                else if ((Constants.ErrorCodeDef)0 == statusCode || Constants.ErrorCodeDef.MachineResponse502 == statusCode
+                    || Constants.ErrorCodeDef.ERROR_DEVICE_MEDIA_NOT_EXIST == statusCode)
                 {
                     result.MediaStatus = MachineMediaStatus.NotExisted;
                 }

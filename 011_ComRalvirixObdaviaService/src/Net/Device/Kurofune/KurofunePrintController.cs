@@ -202,10 +202,9 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
                             }
                             else
                             {
-                                // Report the submitted job as active
-                                JobStatusResponseParams responseParam = new JobStatusResponseParams(krService.GetConnector(), requestParams.SenderId, null);
-                                responseParam.JobStatus = KurofuneJobStatus.ACTIVE;
-                                asynParam.Callback(responseParam);
+                                // Poll the submitted job until it is done (a Cancel stops the
+                                // polling) and report its last status
+                                asynParam.Callback(krService.GetPrinterStatus(new JobStatusRequestParams(krService.GetConnector(), submitJobResponse.JobId, submitJobResponse.QueueEntryId, requestParams.SenderId), null));
                             }
                         }
                     }
