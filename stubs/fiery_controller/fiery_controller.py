@@ -20,9 +20,11 @@ GET/DELETE jobs/<id>; GET devices/0. Without a session cookie the protected ones
 Extra, for tests: GET /_stub/state, GET /_stub/jobs/<id>/file, POST /_stub/reset.
 """
 import argparse, datetime, json, os, re, secrets, ssl, sys, threading, time
-from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+from http.server import BaseHTTPRequestHandler
 from http.cookies import SimpleCookie
 from urllib.parse import unquote
+sys.path.insert(0, os.path.join(os.path.dirname(os.path.abspath(__file__)), '..'))
+from standin_common import TlsServer
 
 API = '/live/api/v4/'
 VERSION = os.environ.get('FIERY_API_VERSION', '4.0')
@@ -164,22 +166,6 @@ class Handler(BaseHTTPRequestHandler):
         self.route('PUT')
 
 
-class TlsServer(ThreadingHTTPServer):
-    """Does the TLS handshake in the connection's own thread."""
-    daemon_threads = True
-
-    def finish_request(self, request, client_address):
-        request.settimeout(60)
-        conn = self.ctx.wrap_socket(request, server_side=True)
-        try:
-            self.RequestHandlerClass(conn, client_address, self)
-        finally:
-            conn.close()
-
-    def handle_error(self, request, client_address):
-        sys.stderr.write('fiery: connection error: %s\n' % (sys.exc_info()[1],))
-
-
 def main():
     ap = argparse.ArgumentParser(description='Fiery REST API v4 stand-in.')
     ap.add_argument('--address', default='127.0.0.1')
@@ -191,7 +177,7 @@ def main():
     ctx = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
     ctx.load_cert_chain(a.cert, a.key)
     httpd = TlsServer((a.address, a.port), Handler)
-    httpd.ctx, httpd.dump_dir = ctx, a.dump_dir
+    httpd.ctx, httpd.dump_dir, httpd.label = ctx, a.dump_dir, 'fiery'
     sys.stderr.write('fiery controller https://%s:%d%s (api version %s)\n' % (a.address, a.port, API, VERSION))
     httpd.serve_forever()
 

@@ -30,22 +30,13 @@ Extra, for tests: GET /_stub/state (JSON of everything kept), GET /_stub/files/<
 uploaded print file, PJL header + PDF, as received), POST /_stub/reset (forget everything).
 """
 import argparse, json, os, socket, ssl, sys, threading, time
-import xml.etree.ElementTree as ET
-from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+from http.server import BaseHTTPRequestHandler
 from urllib.parse import urlsplit, parse_qs
 
 # Model names: the production names that the shipped 011 Resource/MachineData/system1.dat lists for
 # TaurusC3 (a GW machine) and, on 127.0.0.2, for TaurusC2 (the printer side of a Fiery machine).
-SYSTEM1 = os.path.join(os.path.dirname(os.path.abspath(__file__)), '..', '..', '011_ComRalvirixObdaviaService', 'Resource', 'MachineData', 'system1.dat')
-
-def production_name(machine_type, fallback):
-    try:
-        for p in ET.parse(SYSTEM1).getroot().iter('Productions'):
-            if (p.findtext('DefinedMachineType') or '').strip() == machine_type and p.findtext('ProductionNameList/Name'):
-                return p.findtext('ProductionNameList/Name').strip()
-    except (OSError, ET.ParseError):
-        pass
-    return fallback
+sys.path.insert(0, os.path.join(os.path.dirname(os.path.abspath(__file__)), '..'))
+from standin_common import production_name, TlsServer
 
 MODEL = os.environ.get('GW_MODEL_NAME') or production_name('TaurusC3', 'IM C8000')
 MODEL_BY_ADDRESS = {'127.0.0.2': production_name('TaurusC2', 'Pro C5300S')}
@@ -331,22 +322,6 @@ class Handler(BaseHTTPRequestHandler):
         self.run('POST')
 
 
-class TlsServer(ThreadingHTTPServer):
-    """Does the TLS handshake in the connection's own thread, so a stalled client blocks nobody."""
-    daemon_threads = True
-
-    def finish_request(self, request, client_address):
-        request.settimeout(60)
-        conn = self.ctx.wrap_socket(request, server_side=True)
-        try:
-            self.RequestHandlerClass(conn, client_address, self)
-        finally:
-            conn.close()
-
-    def handle_error(self, request, client_address):
-        sys.stderr.write('gw %s: connection error: %s\n' % (self.printer.address, sys.exc_info()[1]))
-
-
 # ---- SNMP v2c agent (BER) ----------------------------------------------------------------------
 def ber_len(n):
     if n < 0x80:
@@ -445,7 +420,7 @@ def main():
         ctx = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
         ctx.load_cert_chain(os.path.join(a.cert_dir, printer.address + '.pem'), os.path.join(a.cert_dir, printer.address + '.key'))
         httpd = TlsServer((printer.address, a.port), Handler)
-        httpd.ctx, httpd.printer, httpd.dump_dir = ctx, printer, a.dump_dir
+        httpd.ctx, httpd.printer, httpd.dump_dir, httpd.label = ctx, printer, a.dump_dir, 'gw ' + printer.address
         udp = socket.socket(socket.AF_INET, socket.SOCK_DGRAM)
         udp.bind((printer.address, a.snmp_port))
         threading.Thread(target=snmp_loop, args=(udp, printer), daemon=True).start()

@@ -36,18 +36,8 @@ import argparse, base64, json, os, re, socket, ssl, sys, threading, time
 import xml.etree.ElementTree as ET
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
-SYSTEM1 = os.path.join(os.path.dirname(os.path.abspath(__file__)), '..', '..', '011_ComRalvirixObdaviaService', 'Resource', 'MachineData', 'system1.dat')
-
-
-def production_name(machine_type, fallback):
-    """The first production name that the shipped system1.dat lists for a machine type."""
-    try:
-        for p in ET.parse(SYSTEM1).getroot().iter('Productions'):
-            if (p.findtext('DefinedMachineType') or '').strip() == machine_type and p.findtext('ProductionNameList/Name'):
-                return p.findtext('ProductionNameList/Name').strip()
-    except (OSError, ET.ParseError):
-        pass
-    return fallback
+sys.path.insert(0, os.path.join(os.path.dirname(os.path.abspath(__file__)), '..'))
+from standin_common import production_name
 
 
 # AndromedaP2 is the shipped data's Kurofune machine (KurofuneMediaMapper handles K4 and K5 alike).
