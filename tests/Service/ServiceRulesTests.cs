@@ -240,11 +240,13 @@ namespace MediaManagementTool.Tests.Service
         [Fact]
         public void RepositoriesConverter_keeps_the_data_folders_and_deletes_everything_else()
         {
-            // Media catalogs other tests left behind are not of the old version this converts.
+            // Media catalogs and machine settings other tests left behind are not of the old version this converts.
             foreach (var folder in new[] { CommonConstants.MASTER_FOLDER, CommonConstants.CUSTOM_FOLDER })
             {
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
             }
+            File.Delete(Path.Combine(CommonConstants.SETTING_FOLDER, CommonConstants.MACHINE_SETTING_FILE));
+            Com.Ralvirix.Obdavia.Service.Repositories.Machines.MachineRepository.GetInstance().ClearCache();
             var kept = new[] { CommonConstants.MASTER_FOLDER, CommonConstants.CUSTOM_FOLDER, CommonConstants.SETTING_FOLDER, CommonConstants.USER_FOLDER, CommonConstants.PDF_USER_FOLDER, CommonConstants.APPLICATION_LOG_FOLDER };
             foreach (var folder in kept)
             {
