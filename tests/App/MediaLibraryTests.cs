@@ -63,6 +63,29 @@ namespace MediaManagementTool.Tests.App
         }
 
         [Fact]
+        public void FolderTreeShowsARenamedFolderAfterSaveAndReload()
+        {
+            Directory.CreateDirectory(CommonConstants.SETTING_FOLDER);
+            string file = Path.Combine(CommonConstants.SETTING_FOLDER, CommonConstants.FOLDER_ASSIGN_FILE);
+            TreeNode renamed;
+            try
+            {
+                LocalFileService.GetInstance().SaveFolderTreeNode(new List<TreeNode> { Folder("All", Folder("Coated")) });
+                // The tree view model renames a loaded folder by setting its Name and shows its DisplayName.
+                List<TreeNode> loaded = LocalFileService.GetInstance().GetFolderTreeNode();
+                loaded[0].Children[0].Name = "Matte";
+                LocalFileService.GetInstance().SaveFolderTreeNode(loaded);
+                renamed = LocalFileService.GetInstance().GetFolderTreeNode()[0].Children[0];
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+
+            Assert.Equal("Matte", renamed.DisplayName);
+        }
+
+        [Fact]
         public void FilterPopupShowsTheValuesContainingTheSearchTextIgnoringCaseAndWidth()
         {
             var viewModel = new FilterPopupViewModel(Values("A4", "Ａ３", "Letter", ""), 1);

@@ -23,8 +23,8 @@ namespace Com.Ralvirix.Obdavia.Model.Common
         [XmlElement("Name")]
         public string Name { get; set; }
 
-        /// <summary>Text shown for the node; the name unless set otherwise.</summary>
-        [XmlElement("DisplayName")]
+        /// <summary>Text shown for the node; the name unless set otherwise. Not saved, so a reload shows the renamed Name.</summary>
+        [XmlIgnore]
         public string DisplayName
         {
             get { return _displayName ?? Name; }

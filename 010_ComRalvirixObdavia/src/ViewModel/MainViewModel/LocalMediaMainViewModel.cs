@@ -546,7 +546,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                 {
                     //moses Parameter Search.
                     ScanData scanData = obj as ScanData;
-                    List<MosesSearchResult> searchResult = moses.MosesParamSearch(_mediaLocal.MediaInfo, scanData.scanData, scanData.scoreParam);
+                    List<MosesSearchResult> searchResult = moses.MosesParamSearch(_mediaCollectionList[All], scanData.scanData, scanData.scoreParam);
 
                     // Get result: list of medias
                     if (searchResult != null && searchResult.Count > 0)
