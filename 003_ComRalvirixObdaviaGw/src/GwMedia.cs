@@ -17,7 +17,6 @@ namespace Com.Ralvirix.Obdavia.Gw
         {
             PaperColorType.Black,
             PaperColorType.White,
-            PaperColorType.Multicolor,
         };
 
         private string _customPaperId;
@@ -39,7 +38,7 @@ namespace Com.Ralvirix.Obdavia.Gw
             this.CustomPaperId = gwMedia?.CustomPaperId?.Clone() as string;
             if (!_validColorTypes.Contains((PaperColorType)this.PrintControl.Color))
             {
-                this.PrintControl.Color = (byte)PaperColorType.Multicolor;
+                this.PrintControl.Color = (byte)PaperColorType.White;
             }
         }
 

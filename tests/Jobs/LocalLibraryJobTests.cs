@@ -9,6 +9,7 @@ using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Model.ModelInfo;
 using Com.Ralvirix.Obdavia.Model.Setting;
 using Com.Ralvirix.Obdavia.GwApi;
+using GwPaperColor = Com.Ralvirix.Obdavia.GwApi.JsonTypes.Enums.PaperColor;
 using Com.Ralvirix.Obdavia.Service;
 using Com.Ralvirix.Obdavia.Service.Local;
 using Com.Ralvirix.Obdavia.Service.Machine;
@@ -337,6 +338,27 @@ namespace MediaManagementTool.Tests.Jobs
             Assert.Equal(original.PrintControl.PaperWeight, stored.PrintControl.PaperWeight);
             CustomMedia kept = Assert.Single(Stored(source), x => x.Guid == original.Guid);
             Assert.Equal(original.CustomPaperId, kept.CustomPaperId);
+        }
+
+        /// <summary>
+        /// Job 7 onto a GW machine: the copy (MediaFactory.Create, GwMedia) of a yellow media keeps
+        /// a colour the GW mapper sends as itself, so the printer holds what the library holds.
+        /// </summary>
+        [Fact]
+        public void Copy_to_a_GW_machine_keeps_the_colour_the_printer_is_given()
+        {
+            MachineSetting target = Connect(ExternalControlType.None);
+            CustomMedia yellow = NewMedia(target, NewName(), true);
+            yellow.PrintControl.Color = (byte)PaperColorType.Yellow;
+
+            CustomMedia copy = MediaFactory.Create(target, yellow);
+            RegisterOnMachine(new MachineServiceFactory().Create(target), target, copy);
+
+            var printer = target.PrinterConnectionSettings;
+            GwPaperColor? onPrinter = new ApiProvidersManager(new ConnectionInfo(printer.HostName, printer.UserName, printer.Password))
+                .SettingsInfoApi.GetCustomPaper("custom_" + copy.CustomPaperId).Color;
+            Assert.Equal(PaperColorType.White, (PaperColorType)copy.PrintControl.Color);
+            Assert.Equal(GwPaperColor.White, onPrinter);
         }
 
         /// <summary>
