@@ -353,8 +353,8 @@ namespace Com.Ralvirix.Obdavia.Gw
             toMedia.SetTrayList(trayList);
 
             // 任意入力項目
-            toMedia.PrintControl.MediaName = catalog.ProductName ;
-            toMedia.PrintControl.MakerName = catalog.MakerName ;
+            toMedia.PrintControl.MediaName = catalog.ProductName ?? string.Empty;
+            toMedia.PrintControl.MakerName = catalog.MakerName ?? string.Empty;
             toMedia.PrintControl.UserRegisName = catalog.CustomPaperName;
 
             // 必須入力項目をマッピング

@@ -153,6 +153,33 @@ namespace MediaManagementTool.Tests.Jobs
         }
 
         /// <summary>
+        /// A media registered on the GW printer and kept locally (RegisterNewCustomMediaLogic), then
+        /// synchronised: the sync's comparison of the printer copy with the PC's media (MediaComparer,
+        /// printer copy first) finds no difference, so no UpdateMedia is sent for it.
+        /// </summary>
+        [Fact]
+        public void A_media_just_registered_compares_equal_to_its_printer_copy_at_the_sync()
+        {
+            MachineSetting machine = Register(Kind.Gw);
+            IMachineService service = new MachineServiceFactory().Create(machine);
+            LocalFileService local = LocalFileService.GetInstance();
+            CustomMedia media = NewMedia(machine, "compare");
+            try
+            {
+                Assert.Equal(ErrorCodeDef.Ok, service.RegisterMedia(new[] { media }).StatusCode);
+                local.AddCustomMedia(new[] { media }, machine);
+
+                CustomMedia onPc = local.GetCustomMedias(machine).ToList().Single(x => x.Guid == media.Guid);
+                MediaComparedResult compared = new MediaComparer(local, machine).Compare(OnPrinter(service).Single(x => x.IsSame(onPc)), onPc);
+                Assert.Empty(compared.ResultList.Where(x => x.IsDifferent).Select(x => x.DisplayName + ": " + x.DisplayValueX + " / " + x.DisplayValueY));
+            }
+            finally
+            {
+                CleanUp(machine, service, media);
+            }
+        }
+
+        /// <summary>
         /// Tray assignment of a stored media (AssignTrayFormViewModel with TrayAssign): a copy of
         /// the media gets the checked trays, UpdateCustomMediaLogic checks the machine and updates
         /// the media on it, then saves it; ApplyTrayAssing takes the trays off the machine's other
