@@ -192,6 +192,21 @@ namespace MediaManagementTool.Tests.Jobs
             return record;
         }
 
+        /// <summary>
+        /// One AndromedaP2 record (the Taurus3/Andromeda2 layout): a 337-byte control block and a
+        /// 721-byte engine block; the name fields (register name at 177, code byte 0 at 176) are
+        /// blank-filled as in Taurus2Record.
+        /// </summary>
+        private static byte[] AndromedaP2Record(string name)
+        {
+            var record = new byte[337 + 721];
+            for (int i = 1; i < 216; i++) record[i] = 0x20;
+            record[124] = record[176] = 0;
+            Encoding.UTF8.GetBytes(name).CopyTo(record, 177);
+            WriteUInt32(record, 244, (uint)PaperSize.A4_SEF);
+            return record;
+        }
+
         /// <summary>An FWU entry as FwuParser reads it: a 32-byte name, a big-endian length and the data.</summary>
         private static byte[] FwuEntry(string name, byte[] data)
         {
@@ -238,6 +253,29 @@ namespace MediaManagementTool.Tests.Jobs
                 LocalFileService.GetInstance().DeleteMasterMedia(masters);
             }
             Assert.DoesNotContain(LocalFileService.GetMedias(), x => x.PrintControl.UserRegisName.TrimEnd().EndsWith(" " + id));
+        }
+
+        /// <summary>
+        /// A K5 machine's files: its MQP file holds custom media, its FWU file master media; both
+        /// come with no destination (no machine is chosen before the import screen lists them).
+        /// </summary>
+        [Fact]
+        public void Mqp_and_fwu_files_of_an_AndromedaP2_are_imported_and_list_their_media()
+        {
+            string id = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string mqpFile = Path.Combine(_dir, "k5.mqp"), fwuFile = Path.Combine(_dir, "k5.fwu");
+            uint code = (uint)MachineType.AndromedaP2 | (uint)MachineModel.ANDROMEDAP2_A;
+            File.WriteAllBytes(mqpFile, MqpHeader(code).Concat(AndromedaP2Record("mqp " + id)).ToArray());
+            File.WriteAllBytes(fwuFile, FwuEntry("paper.mqp", MqpHeader(code).Concat(AndromedaP2Record("fwu " + id)).ToArray()));
+
+            Media fromMqp = Assert.Single(Import(mqpFile));
+            Media fromFwu = Assert.Single(Import(fwuFile));
+
+            Assert.All(new[] { fromMqp, fromFwu }, x => Assert.Equal(MachineType.AndromedaP2, x.Machine));
+            Assert.Equal("mqp " + id, fromMqp.PrintControl.UserRegisName.TrimEnd());
+            Assert.Equal("fwu " + id, fromFwu.PrintControl.UserRegisName.TrimEnd());
+            Assert.IsAssignableFrom<CustomMedia>(fromMqp);
+            Assert.True(fromFwu.IsMaster);
         }
 
         #endregion

@@ -153,14 +153,16 @@ namespace Com.Ralvirix.Obdavia.Model.Media
 
         /// <summary>
         /// Engine items loaded from EngineParam, or holding the defaults when there is none. Null
-        /// while no engine configuration manager is set.
+        /// while no engine configuration manager is set, and for a K5 media (SupportMqpStatus)
+        /// without a destination, as an MQP or FWU file gives it: the K5 defaults are per destination.
         /// </summary>
         [XmlIgnore]
         public EngineItems EngineItems
         {
             get
             {
-                if (this._engineItems == null && this.EngineConfigrationManager != null)
+                if (this._engineItems == null && this.EngineConfigrationManager != null
+                    && !(this.Machine.SupportMqpStatus() && this.Destination == Destination.Unknown))
                 {
                     this._engineItems = new EngineItemsFactory(this.EngineConfigrationManager).Create(this.Machine, this.MachineModel, this.Destination);
                     this._engineItems.Initialize(this);
