@@ -91,6 +91,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PaperFeedSetting
                 case MachineType.TaurusP2:
                     ViewContent = new T2JamReductionPageView(_media, trayType);
                     (ViewContent.DataContext as T2JamReductionViewModel).ParameterChangedEvent += OnParameterChanged;
+                    (ViewContent.DataContext as T2JamReductionViewModel).SettingMachineAndMedia(_media, _machineSetting);
                     break;
                 case MachineType.AndromedaP2:
                     ViewContent = new A2JamReductionPageView(_media);

@@ -540,8 +540,8 @@ namespace Com.Ralvirix.Obdavia.Wizard.PaperFeedSetting
             }
 
             // The dialog gets the same media and tray, so edits made there raise PropertyChanged
-            // on the items this page watches.
-            T3DetailView.ShowDialog(Window.GetWindow(this._view), this._media, this._trayType);
+            // on the items this page watches. Tray1's detail items (380-409) are the Anatolia page's.
+            T3DetailView.ShowDialog(Window.GetWindow(this._view), this._media, this._trayType == InputTrayInfoType.Tray1 ? InputTrayInfoType.T1T2T3 : InputTrayInfoType.T4);
         }
         #endregion
 

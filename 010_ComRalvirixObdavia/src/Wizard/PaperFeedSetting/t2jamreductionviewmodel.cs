@@ -299,6 +299,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PaperFeedSetting
 
         private CustomMedia _media;
         private InputTrayInfoType _trayType;
+        private MachineSetting _machineSetting;
 
         private T2JamReductionPageView _view;
 
@@ -405,7 +406,8 @@ namespace Com.Ralvirix.Obdavia.Wizard.PaperFeedSetting
             {
                 return;
             }
-            T2DetailView.ShowDialog(parentWindow, _media, _trayType);
+            // The dialog shows the machine's feeder layout (Anatolia or Siberia), not the tray.
+            T2DetailView.ShowDialog(parentWindow, _media, _machineSetting == null ? InputTrayInfoType.Other : _machineSetting.InputTrayInfoType);
         }
 
         /// <summary>
@@ -417,8 +419,8 @@ namespace Com.Ralvirix.Obdavia.Wizard.PaperFeedSetting
         }
 
         /// <summary>
-        /// Tray number and machine settings are not used by this page; the tray type given at
-        /// construction is enough.
+        /// The tray number is not used by this page; the tray type given at construction is
+        /// enough. The machine setting gives the detail dialog its feeder layout.
         /// </summary>
         public void SettingTrayNumber(string traynumber)
         {
@@ -427,6 +429,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.PaperFeedSetting
 
         public void SettingMachineAndMedia(CustomMedia customeMedia, MachineSetting machineSetting)
         {
+            _machineSetting = machineSetting;
         }
 
         /// <summary>
