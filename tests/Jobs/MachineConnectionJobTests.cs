@@ -371,7 +371,7 @@ namespace MediaManagementTool.Tests.Jobs
             var before = MachineRepository.GetInstance().GetAll().Count;
             List<CustomMedia> medias;
 
-            // Nothing answers at 127.0.0.9: HttpDisconnected, shown as MSG_0054_MediaManagementConnectionFailedMsg (default case).
+            // Nothing answers at 127.0.0.9: HttpDisconnected, shown as MSG_0054_MediaManagementConnectionFailedMsg (Connection case).
             Assert.Equal(ErrorCodeDef.HttpDisconnected, Query(FromForm(Form(DfeModel.None, null, "127.0.0.9")), true, out medias));
             // Nothing answers on port 8011: error.connection_failed, ERROR_SERVER_TIMEOUT_ERROR (MSG_0054, default case).
             Assert.Equal(ErrorCodeDef.ERROR_SERVER_TIMEOUT_ERROR, Query(FromForm(Form(DfeModel.TotalFlow, "http://127.0.0.1:8011", null)), true, out medias));

@@ -261,6 +261,37 @@ namespace MediaManagementTool.Tests.Jobs
         }
 
         [Fact]
+        public void Wizard_general_page_size_gives_the_media_its_dimensions_so_the_controller_reads_it_back()
+        {
+            MachineSetting machine = ConnectMachine(ExternalControlType.Kurofune, DfeVendor.Ralvirix, "http://127.0.0.1:8010", null);
+            string name = NewName("size");
+            CustomMedia media = NewWizardMedia(machine, name);
+
+            // General info page: A3 instead of the A4 MediaFactory gave; KurofuneMediaMapper
+            // derives the size code from the dimensions.
+            new InputGeneralInfoViewModel(media, WizardType.CreateNew, machine).PaperSizeCode = (int)PaperSize.A3_SEF;
+            media.SubmitChangedEngineItems();
+            Register(machine, media, false);
+
+            CustomMedia onController = new MachineServiceFactory().Create(machine).GetMediaList().MediaList.Single(x => x.PrintControl.UserRegisName == name);
+            Assert.Equal((uint)PaperSize.A3_SEF, onController.PrintControl.PaperSizeCode);
+        }
+
+        /// <summary>
+        /// RegisterNewCustomMediaLogic saves the media locally when the machine information answers
+        /// Connect_ConnectFail: an unreachable printer (nothing answers at 127.0.0.9) gives it.
+        /// </summary>
+        [Fact]
+        public void Wizard_finish_sees_an_unreachable_printer_as_the_connection_failure_it_saves_locally_on()
+        {
+            var machine = new MachineSetting
+            {
+                Guid = Guid.NewGuid().ToString(), ExternalType = ExternalControlType.None, PrinterConnectionSettings = new ConnectionSettings("127.0.0.9", "admin", "admin"),
+            };
+            Assert.Equal(ErrorCodeDef.Connect_ConnectFail, new MachineServiceFactory().Create(machine).GetMachineInfo().StatusCode);
+        }
+
+        [Fact]
         public void Wizard_customizes_a_master_media_into_a_custom_media_on_the_printer()
         {
             MachineSetting machine = ConnectMachine(ExternalControlType.None, DfeVendor.None, null, GwPrinter);

@@ -121,7 +121,21 @@ namespace Com.Ralvirix.Obdavia.Wizard.GeneralInfo
         public int PaperSizeCode
         {
             get { return _media == null ? -1 : (int)_media.PrintControl.PaperSizeCode; }
-            set { Write(c => c.PaperSizeCode = (uint)value); }
+            set
+            {
+                Write(c =>
+                {
+                    // A standard size brings its width and height, as MediaFactory gives them; a
+                    // custom (Indeterminate) size keeps the entered ones.
+                    c.PaperSizeCode = (uint)value;
+                    double width, height;
+                    if (value != (int)PaperSize.Indeterminate && PaperSizeConversion.GetHWFromPaperSizeCode((PaperSize)value, out width, out height))
+                    {
+                        c.PaperSizeUnknownMain = width;
+                        c.PaperSizeUnknownVertical = height;
+                    }
+                });
+            }
         }
 
         /// <summary>Custom size across the feed (main scan); used when the size is Indeterminate.</summary>

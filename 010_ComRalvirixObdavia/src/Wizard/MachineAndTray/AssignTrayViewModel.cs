@@ -129,7 +129,8 @@ namespace Com.Ralvirix.Obdavia.Wizard.MachineAndTray
         /// <summary>
         /// Fills the machine list and picks the starting machine and tray: the media's own machine
         /// and first assigned tray when it has them, otherwise the first of each. A customized
-        /// master media can only go to a machine of its own type.
+        /// master media can only go to a machine of its own type; an edited media stays on its own
+        /// machine.
         /// </summary>
         public void InitTrayList(WizardType wizardType)
         {
@@ -140,7 +141,9 @@ namespace Com.Ralvirix.Obdavia.Wizard.MachineAndTray
                     return;
                 }
                 IList<MachineSetting> all = MachineRepository.GetAll() ?? new List<MachineSetting>();
-                Machines = wizardType == WizardType.Customize && _media != null
+                Machines = wizardType == WizardType.Edit && _media != null
+                    ? all.Where(x => x.Guid == _media.MachineGuid).ToList()
+                    : wizardType == WizardType.Customize && _media != null
                     ? all.Where(x => x.Machine == _media.Machine).ToList()
                     : all;
                 MachineSetting start = (_media == null ? null : Machines.FirstOrDefault(x => x.Guid == _media.MachineGuid)) ?? Machines.FirstOrDefault();
