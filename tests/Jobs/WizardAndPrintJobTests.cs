@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using Com.Ralvirix.Obdavia.Logic;
 using Com.Ralvirix.Obdavia.Machine;
 using Com.Ralvirix.Obdavia.Model.Common;
@@ -398,8 +399,31 @@ namespace MediaManagementTool.Tests.Jobs
                         StandInFile("https://127.0.0.1:8443/_stub/jobs/" + job["id"] + "/file"), (string)job["title"]));
                 default:
                     return ((JObject)StandInState("http://127.0.0.1:8010")["jobs"]).PropertyValues().Where(job => job["pdfSize"].Type != JTokenType.Null).Select(job => (
-                        StandInFile("http://127.0.0.1:8010/_stub/jobs/" + job["JobId"] + "/pdf"), job["status"] + " polled " + job["polled"]));
+                        StandInFile("http://127.0.0.1:8010/_stub/jobs/" + job["JobId"] + "/pdf"), job["status"] + " polled " + job["polled"] + " mono " + job["ticket"]["WhiteBlackColorMode"]));
             }
+        }
+
+        /// <summary>The output bins TestChartPrintViewModel.SettingParameters lists for a machine.</summary>
+        private static IEnumerable<string> ListedOutputBins(MachineSetting machine) =>
+            machine.OutputTrays.Where(x => !string.IsNullOrEmpty(OutputTrayNames.GetObdaviaWordingId(x)));
+
+        /// <summary>TestChartPrintViewModel's settings for a media after SettingParameters, on its first listed bin.</summary>
+        private static PrintDataSetting PrintSetting(MachineSetting machine, CustomMedia media) => new PrintDataSetting
+        {
+            MediaInfo = (CustomMedia)media.Clone(), TrayNumber = media.GetTrayList().First(), DeviceId = machine.DeviceUUID,
+            WizardType = WizardType.CreateNew, NumberOfCopies = 1, PrintColor = PrintColorSettingType.Color, FuserSetting = FuserSetting.Standard,
+            PrintSide = new PrintSideInfo(media.PrintControl.TwoSidedPrinting).SelectedItem.PrintSide,
+            OutputBinName = ListedOutputBins(machine).First(), LongEdgeFeed = true, Orientation = Orientation.Portrait,
+        };
+
+        /// <summary>executePrint's built-in (DFE) chart branch: no PDF, the internal job, black and white.</summary>
+        private static PrintDataSetting ChartSetting(MachineSetting machine, CustomMedia media)
+        {
+            PrintDataSetting setting = PrintSetting(machine, media);
+            setting.PrintColor = PrintColorSettingType.B_W;
+            setting.PDFDataFilePath = null;
+            setting.InternalJobName = "TrayAdjustment";
+            return setting;
         }
 
         [Theory]
@@ -421,14 +445,8 @@ namespace MediaManagementTool.Tests.Jobs
             Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows NT\CurrentVersion\Fonts").SetValue("DejaVu Sans (TrueType)", "DejaVuSans.ttf");
 
             // TestChartPrintViewModel: its settings for a PDF chart, then executePrint.
-            var setting = new PrintDataSetting
-            {
-                MediaInfo = (CustomMedia)media.Clone(), TrayNumber = media.GetTrayList().First(), DeviceId = machine.DeviceUUID,
-                WizardType = WizardType.CreateNew, NumberOfCopies = 1, PrintColor = PrintColorSettingType.Color, FuserSetting = FuserSetting.Standard,
-                PaperNumber = chart.PdfPageNumber, PrintSide = new PrintSideInfo(media.PrintControl.TwoSidedPrinting).SelectedItem.PrintSide,
-                OutputBinName = machine.OutputTrays.First(x => !string.IsNullOrEmpty(OutputTrayNames.GetObdaviaWordingId(x))),
-                LongEdgeFeed = true, Orientation = Orientation.Portrait,
-            };
+            PrintDataSetting setting = PrintSetting(machine, media);
+            setting.PaperNumber = chart.PdfPageNumber;
             setting.PDFDataFilePath = Path.Combine(CommonConstants.TEMP_FOLDER, Guid.NewGuid() + ".pdf");
             InsertStringToPdfResult inserted = PdfService.GetInstance().InsertStringToPdf(chart.GetPdfPath(), setting.PDFDataFilePath, new List<string> { name });
             Assert.Equal(PdfBoxSerivceResult.Success, inserted.Status);
@@ -446,7 +464,63 @@ namespace MediaManagementTool.Tests.Jobs
             }
             else
             {
-                Assert.Equal(kind == "fiery" ? Path.GetFileName(setting.PDFDataFilePath) : "FINISHED polled True", printed.Detail);
+                Assert.Equal(kind == "fiery" ? Path.GetFileName(setting.PDFDataFilePath) : "FINISHED polled True mono false", printed.Detail);
+            }
+        }
+
+        [Fact]
+        public void Test_print_goes_out_on_the_GW_stand_in_through_every_output_bin_the_dialog_lists()
+        {
+            MachineSetting machine = ConnectMachine(ExternalControlType.None, DfeVendor.None, null, GwPrinter);
+            CustomMedia media = NewWizardMedia(machine, NewName("bins"));
+            IMachineService service = new MachineServiceFactory().Create(machine);
+            PrintDataSetting setting = PrintSetting(machine, media);
+            setting.PDFDataFilePath = MakePdf();
+
+            foreach (string bin in ListedOutputBins(machine))
+            {
+                setting.OutputBinName = bin;
+                Assert.Equal(PrintResult.Success, service.Print(setting, TimeSpan.FromMinutes(1)));
+            }
+        }
+
+        [Fact]
+        public void Test_print_of_the_DFE_chart_reaches_the_Kurofune_stand_in_as_its_internal_job()
+        {
+            MachineSetting machine = ConnectMachine(ExternalControlType.Kurofune, DfeVendor.Ralvirix, "http://127.0.0.1:8010", null);
+            string name = NewName("dfe chart");
+            CustomMedia media = NewWizardMedia(machine, name);
+
+            Assert.Equal(PrintResult.Success, new MachineServiceFactory().Create(machine).Print(ChartSetting(machine, media), TimeSpan.FromMinutes(1)));
+
+            JToken job = StandInState("http://127.0.0.1:8010")["jobs"].Values().Single(x => (string)x["ticket"]["PaperCatalog"] == name);
+            Assert.Equal("TrayAdjustment", (string)job["InternalJobName"]);
+            Assert.Equal(JTokenType.Null, job["pdfSize"].Type);
+        }
+
+        [Fact]
+        public void Kurofune_test_print_waits_past_a_QUEUED_job_status_to_the_finished_one()
+        {
+            // A relay before the Kurofune stand-in answers the job's first status poll QUEUED, as a
+            // controller does while the job waits its turn; later polls get the stand-in's answer.
+            int statusPolls = 0;
+            using (var relay = new LocalHttpServer(request =>
+            {
+                var body = new MemoryStream();
+                request.InputStream.CopyTo(body);
+                using (var client = new WebClient())
+                {
+                    client.Headers[HttpRequestHeader.ContentType] = request.ContentType;
+                    string reply = Encoding.UTF8.GetString(client.UploadData("http://127.0.0.1:8010" + request.Url.PathAndQuery, body.ToArray()));
+                    return (200, reply.StartsWith("<JobStatusResponse") && statusPolls++ == 0 ? Regex.Replace(reply, "<Status>\\w+</Status>", "<Status>QUEUED</Status>") : reply);
+                }
+            }))
+            {
+                MachineSetting machine = ConnectMachine(ExternalControlType.Kurofune, DfeVendor.Ralvirix, "http://127.0.0.1:" + relay.BaseUri.Port, null);
+                CustomMedia media = NewWizardMedia(machine, NewName("queued"));
+
+                Assert.Equal(PrintResult.Success, new MachineServiceFactory().Create(machine).Print(ChartSetting(machine, media), TimeSpan.FromSeconds(30)));
+                Assert.True(statusPolls >= 2);
             }
         }
 

@@ -530,10 +530,11 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
                 _isCloseWindow = false;
                 this.TestChartComboboxItemSource = new ObservableCollection<string> { ObdaviaLang.Resources.PrintTestPreviewScreenUsePDF };
 
-                // The built-in DFE chart is offered only when a machine setting exists and it has
-                // no external controller. Otherwise PDF is the only choice.
+                // The built-in DFE chart is offered only when a machine setting exists and its
+                // controller is Kurofune, whose print path sends the internal job. Otherwise PDF is
+                // the only choice.
                 if (_machineSetting != null
-                    && _machineSetting.ExternalType == ExternalControlType.None)
+                    && _machineSetting.ExternalType == ExternalControlType.Kurofune)
                 {
                     this.TestChartComboboxItemSource.Add(ObdaviaLang.Resources.PrintTestPreviewScreenUseDFEChart);
                 }
@@ -585,7 +586,9 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
                     return;
                 }
 
-                if (!_PrintDataSetting.MediaInfo.IsValid())
+                // A media that is not synchronised cannot be applied to the machine (the wizard's
+                // Apply needs SynchState too), so it is refused like an invalid one.
+                if (!_PrintDataSetting.MediaInfo.IsValid() || !_PrintDataSetting.MediaInfo.SynchState)
                 {
                     log.Error("invalid media data");
                     this.DialogService.ShowErrorDialog(SiteCode.PrintTestChart, "MSG_169_TestChartFailedSendPrintJob");

@@ -203,8 +203,16 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
                             else
                             {
                                 // Poll the submitted job until it is done (a Cancel stops the
-                                // polling) and report its last status
-                                asynParam.Callback(krService.GetPrinterStatus(new JobStatusRequestParams(krService.GetConnector(), submitJobResponse.JobId, submitJobResponse.QueueEntryId, requestParams.SenderId), null));
+                                // polling) and report its last status. GetPrinterStatus also
+                                // stops on QUEUED and NONE, which TestPrinter does not count as
+                                // finished, so those are polled again.
+                                JobStatusResponseParams status;
+                                while ((status = krService.GetPrinterStatus(new JobStatusRequestParams(krService.GetConnector(), submitJobResponse.JobId, submitJobResponse.QueueEntryId, requestParams.SenderId), null)).ErrorCode == ErrorCodeDef.SUCCESS
+                                    && (status.JobStatus == KurofuneJobStatus.QUEUED || status.JobStatus == KurofuneJobStatus.NONE) && !cancel)
+                                {
+                                    Thread.Sleep(1000);
+                                }
+                                asynParam.Callback(status);
                             }
                         }
                     }

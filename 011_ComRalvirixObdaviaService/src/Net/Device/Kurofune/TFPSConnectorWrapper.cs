@@ -387,7 +387,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
 					TrayNumber = submitJobRequestParams.TrayNumber,
 					FuserAttributeType = submitJobRequestParams.FuserAttributeType,
 					InternalJobName = submitJobRequestParams.InternalJobName,
-					WhiteBlackColorMode = submitJobRequestParams.PrintColor == PrintColorSettingType.Color ? true : false,
+					WhiteBlackColorMode = submitJobRequestParams.PrintColor == PrintColorSettingType.B_W ? true : false,
 					NumberOfCopies = submitJobRequestParams.NumberOfCopies,
 					PrintSide = submitJobRequestParams.PrintSide,
 					PaperCatalog = submitJobRequestParams.Media.PrintControl.UserRegisName,
