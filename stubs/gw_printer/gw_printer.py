@@ -24,7 +24,7 @@ Behaviour: the printer is always idle; a print job is "completed" at once. A tra
 (GET settingsInfo?tray=..&manual=true, id "manual") PUT back unassigns the tray. An auto registration
 adjustment job is "completed" at its first poll; a new one before the last got its "finished" event
 answers 503 {"message_id":"error.system_busy","message":"executing"}.
-SNMP walks: options 2817, 2826, 2833; output trays "Finisher Shift Tray", "Finisher Upper Tray";
+SNMP walks: options 2817, 2826, 2833; output trays "Finisher Shift Tray", "Finisher Upper Tray", "Left Tray";
 toners 13, 10, 11, 12, 14 (K C M Y, clear on the fifth station); endOfMibView past the last OID.
 Extra, for tests: GET /_stub/state (JSON of everything kept), GET /_stub/files/<fileId> (an
 uploaded print file, PJL header + PDF, as received), POST /_stub/reset (forget everything).
@@ -55,7 +55,7 @@ def mib(model):
     m = {'1.3.6.1.2.1.1.1.0': (0x04, model), '1.3.6.1.4.1.367.3.2.1.1.1.2.0': (0x04, '1.00')}
     for i, v in enumerate([2817, 2826, 2833], 1):            # HCF, internal finisher, stapling finisher
         m['%s.%d' % (OPTION, i)] = (0x02, v)
-    for i, v in enumerate(['Finisher Shift Tray', 'Finisher Upper Tray'], 1):
+    for i, v in enumerate(['Finisher Shift Tray', 'Finisher Upper Tray', 'Left Tray'], 1):
         m['%s.1.%d' % (OUTNAME, i)] = (0x04, v)
     for i, v in enumerate([13, 10, 11, 12, 14], 1):           # K C M Y + clear (5th station)
         m['%s.%d' % (TONER, i)] = (0x02, v)
