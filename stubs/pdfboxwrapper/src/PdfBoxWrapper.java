@@ -40,6 +40,7 @@
 
 import java.awt.image.BufferedImage;
 import java.io.BufferedReader;
+import java.io.ByteArrayInputStream;
 import java.io.File;
 import java.io.FileOutputStream;
 import java.io.IOException;
@@ -334,10 +335,11 @@ public final class PdfBoxWrapper {
 
     static boolean canEncode(PDFont font, String ch) {
         try {
-            font.encode(ch);
+            byte[] code = font.encode(ch);
             if (font instanceof PDType0Font) {
                 int cp = ch.codePointAt(0);
-                return ((PDType0Font) font).hasGlyph(cp) || cp == ' ';
+                PDType0Font type0 = (PDType0Font) font;
+                return type0.hasGlyph(type0.readCode(new ByteArrayInputStream(code))) || cp == ' ';
             }
             return true;
         } catch (IllegalArgumentException | IOException e) {
