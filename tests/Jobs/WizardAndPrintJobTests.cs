@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using Com.Ralvirix.Obdavia.Lang.Properties;
 using Com.Ralvirix.Obdavia.Logic;
 using Com.Ralvirix.Obdavia.Machine;
 using Com.Ralvirix.Obdavia.Model.Common;
@@ -27,6 +28,7 @@ using Com.Ralvirix.Obdavia.ViewModel.CommonViewModel;
 using Com.Ralvirix.Obdavia.Wizard;
 using Com.Ralvirix.Obdavia.Wizard.GeneralInfo;
 using Com.Ralvirix.Obdavia.Wizard.ImagePosition;
+using Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -354,6 +356,10 @@ namespace MediaManagementTool.Tests.Jobs
             Directory.CreateDirectory(CommonConstants.PDF_USER_FOLDER);
             var repository = new TestChartRepository();
             List<string> presets = repository.GetAll().Select(x => x.Guid).ToList();
+            // The shipped preset is listed as a preset, its PDF and thumbnail in the program's preset folder.
+            TestChartInfo preset = repository.GetAll().First();
+            Assert.Equal(Resources.PrintTestSettingScreenTypePreset, TestChartTypeName.GetTestChartTypeName(preset.Type));
+            Assert.True(File.Exists(preset.GetPdfPath()) && File.Exists(preset.GetThumbnailPath()));
             string name = NewName("chart");
 
             // Add (AddEditTestChartPrintViewModel in add mode, then the container).
