@@ -190,6 +190,26 @@ namespace MediaManagementTool.Tests.Jobs
         }
 
         /// <summary>
+        /// Job 3, what the list's status icon column (MqpImageConverter) is given: the new media
+        /// and the same media read back from the Kurofune controller carry a status of the four
+        /// the converter has an icon for; a media made on the PC is user-created.
+        /// </summary>
+        [Fact]
+        public void Create_and_Kurofune_download_give_the_media_a_status_the_list_has_an_icon_for()
+        {
+            MachineSetting machine = Connect(ExternalControlType.Kurofune);
+            string name = NewName();
+            CustomMedia created = Registered(machine, name);
+            MachineMediaListResult list = new MachineServiceFactory().Create(machine).GetMediaList();
+            Assert.Equal(ErrorCodeDef.Success, list.StatusCode);
+            Media read = list.MediaList.Single(x => x.PrintControl.UserRegisName == name);
+
+            var icons = new[] { MqpStatus.UserCreate, MqpStatus.MqpOriginal, MqpStatus.MqpCopy, MqpStatus.MqpCopyModify };
+            Assert.Equal(MqpStatus.UserCreate, created.MqpStatus);
+            Assert.Contains(read.MqpStatus, icons);
+        }
+
+        /// <summary>
         /// Job 3, the duplicate check RegisterNewCustomMediaLogic makes before anything else: a
         /// Kurofune media is the same as a kept one by its registration name, a GW media by its
         /// custom paper id only, so a new GW media (no id yet) is never refused by name.

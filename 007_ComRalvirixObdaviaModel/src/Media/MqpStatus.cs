@@ -28,18 +28,14 @@ namespace Com.Ralvirix.Obdavia.Model.Media
         MqpCopyModify,
 
         /// <summary>
-        /// The controller has no color-stabilisation registration for the media (device code 0).
+        /// Other spellings of the statuses above. A media made on the PC, or one the Kurofune
+        /// controller has no registration for (device code 0), is user-created; one made from a
+        /// master media, registered on the controller (device code 2), is a copy; the failed
+        /// registration (device code 1) is the modified copy, so that each status a custom media
+        /// can have keeps its own device code.
         /// </summary>
-        NotSpecified,
-
-        /// <summary>
-        /// Registration failed (device code 1).
-        /// </summary>
-        Failed,
-
-        /// <summary>
-        /// Registered (device code 2).
-        /// </summary>
-        Success
+        NotSpecified = UserCreate,
+        Success = MqpCopy,
+        Failed = MqpCopyModify
     }
 }

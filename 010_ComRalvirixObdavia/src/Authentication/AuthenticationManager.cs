@@ -132,6 +132,13 @@ namespace Com.Ralvirix.Obdavia.Authentication
                     try
                     {
                         User user;
+                        // A read account written with $login reads the directory's users (to
+                        // find an administrator) with the credential that was typed.
+                        var ldapProvider = provider as LdapAuthenticationProvider;
+                        if (ldapProvider != null)
+                        {
+                            ldapProvider.AlternateCredentialSupplier = () => credential;
+                        }
                         if (provider.Authenticate(credential, out user))
                         {
                             loginUser = user;
