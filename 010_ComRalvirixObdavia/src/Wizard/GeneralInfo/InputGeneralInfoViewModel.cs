@@ -9,6 +9,7 @@ using Com.Ralvirix.Obdavia.Model.Media;
 using Com.Ralvirix.Obdavia.Model.ModelInfo;
 using Com.Ralvirix.Obdavia.Model.Paper;
 using Com.Ralvirix.Obdavia.Model.Setting;
+using Com.Ralvirix.Obdavia.Service;
 using Com.Ralvirix.Obdavia.ViewModel;
 using log4net;
 
@@ -128,12 +129,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.GeneralInfo
                     // A standard size brings its width and height, as MediaFactory gives them; a
                     // custom (Indeterminate) size keeps the entered ones.
                     c.PaperSizeCode = (uint)value;
-                    double width, height;
-                    if (value != (int)PaperSize.Indeterminate && PaperSizeConversion.GetHWFromPaperSizeCode((PaperSize)value, out width, out height))
-                    {
-                        c.PaperSizeUnknownMain = width;
-                        c.PaperSizeUnknownVertical = height;
-                    }
+                    MediaFactory.adjustPaperSizes(_media);
                 });
             }
         }
