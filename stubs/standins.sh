@@ -2,7 +2,8 @@
 # Starts and stops the printer-controller stand-ins for a run (each is a Python 3 standard-library
 # server under stubs/):
 #   gw_printer          GW printer REST API, https://127.0.0.1 (port 443), and its SNMP agent on
-#                       udp/161; also 127.0.0.2 and 127.0.0.3, each a printer of its own
+#                       udp/161; also 127.0.0.2, 127.0.0.3 and 127.0.0.4, each a printer of its own
+#                       (127.0.0.2 reports the TaurusC2 model, 127.0.0.4 the AndromedaP1 model)
 #   kurofune_controller Kurofune JMF controller on 127.0.0.1:8010 (http and https) and, when free, :80
 #   fiery_controller    Fiery REST API v4, https://127.0.0.1:8443/live/api/v4/
 #
@@ -19,7 +20,7 @@
 set -uo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 run="${STANDINS_DIR:-/tmp/mmt-standins}"
-gw_addresses="${GW_ADDRESSES:-127.0.0.1,127.0.0.2,127.0.0.3}"
+gw_addresses="${GW_ADDRESSES:-127.0.0.1,127.0.0.2,127.0.0.3,127.0.0.4}"
 kurofune_ports="${KUROFUNE_PORTS:-8010,80}"
 fiery_port="${FIERY_PORT:-8443}"
 names="gw_printer kurofune_controller fiery_controller"

@@ -13,9 +13,9 @@ Mono's certificate check matches the CN, not an IP subjectAltName).
 
 Settings (environment): GW_MODEL_NAME (model reported by deviceInfo; default: the name that the
 shipped 011 Resource/MachineData/system1.dat lists for TaurusC3, read at start; 127.0.0.2 reports
-the TaurusC2 name instead, for a Fiery machine's printer side; GW_MODEL_NAME_127_0_0_2 etc.
-override one address), GW_VENDOR_NAME, GW_TRAYS (input trays, default tray1,tray2,tray3),
-GW_CUSTOM_PAPER_MAX, GW_ADVANCED_INFO_MAX.
+the TaurusC2 name instead, for a Fiery machine's printer side, and 127.0.0.4 the AndromedaP1 name;
+GW_MODEL_NAME_127_0_0_2 etc. override one address), GW_VENDOR_NAME, GW_TRAYS (input trays,
+default tray1,tray2,tray3), GW_CUSTOM_PAPER_MAX, GW_ADVANCED_INFO_MAX.
 The program reaches it through PrinterConnectionSettings.HostName = "127.0.0.1" (no port: the same
 host is used for SNMP on port 161). Any user/password (Basic auth) is accepted.
 Wire names are the [JsonProperty]/[EnumMember] strings of 004's payload classes. Errors answer
@@ -34,12 +34,14 @@ from http.server import BaseHTTPRequestHandler
 from urllib.parse import urlsplit, parse_qs
 
 # Model names: the production names that the shipped 011 Resource/MachineData/system1.dat lists for
-# TaurusC3 (a GW machine) and, on 127.0.0.2, for TaurusC2 (the printer side of a Fiery machine).
+# TaurusC3 (a GW machine), on 127.0.0.2 for TaurusC2 (the printer side of a Fiery machine) and on
+# 127.0.0.4 for AndromedaP1 (a GW machine).
 sys.path.insert(0, os.path.join(os.path.dirname(os.path.abspath(__file__)), '..'))
 from standin_common import production_name, TlsServer
 
 MODEL = os.environ.get('GW_MODEL_NAME') or production_name('TaurusC3', 'IM C8000')
-MODEL_BY_ADDRESS = {'127.0.0.2': production_name('TaurusC2', 'Pro C5300S')}
+MODEL_BY_ADDRESS = {'127.0.0.2': production_name('TaurusC2', 'Pro C5300S'),
+                    '127.0.0.4': production_name('AndromedaP1', 'Pro A1')}
 VENDOR = os.environ.get('GW_VENDOR_NAME', 'Ralvirix')
 TRAYS = os.environ.get('GW_TRAYS', 'tray1,tray2,tray3').split(',')
 CUSTOM_PAPER_MAX = int(os.environ.get('GW_CUSTOM_PAPER_MAX', '100'))

@@ -242,10 +242,12 @@ namespace MediaManagementTool.Tests.Jobs
             return edited;
         }
 
-        [Fact]
-        public void Registering_a_GW_printer_saves_it_and_downloads_its_media()
+        /// <summary>127.0.0.4 reports the AndromedaP1 model of the shipped data.</summary>
+        [Theory]
+        [InlineData("127.0.0.3", MachineType.TaurusC3, "IM C8000")]
+        [InlineData("127.0.0.4", MachineType.AndromedaP1, "Pro A1")]
+        public void Registering_a_GW_printer_saves_it_and_downloads_its_media(string host, MachineType type, string modelName)
         {
-            const string host = "127.0.0.3";
             ForgetMachinesOn(host);
             var name = "hj16-gw-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var id = PutGwPaper(host, name);
@@ -253,7 +255,7 @@ namespace MediaManagementTool.Tests.Jobs
             try
             {
                 machine = Register(Form(DfeModel.None, null, host));
-                AssertSaved(machine, MachineType.TaurusC3, "IM C8000", name);
+                AssertSaved(machine, type, modelName, name);
             }
             finally
             {

@@ -26,8 +26,10 @@ using Com.Ralvirix.Obdavia.Utility;
 using Com.Ralvirix.Obdavia.Utility.Constants;
 using Com.Ralvirix.Obdavia.ViewModel.CommonViewModel;
 using Com.Ralvirix.Obdavia.Wizard;
+using Com.Ralvirix.Obdavia.Wizard.FusingSetting;
 using Com.Ralvirix.Obdavia.Wizard.GeneralInfo;
 using Com.Ralvirix.Obdavia.Wizard.ImagePosition;
+using Com.Ralvirix.Obdavia.Wizard.PaperFeedSetting;
 using Com.Ralvirix.Obdavia.Wizard.PrintTest.TestChart;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
@@ -348,6 +350,30 @@ namespace MediaManagementTool.Tests.Jobs
             Assert.Equal(4, (int)PaperOnGwPrinter(media.CustomPaperId)["1"]);
             CustomMedia local = LocalFileService.GetInstance().GetCustomMedias(machine).ToList().Single(x => x.Guid == stored.Guid);
             Assert.Equal(4, local.GetItem(1).Value);
+        }
+
+        /// <summary>
+        /// JamReductionViewModel and FusingOptimizationViewModel pick their pages by the media's
+        /// machine. The jam pages' view models and their detail dialogs hold WPF types (Visibility,
+        /// the dialog window), so the media is checked for every item they read, which their
+        /// constructors subscribe to; the fusing pages' view models are built.
+        /// </summary>
+        [Fact]
+        public void Wizard_jam_reduction_and_fusing_pages_find_their_items_on_the_K4_machines()
+        {
+            // AndromedaP1 (GW stand-in 127.0.0.4): A1JamReductionViewModel 15 and 111-118,
+            // A1DetailViewViewModel 105, 107, 108; A1FusingOptimizationViewModel 56-58.
+            CustomMedia media = NewWizardMedia(ConnectMachine(ExternalControlType.None, DfeVendor.None, null, "127.0.0.4"), NewName("a1"));
+            Assert.Equal(MachineType.AndromedaP1, media.Machine);
+            Assert.All(Enumerable.Range(111, 8).Concat(new[] { 15, 105, 107, 108 }), id => Assert.NotNull(media.GetItem(id)));
+            Assert.Equal(58, new A1FusingOptimizationViewModel(media).FusingNipWidthAdjustmentForEnvelope.Id);
+
+            // TaurusC2 (Fiery): T2JamReductionViewModel's EngineId items and the T2DetailViewViewModel
+            // items 116-119, 121 and 122 it watches; T2FusingOptimizationViewModel 60-68.
+            media = NewWizardMedia(ConnectMachine(ExternalControlType.Fiery, DfeVendor.EFI, "127.0.0.1:8443", "127.0.0.2"), NewName("t2"));
+            var ids = typeof(EngineId).GetFields().Select(f => (int)f.GetValue(null)).Concat(new[] { 116, 117, 118, 119, 121, 122 });
+            Assert.All(ids, id => Assert.NotNull(media.GetItem(id)));
+            Assert.Equal(media.GetItem(60).Value, new T2FusingOptimizationViewModel(media).FusingTempBWFC);
         }
 
         [Fact]

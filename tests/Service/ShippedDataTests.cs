@@ -21,6 +21,7 @@ namespace MediaManagementTool.Tests.Service
             { MachineType.TaurusC3, MachineModel.TAURUS3_A, "IM C8000" },       // GW
             { MachineType.AndromedaP2, MachineModel.ANDROMEDAP2_A, "Pro C9500" }, // Kurofune
             { MachineType.TaurusC2, MachineModel.All, "Pro C5300S" },          // Fiery
+            { MachineType.AndromedaP1, MachineModel.All, "Pro A1" },           // GW
         };
 
         public static TheoryData<MachineType, MachineModel, Destination> MachinesByDestination()
@@ -120,7 +121,7 @@ namespace MediaManagementTool.Tests.Service
                 // The fusing items 60-63 take 165/165/160/160 from the data for weight F105g (the range midpoint would be 170).
                 Assert.Equal(new double[] { 165, 165, 160, 160 }, Enumerable.Range(60, 4).Select(id => media.GetItem(id).DefaultValue));
                 Assert.Equal(new[] { 60, 61, 62, 63 }, MinMaxExService.GetInstance().GetMinMaxValue(media).Keys.OrderBy(x => x));
-                if (machine == MachineType.TaurusC2)
+                if (machine == MachineType.TaurusC2 || machine == MachineType.AndromedaP1)
                 {
                     Assert.NotEmpty(K4DefaultValueService.GetInstance().GetInitializeValue(machine, (PaperCoatedCode)media.PrintControl.PaperCoated,
                         (PaperTypeCode)media.PrintControl.PaperType, false, false, (PaperColorType)media.PrintControl.Color));
