@@ -238,7 +238,7 @@ namespace Com.Ralvirix.Obdavia.Service
         /// テンプレートMediaの用紙サイズと用紙サイズコードが矛盾していたら整合性を取る
         /// </summary>
         /// <param name="customMedia"></param>
-        public static void adjustPaperSizes(CustomMedia customMedia)
+        public static void adjustPaperSizes(Media customMedia)
         {
             // ユーザー設定ならスキップ
             if (customMedia.PrintControl.PaperSizeCode == (uint)PaperSize.Indeterminate)

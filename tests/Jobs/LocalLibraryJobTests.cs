@@ -290,6 +290,28 @@ namespace MediaManagementTool.Tests.Jobs
         }
 
         /// <summary>
+        /// Jobs 4 and 5 on the detail screen: a standard size chosen there brings its dimensions
+        /// (the steps of MediaCatalogControlInfoViewModel.SelectedStandardPaperSize, whose class
+        /// holds WPF types: the size code, then MediaFactory.adjustPaperSizes), so the Kurofune
+        /// controller, from whose dimensions KurofuneMediaMapper derives the code, reads it back.
+        /// </summary>
+        [Fact]
+        public void Edit_on_the_detail_screen_from_A4_to_A3_reads_back_from_Kurofune_as_A3()
+        {
+            MachineSetting machine = Connect(ExternalControlType.Kurofune);
+            string name = NewName();
+            CustomMedia edited = (CustomMedia)Registered(machine, name).Clone();
+            Assert.Equal((uint)PaperSize.A4_SEF, edited.PrintControl.PaperSizeCode);
+            edited.PrintControl.PaperSizeCode = (uint)PaperSize.A3_SEF;
+            MediaFactory.adjustPaperSizes(edited);
+
+            IMachineService service = new MachineServiceFactory().Create(machine);
+            Assert.Equal(ErrorCodeDef.Success, service.UpdateMedia(new List<CustomMedia> { edited }, false).StatusCode);
+            CustomMedia onController = service.GetMediaList().MediaList.Single(x => x.PrintControl.UserRegisName == name);
+            Assert.Equal((uint)PaperSize.A3_SEF, onController.PrintControl.PaperSizeCode);
+        }
+
+        /// <summary>
         /// Job 6: the wizard customises a master media for the chosen machine
         /// (CreateFromMasterMedia); saved unsynchronised, RegisterNewCustomMediaLogic keeps it
         /// locally only, without printer-side tray and ids.

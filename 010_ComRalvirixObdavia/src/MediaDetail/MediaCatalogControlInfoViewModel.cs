@@ -988,6 +988,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
                     return;
                 }
                 this._media.PrintControl.PaperSizeCode = (uint)value.Code;
+                MediaFactory.adjustPaperSizes(this._media);
                 this.CustomSizeEnable = value.Code == Com.Ralvirix.Obdavia.Model.Enums.PaperSize.Indeterminate;
                 this.GeneralInfo?.Reload();
                 this.IsDuplexSupported = this.checkDuplexSupported();
