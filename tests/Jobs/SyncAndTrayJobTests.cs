@@ -153,14 +153,17 @@ namespace MediaManagementTool.Tests.Jobs
         }
 
         /// <summary>
-        /// A media registered on the GW printer and kept locally (RegisterNewCustomMediaLogic), then
+        /// A media registered on the printer and kept locally (RegisterNewCustomMediaLogic), then
         /// synchronised: the sync's comparison of the printer copy with the PC's media (MediaComparer,
-        /// printer copy first) finds no difference, so no UpdateMedia is sent for it.
+        /// printer copy first) finds no difference, so no UpdateMedia is sent for it (Kurofune: the
+        /// 65535 the controller keeps for no thickness reads back as the library's 0).
         /// </summary>
-        [Fact]
-        public void A_media_just_registered_compares_equal_to_its_printer_copy_at_the_sync()
+        [Theory]
+        [InlineData(Kind.Gw)]
+        [InlineData(Kind.Kurofune)]
+        public void A_media_just_registered_compares_equal_to_its_printer_copy_at_the_sync(Kind kind)
         {
-            MachineSetting machine = Register(Kind.Gw);
+            MachineSetting machine = Register(kind);
             IMachineService service = new MachineServiceFactory().Create(machine);
             LocalFileService local = LocalFileService.GetInstance();
             CustomMedia media = NewMedia(machine, "compare");

@@ -114,8 +114,8 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
             // older machines these device fields are left at their defaults.
             if (is17AorLaterModel(toolMedia.Machine))
             {
-                // A thickness of 0 or less is sent as 65535. On the way back only non-positive
-                // values become 0, so 65535 returns as 65535.
+                // A thickness of 0 or less is sent as 65535, which stands for no thickness; it
+                // comes back as 0.
                 deviceMedia.PrintControl.Thickness = toolMedia.PrintControl.Thickness > 0 ? toolMedia.PrintControl.Thickness : 65535;
                 deviceMedia.PrintControl.MqpStatus = KurofuneMqpStatusConverter.ToDeviceMqpStatus(toolMedia.MqpStatus);
                 var devicePaperInfo = new KurofuneMqpRanks(toolMedia.PrintControl.MQPRank4st,
@@ -255,9 +255,9 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
             toolMedia.PrintControl.PaperTypeIndexNumber = (byte)deviceMedia.PrintControl.PaperTypeIndexNumber;
             toolMedia.PrintControl.PaperTypeIndexShiftQuality = MathUtils.ToToolSizeFromPoint(deviceMedia.PrintControl.PaperTypeIndexShiftQuality);
             toolMedia.PrintControl.PaperWeight = (uint)KurofunePaperWeight.GetPaperWeightType(machineType, deviceMedia.PrintControl.PaperWeight);
-            // Negative or zero thickness from the device is stored as 0. Positive values,
-            // including 65535, are kept as they are.
-            toolMedia.PrintControl.Thickness = deviceMedia.PrintControl.Thickness > 0 ? deviceMedia.PrintControl.Thickness : 0;
+            // Negative or zero thickness from the device, and the 65535 that stands for no
+            // thickness, are stored as 0.
+            toolMedia.PrintControl.Thickness = deviceMedia.PrintControl.Thickness > 0 && deviceMedia.PrintControl.Thickness != 65535 ? deviceMedia.PrintControl.Thickness : 0;
 
             toolMedia.PrintControl.Punched = deviceMedia.PrintControl.Punched;
             toolMedia.PrintControl.SettingStateInfo = deviceMedia.PrintControl.SettingStateInfo;
