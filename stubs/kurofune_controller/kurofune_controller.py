@@ -30,6 +30,7 @@ error.invalid_resource_parameters with CommentDescription "media not found" (exi
 paper: media was not found" (delete); deleting a media that is on a tray gives "Remove paper: media is
 currently loaded in a tray"; a new media past KUROFUNE_CATALOG_MAX gives "no more room."; a name with
 a character of KUROFUNE_BAD_NAME_CHARS gives "Name string contains unsupported char.".
+The output bins reported are Side, Top and Left (KurofuneOutputBinNames).
 Extra, for tests: GET /_stub/state, GET /_stub/jobs/<JobId>/pdf, POST /_stub/reset.
 """
 import argparse, base64, json, os, re, socket, ssl, sys, threading, time
@@ -46,7 +47,7 @@ CONTROL_VERSION = os.environ.get('KUROFUNE_CONTROL_VERSION', '2.4.0')
 TONER = os.environ.get('KUROFUNE_TONER', 'AKICMYOR')       # a KurofuneFiveStationTonerType member name
 JMF_TRAYS = os.environ.get('KUROFUNE_TRAYS', 'tray1,tray2,tray3').split(',')
 TRAYS = [t[4:] if t.startswith('tray') else t for t in JMF_TRAYS]   # the program's tray numbers: "1", "2", ...
-OUTPUT_BINS = ['Side', 'Top']                               # KurofuneOutputBinNames: finisher shift / upper
+OUTPUT_BINS = ['Side', 'Top', 'Left']                       # KurofuneOutputBinNames: finisher shift / upper, left tray
 CATALOG_MAX = int(os.environ.get('KUROFUNE_CATALOG_MAX', '100'))
 CALIBRATIONS = [c for c in os.environ.get('KUROFUNE_CALIBRATIONS', 'CAL-STANDARD').split(',') if c]
 JOB_SECONDS = float(os.environ.get('KUROFUNE_JOB_SECONDS', '2'))

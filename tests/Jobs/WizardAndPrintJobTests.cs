@@ -437,7 +437,8 @@ namespace MediaManagementTool.Tests.Jobs
 
         /// <summary>The output bins TestChartPrintViewModel.SettingParameters lists for a machine.</summary>
         private static IEnumerable<string> ListedOutputBins(MachineSetting machine) =>
-            machine.OutputTrays.Where(x => !string.IsNullOrEmpty(OutputTrayNames.GetObdaviaWordingId(x)));
+            machine.OutputTrays.Where(x => !string.IsNullOrEmpty(OutputTrayNames.GetObdaviaWordingId(x))
+                && (x != "UC_EXT_TRAY" || machine.ExternalType == ExternalControlType.Kurofune));
 
         /// <summary>TestChartPrintViewModel's settings for a media after SettingParameters, on its first listed bin.</summary>
         private static PrintDataSetting PrintSetting(MachineSetting machine, CustomMedia media) => new PrintDataSetting
@@ -528,6 +529,20 @@ namespace MediaManagementTool.Tests.Jobs
             JToken job = StandInState("http://127.0.0.1:8010")["jobs"].Values().Single(x => (string)x["ticket"]["PaperCatalog"] == name);
             Assert.Equal("TrayAdjustment", (string)job["InternalJobName"]);
             Assert.Equal(JTokenType.Null, job["pdfSize"].Type);
+        }
+
+        [Fact]
+        public void Kurofune_test_print_lists_the_left_tray_and_prints_to_its_Left_bin()
+        {
+            MachineSetting machine = ConnectMachine(ExternalControlType.Kurofune, DfeVendor.Ralvirix, "http://127.0.0.1:8010", null);
+            string name = NewName("left tray");
+            PrintDataSetting setting = ChartSetting(machine, NewWizardMedia(machine, name));
+            setting.OutputBinName = Assert.Single(ListedOutputBins(machine), x => x == "UC_EXT_TRAY");
+
+            Assert.Equal(PrintResult.Success, new MachineServiceFactory().Create(machine).Print(setting, TimeSpan.FromMinutes(1)));
+
+            JToken job = StandInState("http://127.0.0.1:8010")["jobs"].Values().Single(x => (string)x["ticket"]["PaperCatalog"] == name);
+            Assert.Equal("Left", (string)job["ticket"]["OutputBinName"]);
         }
 
         [Fact]

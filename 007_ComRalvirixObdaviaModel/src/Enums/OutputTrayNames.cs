@@ -10,10 +10,10 @@ namespace Com.Ralvirix.Obdavia.Model.Enums
     /// </summary>
     public static class OutputTrayNames
     {
-        /// <summary>Printer wording ID, resource key of the label (null: not offered, as no GW or Fiery bin sends it), JMF bin.</summary>
+        /// <summary>Printer wording ID, resource key of the label (null: not offered), JMF bin.</summary>
         private static readonly Tuple<string, string, string>[] _table =
         {
-            Tuple.Create("UC_EXT_TRAY", (string)null, KurofuneOutputBinNames.LEFT_TRAY),
+            Tuple.Create("UC_EXT_TRAY", "TestPrintPreviewScreenOutputBinLeftTray", KurofuneOutputBinNames.LEFT_TRAY),
             Tuple.Create("UC_EXT_TRAY_FINISHER_PROOF", "TestPrintPreviewScreenOutputBinFinisherUpperTray", KurofuneOutputBinNames.FINISHER_UPPER_TRAY),
             Tuple.Create("UC_EXT_TRAY_FINISHER_SHIFT", "TestPrintPreviewScreenOutputBinFinisherShiftTray", KurofuneOutputBinNames.FINISHER_SHIFT_TRAY),
             Tuple.Create("UC_EXT_TRAY_CANAL", "TestPrintPreviewScreenOutputBinExtendedOptionTray", KurofuneOutputBinNames.EXTENDED_OPTION_TRAY),
