@@ -437,8 +437,7 @@ namespace MediaManagementTool.Tests.Jobs
 
         /// <summary>The output bins TestChartPrintViewModel.SettingParameters lists for a machine.</summary>
         private static IEnumerable<string> ListedOutputBins(MachineSetting machine) =>
-            machine.OutputTrays.Where(x => !string.IsNullOrEmpty(OutputTrayNames.GetObdaviaWordingId(x))
-                && (x != "UC_EXT_TRAY" || machine.ExternalType == ExternalControlType.Kurofune));
+            machine.OutputTrays.Where(x => !string.IsNullOrEmpty(OutputTrayNames.GetObdaviaWordingId(x, machine.ExternalType)));
 
         /// <summary>TestChartPrintViewModel's settings for a media after SettingParameters, on its first listed bin.</summary>
         private static PrintDataSetting PrintSetting(MachineSetting machine, CustomMedia media) => new PrintDataSetting

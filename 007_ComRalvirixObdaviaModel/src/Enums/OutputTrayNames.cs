@@ -25,9 +25,17 @@ namespace Com.Ralvirix.Obdavia.Model.Enums
             Tuple.Create("UC_EXT_TRAY_EWIRE_BINDER", (string)null, KurofuneOutputBinNames.E_WIRE_BINDER),
         };
 
-        /// <summary>Resource key of the tray's label; null when the tray is not offered for test prints.</summary>
-        public static string GetObdaviaWordingId(string printerWordingId)
+        /// <summary>
+        /// Resource key of the tray's label; null when the tray is not offered for test prints on the
+        /// machine's controller. The left tray has a bin only on the Kurofune print path (GW and Fiery
+        /// have none), so only Kurofune offers it.
+        /// </summary>
+        public static string GetObdaviaWordingId(string printerWordingId, ExternalControlType externalType)
         {
+            if (printerWordingId == "UC_EXT_TRAY" && externalType != ExternalControlType.Kurofune)
+            {
+                return null;
+            }
             return _table.FirstOrDefault(x => x.Item1 == printerWordingId)?.Item2;
         }
 

@@ -553,12 +553,10 @@ namespace Com.Ralvirix.Obdavia.Wizard.PrintTest
                 foreach (string outputTrays in _machineSetting.OutputTrays)
                 {
                     var itemModel = new ComboBoxItemModel();
-                    string wordintId = OutputTrayNames.GetObdaviaWordingId(outputTrays);
+                    string wordintId = OutputTrayNames.GetObdaviaWordingId(outputTrays, _machineSetting.ExternalType);
                     // Trays with no wording ID are left out of the list, so a machine can report
-                    // trays and still end up with an empty list. The left tray has a bin only on
-                    // the Kurofune print path (GW and Fiery have none), so only Kurofune offers it.
-                    if (!string.IsNullOrEmpty(wordintId)
-                        && (outputTrays != "UC_EXT_TRAY" || _machineSetting.ExternalType == ExternalControlType.Kurofune))
+                    // trays and still end up with an empty list.
+                    if (!string.IsNullOrEmpty(wordintId))
                     {
                         itemModel.DisplayName = ObdaviaLang.Resources.ResourceManager.GetString(wordintId);
                         itemModel.StringValue = outputTrays;
