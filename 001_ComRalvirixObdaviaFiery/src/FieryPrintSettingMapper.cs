@@ -37,9 +37,9 @@ namespace Com.Ralvirix.Obdavia.Fiery
 		static readonly Dictionary<string, FieryEFOutputBin> _efOutputBinMap = new Dictionary<string, FieryEFOutputBin>{
 			{"UC_EXT_TRAY_FINISHER_SHIFT" , FieryEFOutputBin.Lower}
 			, {"UC_EXT_TRAY_FINISHER_PROOF" , FieryEFOutputBin.Upper}
-			, {"UC_EXT_TRAY_STACKER_PROOF" , FieryEFOutputBin.Stacker2_2}
+			, {"UC_EXT_TRAY_STACKER_PROOF" , FieryEFOutputBin.Stacker_2}
 			, {"UC_EXT_TRAY_STACKER_CART" , FieryEFOutputBin.Stacker}
-			, {"UC_EXT_TRAY_STACKER2_PROOF" , FieryEFOutputBin.Stacker_2}
+			, {"UC_EXT_TRAY_STACKER2_PROOF" , FieryEFOutputBin.Stacker2_2}
 			, {"UC_EXT_TRAY_STACKER2_CART" , FieryEFOutputBin.Stacker2}
 			, {"UC_EXT_TRAY_CANAL" , FieryEFOutputBin.ExternalFinisher}
 		};
