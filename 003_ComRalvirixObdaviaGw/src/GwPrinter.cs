@@ -52,6 +52,10 @@ namespace Com.Ralvirix.Obdavia.Gw {
     }
 
     private PrintResult print(PrintDataSetting printSetting) {
+      if (printSetting.OutputBinName == null || !_mapOutputTray.ContainsKey(printSetting.OutputBinName)) {
+        log.Warn(string.Format("Unknown output bin: {0}", printSetting.OutputBinName));
+        return PrintResult.OtherError;
+      }
       string fileId = null;
       using (var inputStream = createPrintData(printSetting)) {
         try {
@@ -103,8 +107,8 @@ namespace Com.Ralvirix.Obdavia.Gw {
         var writer = new PjlWriter();
 
         writer.AddCommand(new InputTraySetCommand(new GwInputTrayMapper().ToGwTray(printSetting.TrayNumber)));
-        // The indexer throws KeyNotFoundException for any bin name not in _mapOutputTray, and that
-        // exception is not caught here or in print.
+        // The indexer throws KeyNotFoundException for any bin name not in _mapOutputTray, so print
+        // checks the name before this method is called.
         writer.AddCommand(new OutputTraySetCommand(_mapOutputTray[printSetting.OutputBinName]));
         writer.AddCommand(new FuserSetCommand(printSetting.FuserSetting == FuserSetting.HighQuality));
         // A PaperSizeCode of INVALID adds no page-size command, so the printer keeps its own page
