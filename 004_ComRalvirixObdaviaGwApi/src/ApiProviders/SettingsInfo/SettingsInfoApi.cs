@@ -82,9 +82,8 @@ namespace Com.Ralvirix.Obdavia.GwApi.ApiProviders.SettingsInfo
             queryParams.Add("customPaperId", customPaperId);
             var papers = this.GetCustomPapers<CustomPaperPayload>(queryParams)?.ToList();
 
-            // Indexing [0] throws when the list is empty rather than returning null, so the
-            // not-found exception below only covers a null list.
-            var result = this.SetCustomPaperAssignTraysAddtion(papers)?.ToList()[0];
+            // An empty or null list yields null, so the not-found exception below covers both.
+            var result = this.SetCustomPaperAssignTraysAddtion(papers)?.FirstOrDefault();
             if (result == null)
             {
                 throw new GwNotFoundException(customPaperId);
@@ -110,8 +109,8 @@ namespace Com.Ralvirix.Obdavia.GwApi.ApiProviders.SettingsInfo
                 return null;
             }
 
-            // Throws when the list is empty.
-            return papers[0];
+            // Null when the list is empty.
+            return papers.FirstOrDefault();
         }
 
         /// <summary>
