@@ -29,7 +29,7 @@ namespace Com.Ralvirix.Obdavia.GwApi.JsonConverters
                 case JsonToken.String:
                     {
                         var enumValue = new CustomizableEnum<TEnum>(reader.Value.ToString());
-                        if (enumValue == null)
+                        if (enumValue.EnumValue == null)
                         {
                             return ret;
                         }
