@@ -74,7 +74,7 @@ namespace Com.Ralvirix.Obdavia.GwApi.JsonTypes.Primitives
 
             foreach (var it in Enum.GetValues(typeof(TEnum)))
             {
-                if ((it as TEnum?)?.GetAttributeOfType<System.Runtime.Serialization.EnumMemberAttribute>().Value == str)
+                if ((it as TEnum?)?.GetAttributeOfType<System.Runtime.Serialization.EnumMemberAttribute>()?.Value == str)
                 {
                     evalue = (TEnum)it;
                     break;
