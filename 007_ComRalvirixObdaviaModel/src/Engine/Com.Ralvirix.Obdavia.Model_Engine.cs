@@ -431,6 +431,8 @@ using System.Xml;
 				}
 			}
 
+			_media = media;
+
 			var custom = media as CustomMedia;
 			if (custom != null)
 			{
@@ -447,8 +449,6 @@ using System.Xml;
 			// Common -> CustomMedia
 			media.PrintControl.PropertyChanged -= _mediaPrintControl_PropertyChanged;
 			media.PrintControl.PropertyChanged += _mediaPrintControl_PropertyChanged;
-
-			_media = media;
 		}
 
 		/// <summary>
@@ -1400,6 +1400,7 @@ namespace Com.Ralvirix.Obdavia.Model.Engine
 		/// </summary>
 		protected override void SetDependencyRelations(MachineSetting machineSetting)
 		{
+			_changeRelatedItemMap = new Dictionary<int, Action<double>>(_changeRelatedItemMap);
 			// Item 23 controls items 25 to 36 only when a machine setting is known and its model
 			// does not report the image position adjustment change for this system version.
 			if (machineSetting != null && !new ModelInfo.ModelInfoFactory().Create(machineSetting.Machine, machineSetting.MachineModel, "").IsImagePositionAdjustmentSpecificationChange(machineSetting.SystemVersion))
