@@ -47,6 +47,7 @@ namespace Com.Ralvirix.Obdavia.Model.Media
             this.UserRegisName = other.UserRegisName;
             this.UserRegistrationNameEncoding = other.UserRegistrationNameEncoding;
             this.PaperWeight = other.PaperWeight;
+            this.UseThickness = other.UseThickness;
             this.Thickness = other.Thickness;
             this.PaperTypeIndexNumber = other.PaperTypeIndexNumber;
             this.PaperTypeIndexShiftQuality = other.PaperTypeIndexShiftQuality;
