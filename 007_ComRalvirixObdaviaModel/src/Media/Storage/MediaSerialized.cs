@@ -175,10 +175,9 @@ namespace Com.Ralvirix.Obdavia.Model.Media.Storage
                 var xDocument = XDocument.Load(fileName);
                 var mediasXml = xDocument.Descendants("MediaCatalog").Descendants("Media");
 
-                // xDocument.Element only looks at the document root, so the version is read only
-                // when the root element is itself named Version. Otherwise Version keeps its
-                // default of 1.
-                string ver = xDocument.Element("Version")?.Value;
+                // The version is read from the Version element directly under the catalog root
+                // element. Otherwise Version keeps its default of 1.
+                string ver = xDocument.Root?.Element("Version")?.Value;
                 int verValue;
                 // A version element that is missing, empty or not an integer leaves Version
                 // unchanged.
@@ -284,7 +283,7 @@ namespace Com.Ralvirix.Obdavia.Model.Media.Storage
                 media.SubmitChangedEngineItems();
             }
 
-            var obj = load(this.FilePath);
+            var obj = load(this.FilePath, true);
 
             //カタログファイルも同様にして追加
             obj.Medias.AddRange(concreteList);
@@ -416,7 +415,7 @@ namespace Com.Ralvirix.Obdavia.Model.Media.Storage
         /// </summary>
         /// <param name="filePath"></param>
         /// <returns></returns>
-        protected F load(string filePath)
+        protected F load(string filePath, bool forWrite = false)
         {
             // The file is first read with XmlSerializer. If that throws, the file is parsed by
             // hand through F.Parse, and a file that is missing yields an empty object.
@@ -432,6 +431,10 @@ namespace Com.Ralvirix.Obdavia.Model.Media.Storage
                 {
                     obj = new F();
                     obj.Parse(filePath);
+                    if (forWrite && obj.Medias == null)
+                    {
+                        throw new InvalidDataException("The catalog file could not be read: " + filePath);
+                    }
                 }
 
             }
@@ -441,7 +444,8 @@ namespace Com.Ralvirix.Obdavia.Model.Media.Storage
             }
 
             // Medias is never null on return, so callers can call AddRange and ForEach without
-            // checking. A Parse failure therefore looks like an empty catalog.
+            // checking. A file that cannot be read at all looks like an empty catalog to a read,
+            // but throws when loaded for a write, so Add cannot overwrite the stored entries.
             if (obj.Medias == null)
             {
                 obj.Medias = new List<CM>();
