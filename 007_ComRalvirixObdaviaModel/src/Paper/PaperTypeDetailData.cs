@@ -119,8 +119,8 @@ namespace Com.Ralvirix.Obdavia.Model.Paper
             else
             {
                 ObservableCollection<PaperColor> result = new ObservableCollection<PaperColor>();
-                // The key is "while", not "white", so a "white" entry does not add white.
-                if (_colorList.Contains("while"))
+                // A "white" entry adds white.
+                if (_colorList.Contains("white"))
                 {
                     PaperColor white = areaPaperColorList.FirstOrDefault(x => x.Code == PaperColorType.White);
                     if (white != null)
