@@ -124,6 +124,7 @@ namespace Com.Ralvirix.Obdavia.Model.Setting
             }
 
             FeederOptions = element.Descendants("FeederOptions")
+                .Concat(element.Descendants("FinisherOptions"))
                 .Select(e => XmlHelper.ParseValue<FeederOption>(e.Value))
                 .ToList();
             // Infers feeder options for files that have none. This happens only for controlled
@@ -164,8 +165,8 @@ namespace Com.Ralvirix.Obdavia.Model.Setting
         }
 
         /// <summary>
-        /// The XML element name is "FinisherOptions" while the constructor reads "FeederOptions",
-        /// so files written by XmlSerializer do not round-trip through the XElement constructor.
+        /// The XML element name is "FinisherOptions"; the XElement constructor reads it as well as
+        /// "FeederOptions".
         /// </summary>
         [System.Xml.Serialization.XmlElementAttribute("FinisherOptions")]
         public List<FeederOption> FeederOptions
