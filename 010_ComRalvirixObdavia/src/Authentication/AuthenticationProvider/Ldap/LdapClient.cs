@@ -123,6 +123,11 @@ namespace Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider.Ldap
 
                 {
                     NetworkCredential credential;
+                    if (!_authSetting.UseNagotiateAuth && string.IsNullOrEmpty(authPassword))
+                    {
+                        // An empty password would make a simple bind unauthenticated.
+                        throw new LdapException(49, "Password is not supplied.");
+                    }
                     // Negotiate binds with the account name; Basic binds with the DN found above.
                     credential = new NetworkCredential((_authSetting.UseNagotiateAuth) ? authAccount : authDn, authPassword, _authSetting.DomainName);
                     // A successful bind is the whole password check, so the connection is disposed
