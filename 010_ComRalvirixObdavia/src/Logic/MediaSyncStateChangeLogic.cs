@@ -78,6 +78,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                 catch (Exception e)
                 {
                     log.Error("Failed to update custom media", e);
+                    ChangeSyncStateAndGetCustomMedia(divided[machine], false);
                     DialogService.ShowErrorDialog(SiteCode.ModifyMediaCatalogSyncSetting, "MSG_0014_FailedToSaveSetting");
                     return;
                 }
@@ -163,6 +164,7 @@ namespace Com.Ralvirix.Obdavia.Logic
                 catch (Exception e)
                 {
                     log.Error("Failed to save custom media", e);
+                    ChangeSyncStateAndGetCustomMedia(divided[machine], true);
                     DialogService.ShowErrorDialog(SiteCode.ModifyMediaCatalogSyncSetting, "MSG_0014_FailedToSaveSetting");
                     return;
                 }
