@@ -118,11 +118,10 @@ namespace Com.Ralvirix.Obdavia.MachineImage
                     retList.Add(option);
             }
 
-            // When two different blocks share a priority, only the entries that beat some other
-            // entry are kept: a higher priority, or the same priority with more options. The entry
-            // with the lowest priority is dropped.
+            // When two different blocks share a priority, the one with more options is kept and
+            // the others at that priority are dropped. Entries at other priorities stay.
             if (retList.FindAll(x => retList.Any(y => y.Priority == x.Priority && y.BlockName != x.BlockName)).Count != 0)
-                retList = retList.FindAll(x => retList.Any(y => x.Priority > y.Priority || (x.Priority == y.Priority && x.OptionList.Count > y.OptionList.Count)));
+                retList = retList.FindAll(x => !retList.Any(y => y.Priority == x.Priority && y.BlockName != x.BlockName && y.OptionList.Count > x.OptionList.Count));
 
             // These blocks come from the punch unit and the input trays, not from the output tray
             // patterns. The priorities place them in the sort below.
@@ -264,6 +263,7 @@ namespace Com.Ralvirix.Obdavia.MachineImage
                 // Find returns "A" here, so only images for tray "A" are added to the manual
                 // block.
                 CreateTrayNumberImage(imageBlock, _machineSetting.InputTrays.Find(x => x == "A"));
+                _coordinateX += _stepCoordinateX;
 
             }
             
