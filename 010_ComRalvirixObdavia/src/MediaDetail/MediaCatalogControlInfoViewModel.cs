@@ -469,7 +469,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
                 {
                     return this.TabPrintingMethodCollection.FirstOrDefault(x => (int)x.NumericalValue == (int)(this._media as KurofuneMedia).TabMethod);
                 }
-                return this.TabPrintingMethodCollection.FirstOrDefault(x => (int)x.NumericalValue == (int)TabMethod.Shift);
+                return this.TabPrintingMethodCollection.FirstOrDefault(x => (int)x.NumericalValue == (int)TabMethod.Shift) ?? this.TabPrintingMethodCollection.FirstOrDefault();
             }
             set
             {
@@ -1525,8 +1525,8 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
         {
             if (!string.IsNullOrEmpty(((TextBox)sender).Text))
             {
-                int parsed;
-                if (!int.TryParse(((TextBox)sender).Text, out parsed))
+                double parsed;
+                if (!double.TryParse(((TextBox)sender).Text, out parsed))
                 {
                     ((TextBox)sender).Text = "" + CustomSizeMain;
                     ((TextBox)sender).SelectionStart = ((TextBox)sender).Text.Length;
@@ -1549,8 +1549,8 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
         {
             if (!string.IsNullOrEmpty(((TextBox)sender).Text))
             {
-                int parsed;
-                if (!int.TryParse(((TextBox)sender).Text, out parsed))
+                double parsed;
+                if (!double.TryParse(((TextBox)sender).Text, out parsed))
                 {
                     ((TextBox)sender).Text = "" + CustomSizeSub;
                     ((TextBox)sender).SelectionStart = ((TextBox)sender).Text.Length;
