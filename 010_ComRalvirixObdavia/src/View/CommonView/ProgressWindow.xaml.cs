@@ -4,6 +4,7 @@ using System.Windows.Interop;
 using System.Windows.Threading;
 using Com.Ralvirix.Obdavia.ViewModel;
 using System.Threading.Tasks;
+using System.Runtime.ExceptionServices;
 
 namespace Com.Ralvirix.Obdavia.View.CommonView
 {
@@ -55,6 +56,7 @@ namespace Com.Ralvirix.Obdavia.View.CommonView
         public static T DoActionWithProgressBar<T>(Func<T> action, String progressBarMessage, Window owner = null) {
             // Stays default(T) if the window closes before the task completes.
             T result = default(T);
+            Exception error = null;
             ProgressWindow progressWindow = new ProgressWindow(owner, progressBarMessage);
             //WindowStartupLocation属性とWindowStyle属性を指定したときは
             //Loadedイベントハンドラ時点では、
@@ -68,8 +70,12 @@ namespace Com.Ralvirix.Obdavia.View.CommonView
                     return action();
                 });
                 // The await resumes on the UI thread, so Close below runs there; an exception from
-                // the action is rethrown here, and then the window is not closed.
-                result = await task;
+                // the action is kept and rethrown to the caller after the window is closed.
+                try {
+                    result = await task;
+                } catch (Exception ex) {
+                    error = ex;
+                }
 
                 //タスクの処理が終わたタイミングで閉じる
                 progressWindow.Close();
@@ -77,10 +83,14 @@ namespace Com.Ralvirix.Obdavia.View.CommonView
             // Blocks until the handler closes the window, so result is set by the time it is
             // returned.
             progressWindow.ShowDialog();
+            if (error != null) {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
             return result;
         }
 
         public static void DoActionWithProgressBar(Action action, String progressBarMessage, Window owner = null) {
+            Exception error = null;
             ProgressWindow progressWindow = new ProgressWindow(owner, progressBarMessage);
             //WindowStartupLocation属性とWindowStyle属性を指定したときは
             //Loadedイベントハンドラ時点では、
@@ -91,11 +101,18 @@ namespace Com.Ralvirix.Obdavia.View.CommonView
                 var task = Task.Run(() => {
                     action();
                 });
-                await task;
+                try {
+                    await task;
+                } catch (Exception ex) {
+                    error = ex;
+                }
 
                 progressWindow.Close();
             };
             progressWindow.ShowDialog();
+            if (error != null) {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
         }
 
         //
