@@ -478,7 +478,8 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 
         private void OnRequestCancelMosesSearch()
 		{
-			// If the local search is still running, only that thread is stopped. Otherwise the
+			// If the local search is still running, that thread and the scan thread are stopped
+			// without asking the scanner to cancel. Otherwise the
 			// scanner is asked to cancel, which waits for its cancel notice unless the USB is
 			// unplugged, and then the scan thread is stopped.
 			bool isDoAbort = true;
@@ -488,6 +489,12 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				mosesParamLocalSearchThread.Abort();
 				mosesParamLocalSearchThread.Join();
 				mosesParamLocalSearchThread = null;
+				if (mosesParamSearchThread != null && mosesParamSearchThread.IsAlive)
+				{
+					mosesParamSearchThread.Abort();
+					mosesParamSearchThread.Join();
+					mosesParamSearchThread = null;
+				}
 			}
 			if (isDoAbort)
 			{
@@ -2510,7 +2517,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				{
 					treeNodeStatusKeeper.SetTreeNodeStatus(categoryRootMedia[0]);
 				}
-				else if (SelectedCategoryIndex == 2 && selectedTreeNodeNow.Parent != null)
+				else if (SelectedCategoryIndex == 2 && selectedTreeNodeNow != null && selectedTreeNodeNow.Parent != null)
 				{
 					SearchFolderTreeNode(selectedTreeNodeNow);
 				}
