@@ -414,9 +414,8 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
             {
                 this.SetPropertyAndNotify(this._media.PrintControl, "MakerName", value);
                 this.DropType = DragDropType.MediaFile;
-                // Editing the maker replaces the drag message with the maker name, not the user
-                // name.
-                this.Message = this._media.PrintControl.MakerName;
+                // Editing the maker keeps the drag message as the user name.
+                this.Message = this._media.PrintControl.UserRegisName;
             }
         }
 
