@@ -179,6 +179,10 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                 // Needs a parent, so a root cannot be renamed through this setter. The compared
                 // siblings include this node itself, so re-entering a folder's current name also
                 // counts as a duplicate.
+                if (_parent == null)
+                {
+                    return;
+                }
                 foreach (TreeNodeViewModel item in _parent.Children)
                 {
                     // Only folders are checked, and the comparison ignores case.
