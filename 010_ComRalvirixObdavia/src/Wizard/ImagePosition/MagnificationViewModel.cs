@@ -1205,11 +1205,17 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
         /// </summary>
         public void SettingMachineAndMedia(CustomMedia customeMedia, MachineSetting machineSetting)
         {
+            if (_media != null)
+            {
+                _media.PrintControl.PropertyChanged -= new PropertyChangedEventHandler(printControl_PropertyChanged);
+            }
             _media = customeMedia;
             _machineSetting = machineSetting;
             _machineService = new MachineServiceFactory().Create(_machineSetting);
             _modelInfo = new ModelInfoFactory().Create(_machineSetting.Machine, _machineSetting.MachineModel, _machineSetting.ModelName);
 
+            registerPropertiesChangedEvent();
+            _printSideInfo.InitializePrintSideComboboxSource(_media.PrintControl.TwoSidedPrinting);
             RegisterEngineChangedItem();
             // A null property name tells WPF bindings that every property may have changed.
             RaisePropertyChanged((string)null);
