@@ -1409,7 +1409,12 @@ namespace Com.Ralvirix.Obdavia.Wizard
         {
             // A media with no tray gets the first non-empty tray number. An assigned media is only
             // rewritten when its first listed tray differs, so picking the same tray again changes
-            // nothing. An empty number with no tray assigned is ignored.
+            // nothing. An empty number with no tray assigned is ignored, and so is any number
+            // while there is no media yet.
+            if (_customMedia == null)
+            {
+                return;
+            }
             bool isAssignedToTray = _customMedia.IsAssignedToTray;
 
             if (!isAssignedToTray && string.IsNullOrEmpty(trayNumber))
@@ -1647,9 +1652,8 @@ namespace Com.Ralvirix.Obdavia.Wizard
         private bool canApplyCommand(object obj)
         {
             // Apply is possible only for a media that can sync and differs from the last stored
-            // snapshot. It calls _customMedia directly, so the wizard must have created a media
-            // before WPF queries this.
-            return _customMedia.SynchState && !this._customMedia.Equals(this._media);
+            // snapshot. Before the wizard has created a media, Apply is not possible.
+            return _customMedia != null && _customMedia.SynchState && !this._customMedia.Equals(this._media);
         }
 
         /// <summary>
