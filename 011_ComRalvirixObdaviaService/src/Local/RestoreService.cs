@@ -153,8 +153,8 @@ namespace Com.Ralvirix.Obdavia.Service.Local
                             throw new Exception("Missing data when restore");
                         }
 
-                        List<string> difftList = restoreResults.FindAll(x => restoreObjsForCheck.Find(y => x != y) == null);
-                        List<string> difftList2 = restoreObjsForCheck.FindAll(x => restoreResults.Find(y => x != y) == null);
+                        List<string> difftList = restoreResults.FindAll(x => restoreObjsForCheck.Find(y => x == y) == null);
+                        List<string> difftList2 = restoreObjsForCheck.FindAll(x => restoreResults.Find(y => x == y) == null);
                         if (difftList.Count != 0 || difftList2.Count != 0)
                         {
                             throw new Exception("Missing data when restore 2");
