@@ -158,13 +158,19 @@ namespace Com.Ralvirix.Obdavia.Service.Local
             foreach (string fName in _rollbackList)
             {
                 List<string> ignoreErrorList = null;
-                // Copy errors are collected in ignoreErrorList and discarded, so a partial restore
-                // still continues and the rollback folder is still deleted.
+                // A failed copy does not stop the loop; the check below finds what it left out.
                 FileUtils.DirectoryCopy(Path.Combine(CommonConstants.ROLLBACK_FOLDER, fName), Path.Combine(CommonConstants.APPLICATION_DATA_FOLDER, fName), out ignoreErrorList);
             }
 
             //rollback file version infor file
             string versionName = Path.GetFileName(CommonConstants.FILE_VERSION_INFOR);
+            // Every entry must be back in the data folder. Otherwise the rollback folder, the only
+            // copy, is kept and the version file stays away, so the next start rolls back again.
+            List<string> missing = _rollbackList.Where(x => x != versionName && !File.Exists(Path.Combine(CommonConstants.APPLICATION_DATA_FOLDER, x)) && !Directory.Exists(Path.Combine(CommonConstants.APPLICATION_DATA_FOLDER, x))).ToList();
+            if (missing.Count > 0)
+            {
+                throw new IOException($"Rollback copy failed:{System.Environment.NewLine}{string.Join(System.Environment.NewLine, missing.ToArray())}");
+            }
             // The version file lives outside the data folders, so it is copied to its own fixed
             // location.
             if (_rollbackList.Contains(versionName))
