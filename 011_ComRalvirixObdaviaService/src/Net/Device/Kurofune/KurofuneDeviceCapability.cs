@@ -111,7 +111,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
 
                 // On a user cancel the callback is never invoked; the caller is expected to know
                 // it cancelled.
-                if (res.Errors != null)
+                if (res.Errors != null && res.Errors.Count > 0)
                 {
                     if (res.Errors.Find(x => x.MessageId == ServerErrorConstants.ERROR_CONNECTION_CANCELED) == null)
                     {
