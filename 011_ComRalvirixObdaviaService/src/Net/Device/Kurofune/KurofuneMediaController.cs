@@ -442,10 +442,13 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
                                 }
                             }
 
-                            // The first failing delete is reported and stops the loop. Later guids
-                            // in the list are never sent.
+                            // A delete that still has errors is reported and stops the loop. Later
+                            // guids in the list are never sent.
                             param.Callback(response);
-                            return;
+                            if (response.Errors != null)
+                            {
+                                return;
+                            }
                         }
                         else
                         {
