@@ -97,7 +97,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
             if (deviceMedia.PrintControl.PaperTypeIndexNumber == 0)
             {
                 // A PaperTypeIndexNumber of 0 from the tool is sent to the device as -1. On the
-                // way back the value is cast to byte, so -1 would come back as 255, not 0.
+                // way back -1 is mapped to 0 again before the value is cast to byte.
                 deviceMedia.PrintControl.PaperTypeIndexNumber = -1;
             }
             deviceMedia.PrintControl.PaperTypeIndexShiftQuality = MathUtils.ToPointFromToolSize(toolMedia.PrintControl.PaperTypeIndexShiftQuality);
@@ -252,7 +252,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Device.Kurofune
                 toolMedia.PrintControl.PaperSizeUnknownMain = paperSizeUnknownMain;
                 toolMedia.PrintControl.PaperSizeUnknownVertical = paperSizeUnknownVertical;
             }
-            toolMedia.PrintControl.PaperTypeIndexNumber = (byte)deviceMedia.PrintControl.PaperTypeIndexNumber;
+            toolMedia.PrintControl.PaperTypeIndexNumber = (byte)(deviceMedia.PrintControl.PaperTypeIndexNumber == -1 ? 0 : deviceMedia.PrintControl.PaperTypeIndexNumber);
             toolMedia.PrintControl.PaperTypeIndexShiftQuality = MathUtils.ToToolSizeFromPoint(deviceMedia.PrintControl.PaperTypeIndexShiftQuality);
             toolMedia.PrintControl.PaperWeight = (uint)KurofunePaperWeight.GetPaperWeightType(machineType, deviceMedia.PrintControl.PaperWeight);
             // Negative or zero thickness from the device, and the 65535 that stands for no
