@@ -27,7 +27,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net
         protected string _password;
         /// <summary>
         /// Maps a managed thread id to the thread and its current HttpWebRequest so Cancel can
-        /// abort it. It is a plain Dictionary reached from several threads without a lock.
+        /// abort it. It is a plain Dictionary reached from several threads, so every access locks it.
         /// </summary>
         protected Dictionary<int, RequestControlParam> RequestThread = new Dictionary<int, RequestControlParam>();
 
@@ -279,13 +279,16 @@ namespace Com.Ralvirix.Obdavia.Service.Net
 
                     // The request is registered before GetResponse so that Cancel can Abort a call
                     // that is still blocking.
-                    if (RequestThread.ContainsKey(Thread.CurrentThread.ManagedThreadId))
+                    lock (RequestThread)
                     {
-                        RequestThread[Thread.CurrentThread.ManagedThreadId].Request = request;
-                    }
-                    else
-                    {
-                        RequestThread.Add(Thread.CurrentThread.ManagedThreadId, new RequestControlParam(Thread.CurrentThread, request));
+                        if (RequestThread.ContainsKey(Thread.CurrentThread.ManagedThreadId))
+                        {
+                            RequestThread[Thread.CurrentThread.ManagedThreadId].Request = request;
+                        }
+                        else
+                        {
+                            RequestThread.Add(Thread.CurrentThread.ManagedThreadId, new RequestControlParam(Thread.CurrentThread, request));
+                        }
                     }
                     // レスポンスストリームを取得する
                     using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
@@ -318,7 +321,10 @@ namespace Com.Ralvirix.Obdavia.Service.Net
                     };
                     // Unregistered only on success and in the generic catch. After a WebException,
                     // including a cancel, the entry stays until Cancel removes it.
-                    RequestThread.Remove(System.Threading.Thread.CurrentThread.ManagedThreadId);
+                    lock (RequestThread)
+                    {
+                        RequestThread.Remove(System.Threading.Thread.CurrentThread.ManagedThreadId);
+                    }
 
                     return responseData;
                 }
@@ -394,7 +400,10 @@ namespace Com.Ralvirix.Obdavia.Service.Net
                     {
                         Errors = new List<ErrorMessage>() { new ErrorMessage() { MessageId = ServerErrorConstants.ERROR_UNKNOWN } }
                     };
-                    RequestThread.Remove(System.Threading.Thread.CurrentThread.ManagedThreadId);
+                    lock (RequestThread)
+                    {
+                        RequestThread.Remove(System.Threading.Thread.CurrentThread.ManagedThreadId);
+                    }
                     return JsonHelper.SerializerJson(errorResponse);
 
                 }
@@ -510,10 +519,18 @@ namespace Com.Ralvirix.Obdavia.Service.Net
         /// </summary>
         public virtual void Cancel(int threadRequestId)
         {
-            if (RequestThread.ContainsKey(threadRequestId))
+            RequestControlParam control;
+            lock (RequestThread)
             {
-                RequestThread[threadRequestId].Request.Abort();
-                RequestThread[threadRequestId].RequestThread.Join();
+                if (!RequestThread.TryGetValue(threadRequestId, out control))
+                {
+                    return;
+                }
+            }
+            control.Request.Abort();
+            control.RequestThread.Join();
+            lock (RequestThread)
+            {
                 RequestThread.Remove(threadRequestId);
             }
         }
