@@ -131,6 +131,15 @@ namespace Com.Ralvirix.Obdavia.Service
             {"7", FeederOption.LongTray7},
         };
 
+        private void removeParsed(MachineType machineType)
+        {
+            mediaSizes.Remove(machineType);
+            mediaTypes.Remove(machineType);
+            inputTrays.Remove(machineType);
+            conversionType.Remove(machineType);
+            duplexers.Remove(machineType);
+        }
+
         private bool Parse(MachineType machineType)
         {
             // Each machine type is parsed once and cached. Presence in mediaSizes is what marks it
@@ -165,10 +174,8 @@ namespace Com.Ralvirix.Obdavia.Service
 
                 // media size
                 var objects = rootNode.Where(x => x.Attribute(ATTRIBUTE_NAME_CLASS_NAME) != null && (x.Attribute(ATTRIBUTE_NAME_CLASS_NAME).Value == "CM_MEDIA_SIZE"));
-                // The maps are filled in order, and a failure returns false after earlier maps
-                // have already been added. A later call then sees mediaSizes and treats the
-                // machine as parsed, so it returns true with partial data. Each later Add would
-                // also throw on a retry, because the key already exists.
+                // The maps are filled in order. A failure removes this machine's entries from
+                // every map before returning false, so a later call parses the library again.
                 mediaSizes.Add(machineType, new List<CMMediaSize>());
                 foreach (var xo in objects)
                 {
@@ -179,6 +186,7 @@ namespace Com.Ralvirix.Obdavia.Service
                     catch (Exception ex)
                     {
                         log.Error("Parse media size failed.", ex);
+                        removeParsed(machineType);
                         return false;
                     }
                 }
@@ -195,6 +203,7 @@ namespace Com.Ralvirix.Obdavia.Service
                     catch (Exception ex)
                     {
                         log.Error("Parse media type failed.", ex);
+                        removeParsed(machineType);
                         return false;
                     }
                 }
@@ -211,6 +220,7 @@ namespace Com.Ralvirix.Obdavia.Service
                     catch (Exception ex)
                     {
                         log.Error("Parse Input Tray failed.", ex);
+                        removeParsed(machineType);
                         return false;
                     }
                 }
@@ -227,6 +237,7 @@ namespace Com.Ralvirix.Obdavia.Service
                     catch (Exception ex)
                     {
                         log.Error("Parse Input Tray failed.", ex);
+                        removeParsed(machineType);
                         return false;
                     }
                 }
@@ -277,6 +288,7 @@ namespace Com.Ralvirix.Obdavia.Service
                     catch (Exception ex)
                     {
                         log.Error("Parse duplexer failed.", ex);
+                        removeParsed(machineType);
                         return false;
                     }
                 }
@@ -616,6 +628,7 @@ namespace Com.Ralvirix.Obdavia.Service
 
             // サポート用紙の初期化
             var supportList = new List<string>();
+            var isFirst = true;
 
             foreach (var trayNo in trayNumbers)
             {
@@ -625,11 +638,11 @@ namespace Com.Ralvirix.Obdavia.Service
                 foreach (var inputTray in supportInputTrays)
                 {
                     // For a list of trays, the result is the intersection of their supported
-                    // types. An empty list is treated as the start again, so once an intersection
-                    // becomes empty, the next tray's full list is added back instead of staying
-                    // empty.
-                    if (supportList.Count == 0)
+                    // types. Only the first tray's list is taken whole, so an empty intersection
+                    // stays empty.
+                    if (isFirst)
                     {
+                        isFirst = false;
                         supportList.AddRange(inputTray.CMTypeSupportList);
                     }
                     else
