@@ -293,6 +293,7 @@ namespace Com.Ralvirix.Obdavia.Service
                 // quotes it itself (a quoted FileName is not found under Mono).
                 info.FileName = JVM_FILE;
 
+                PdfBoxProcess?.Dispose();
                 PdfBoxProcess = new Process();
                 PdfBoxProcess.StartInfo = info;
                 PdfBoxProcess.Start();
@@ -337,9 +338,20 @@ namespace Com.Ralvirix.Obdavia.Service
                 {
                     log.Warn("failed to stop PdfBox (timeout:" + PdfBoxExitWaitTimeoutMillisec + "msec)");
                 }
-                // The process is not killed here. If the 5 s wait ran out, it may still be alive
-                // once the handler is detached.
+                // If the 5 s wait ran out and the process is still alive once the handler is
+                // detached, it is killed. The Process instance is released by the next Start.
                 PdfBoxProcess.OutputDataReceived -= PdfBoxProcess_OutputDataReceived;
+                try
+                {
+                    if (!PdfBoxProcess.HasExited)
+                    {
+                        PdfBoxProcess.Kill();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    log.Warn(ex);
+                }
             }
         }
 
