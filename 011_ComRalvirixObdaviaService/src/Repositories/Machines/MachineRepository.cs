@@ -63,7 +63,7 @@ namespace Com.Ralvirix.Obdavia.Service.Repositories.Machines {
 
             // Listeners get a fresh copy read back from the file. That copy is an empty list if
             // the file is missing.
-            OnUpdateMachineSettings?.Invoke(deepCopySettingList(GetSettingList()));
+            OnUpdateMachineSettings?.Invoke(GetAll());
         }
 
         /// <summary>
@@ -71,20 +71,22 @@ namespace Com.Ralvirix.Obdavia.Service.Repositories.Machines {
         /// </summary>
         /// <param name="setting">new machine setting</param>
         public void Create(MachineSetting setting) {
-            List<MachineSetting> list = GetSettingList();
+            lock (_cacheExclusiveObj) {
+                List<MachineSetting> list = GetSettingList();
 
-            // A null Guid would collide with any other null Guid in the lookups below. Create is
-            // the only method here that rejects it.
-            if (setting.Guid == null) {
-                throw new ArgumentException("guid is null");
+                // A null Guid would collide with any other null Guid in the lookups below. Create is
+                // the only method here that rejects it.
+                if (setting.Guid == null) {
+                    throw new ArgumentException("guid is null");
+                }
+                if (list.Find(x => x.Guid == setting.Guid) != null) {
+                    throw new ArgumentException("guid is duplicated");
+                }
+
+                list.Add(setting);
+
+                SaveMachineSettingList(list);
             }
-            if (list.Find(x => x.Guid == setting.Guid) != null) {
-                throw new ArgumentException("guid is duplicated");
-            }
-
-            list.Add(setting);
-
-            SaveMachineSettingList(list);
         }
 
         /// <summary>
@@ -92,17 +94,19 @@ namespace Com.Ralvirix.Obdavia.Service.Repositories.Machines {
         /// </summary>
         /// <param name="setting">setting object for corresponding to origin</param>
         public void Delete(MachineSetting setting) {
-            List<MachineSetting> list = GetSettingList();
+            lock (_cacheExclusiveObj) {
+                List<MachineSetting> list = GetSettingList();
 
-            // find corresponded setting object
-            MachineSetting corresponde = list.Find(x => x.Guid == setting.Guid);
-            if (corresponde == null) {
-                // corresponded setting object not found
-                return;
+                // find corresponded setting object
+                MachineSetting corresponde = list.Find(x => x.Guid == setting.Guid);
+                if (corresponde == null) {
+                    // corresponded setting object not found
+                    return;
+                }
+
+                list.Remove(corresponde);
+                SaveMachineSettingList(list);
             }
-  
-            list.Remove(corresponde);
-            SaveMachineSettingList(list);
         }
 
         /// <summary>
@@ -116,9 +120,11 @@ namespace Com.Ralvirix.Obdavia.Service.Repositories.Machines {
 
             // The matching entries are cloned, so changing the returned items never touches the
             // cached list.
-            List<MachineSetting> newList = GetSettingList().Where(x => { return match(x); }).ToList();
+            lock (_cacheExclusiveObj) {
+                List<MachineSetting> newList = GetSettingList().Where(x => { return match(x); }).ToList();
 
-            return deepCopySettingList(newList);
+                return deepCopySettingList(newList);
+            }
         }
 
         /// <summary>
@@ -126,8 +132,10 @@ namespace Com.Ralvirix.Obdavia.Service.Repositories.Machines {
         /// </summary>
         /// <returns>machine setting list</returns>
         public IList<MachineSetting> GetAll() {
-            List<MachineSetting> list = this.GetSettingList();
-            return deepCopySettingList(list);
+            lock (_cacheExclusiveObj) {
+                List<MachineSetting> list = this.GetSettingList();
+                return deepCopySettingList(list);
+            }
         }
 
         /// <summary>
@@ -138,7 +146,9 @@ namespace Com.Ralvirix.Obdavia.Service.Repositories.Machines {
         public MachineSetting GetById(string guid) {
             // Returns null when nothing matches. The clone keeps callers from editing the cached
             // entry in place.
-            return GetSettingList().Find(x => x.Guid == guid)?.Clone();
+            lock (_cacheExclusiveObj) {
+                return GetSettingList().Find(x => x.Guid == guid)?.Clone();
+            }
         }
 
         /// <summary>
@@ -149,23 +159,25 @@ namespace Com.Ralvirix.Obdavia.Service.Repositories.Machines {
         /// corresponding objec is found in guid of supplied object
         /// </remarks>
         public void Update(MachineSetting setting) {
-            List<MachineSetting> settingList = GetSettingList();
+            lock (_cacheExclusiveObj) {
+                List<MachineSetting> settingList = GetSettingList();
 
-            // get corresponding object
-            MachineSetting current = settingList.Find(x => x.Guid == setting.Guid);
-            if (current == null) {
-                // corresponding object is not exist
-                return;
+                // get corresponding object
+                MachineSetting current = settingList.Find(x => x.Guid == setting.Guid);
+                if (current == null) {
+                    // corresponding object is not exist
+                    return;
+                }
+
+                // The replacement goes back at the same index, so the stored order stays stable across
+                // updates.
+                int idx = settingList.IndexOf(current);
+
+                settingList.RemoveAt(idx);
+                settingList.Insert(idx, setting);
+
+                SaveMachineSettingList(settingList);
             }
-
-            // The replacement goes back at the same index, so the stored order stays stable across
-            // updates.
-            int idx = settingList.IndexOf(current);
-
-            settingList.RemoveAt(idx);
-            settingList.Insert(idx, setting);
-            
-            SaveMachineSettingList(settingList);
         }
 
         private List<MachineSetting> deepCopySettingList(List<MachineSetting> src) {
