@@ -254,7 +254,7 @@ namespace Com.Ralvirix.Obdavia.Gw
                 {
                     // Assignment is skipped when the paper read back already has the expected
                     // prefixed id.
-                    if (_apiProviders.SettingsInfoApi.GetCustomPaper(assignList.Tray).CustomPaperId != PrefixCustomPaperId + assignList.CustomPaperID)
+                    if (_apiProviders.SettingsInfoApi.GetCustomPaper(assignList.Tray)?.CustomPaperId != PrefixCustomPaperId + assignList.CustomPaperID)
                     {
                         _apiProviders.SettingsInfoApi.AssignCustomPaperToTray(PrefixCustomPaperId + assignList.CustomPaperID, assignList.Tray, false);
                     }
