@@ -29,6 +29,7 @@ namespace Com.Ralvirix.Obdavia.Model.Engine
 
         protected override void SetDependencyRelations(MachineSetting machineSetting)
         {
+            _changeRelatedItemMap = new Dictionary<int, Action<double>>(_changeRelatedItemMap);
             // Item 23 drives items 24 to 35 only when the model does not use the changed
             // image-position-adjustment specification; with no machine setting it is not linked.
             if (machineSetting != null && !new ModelInfoFactory().Create(machineSetting.Machine, machineSetting.MachineModel, "").IsImagePositionAdjustmentSpecificationChange(machineSetting.SystemVersion))
