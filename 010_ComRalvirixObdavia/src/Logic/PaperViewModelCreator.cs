@@ -137,9 +137,8 @@ namespace Com.Ralvirix.Obdavia.Logic
 
             ObservableCollection<PaperColor> results = new ObservableCollection<PaperColor>();
 
-            // This compares against the literal "while", so a value spelled "white" does not add
-            // the white entry.
-            if (colorValues.Contains("while"))
+            // A "white" value adds the white entry.
+            if (colorValues.Contains("white"))
             {
                 // A colour absent from the list for this media type is left out rather than
                 // causing an error.
