@@ -97,6 +97,16 @@ namespace MediaManagementTool.Tests.Fiery
             Assert.Equal((string)json["CustomPageSize"], (string)json["CustomPrintSize"]);
         }
 
+        [Theory]
+        [InlineData("UC_EXT_TRAY_STACKER_PROOF", "Stacker_2")]
+        [InlineData("UC_EXT_TRAY_STACKER2_PROOF", "Stacker2_2")]
+        public void Each_stacker_proof_tray_maps_to_its_own_stacker(string outputBin, string expected)
+        {
+            var setting = Setting(PaperSize.A4_SEF);
+            setting.OutputBinName = outputBin;
+            Assert.Equal(expected, (string)new FieryPrintSettingMapper().ToFieryPrintSetting(setting)["EFOutputBin"]);
+        }
+
         [Fact]
         public void Print_setting_refuses_an_unknown_tray()
         {

@@ -116,6 +116,14 @@ namespace MediaManagementTool.Tests.Gw
             Assert.Equal(a.MosesParamBase64String, b.MosesParamBase64String);
         }
 
+        [Fact]
+        public void A_custom_paper_on_a_tray_the_tool_does_not_know_reads_with_no_tray()
+        {
+            var paper = Newtonsoft.Json.JsonConvert.DeserializeObject<CustomPaperPayload>("{\"customPaperId\":\"custom_7\",\"tray\":\"bypass_tray\"}");
+            Assert.Equal("custom_7", paper.CustomPaperId);
+            Assert.Empty(paper.Tray);
+        }
+
         /// <summary>The command for the paper size whose PJL name is A4, found without naming a PaperSize member.</summary>
         private static FitToPagesizeCommand A4Command()
         {
