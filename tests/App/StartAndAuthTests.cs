@@ -7,8 +7,12 @@ using Com.Ralvirix.Obdavia.Authentication;
 using Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider.Local;
 using Com.Ralvirix.Obdavia.Authentication.AuthenticationProvider.None;
 using Com.Ralvirix.Obdavia.Model.Common;
+using Com.Ralvirix.Obdavia.Model.Enums;
+using Com.Ralvirix.Obdavia.Model.Machine;
+using Com.Ralvirix.Obdavia.Model.Setting;
 using Com.Ralvirix.Obdavia.Service;
 using Com.Ralvirix.Obdavia.Service.Compatibility;
+using Com.Ralvirix.Obdavia.Service.Repositories.Machines;
 using Com.Ralvirix.Obdavia.Utility.Constants;
 using Com.Ralvirix.Obdavia.Utility.Helper;
 using Xunit;
@@ -100,6 +104,24 @@ namespace MediaManagementTool.Tests.App
             // The converted setting is read by the program's AuthSetting (same data contract).
             Assert.Equal(AuthMethod.Local, SecureSerializer.Deserialize<AuthSetting>(AuthSettingFile).AuthMethod);
             File.Delete(AuthSettingFile);
+        }
+
+        /// <summary>
+        /// A start on older data converts the machine settings: MachineSettingConverter reads the
+        /// saved file back through MachineSettingSerializeObject.Parse, and the feeder options
+        /// saved with a machine stay as they were.
+        /// </summary>
+        [Fact]
+        public void Start_conversion_keeps_the_saved_feeder_options_of_a_machine()
+        {
+            var saved = new MachineSettingSerializeObject { MachineSettings = new List<MachineSetting> { new MachineSetting {
+                ExternalType = ExternalControlType.Kurofune, InputTrays = new List<string> { "1", "2" },
+                FeederOptions = new List<FeederOption> { FeederOption.LCTSiberia } } } };
+            var read = new MachineSettingSerializeObject();
+
+            read.Parse(XmlHelper.SerializerToMemory(saved));
+
+            Assert.Equal(FeederOption.LCTSiberia, Assert.Single(Assert.Single(read.MachineSettings).FeederOptions));
         }
 
         [Fact]

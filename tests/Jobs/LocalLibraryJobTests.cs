@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Com.Ralvirix.Obdavia.Lang.Properties;
 using Com.Ralvirix.Obdavia.Logic;
@@ -187,6 +188,25 @@ namespace MediaManagementTool.Tests.Jobs
             {
                 Assert.False(string.IsNullOrEmpty(stored.CustomPaperId));
             }
+        }
+
+        /// <summary>
+        /// Job 3 on a machine whose catalog file is cut short, so that neither XmlSerializer nor
+        /// the fallback parse reads it: the add is refused and the stored entries stay in the file.
+        /// </summary>
+        [Fact]
+        public void Create_on_an_unreadable_catalog_leaves_the_file_as_it_was()
+        {
+            MachineSetting machine = Connect(ExternalControlType.Kurofune);
+            Local.AddCustomMedia(new List<CustomMedia> { NewMedia(machine, NewName(), false) }, machine);
+            string file = Directory.GetFiles(CommonConstants.CUSTOM_FOLDER, CommonConstants.MEDIA_DATA_FILE, SearchOption.AllDirectories)
+                .Single(x => Path.GetFileName(Path.GetDirectoryName(x)) == machine.Guid);
+            string cut = File.ReadAllText(file);
+            cut = cut.Substring(0, cut.Length / 2);
+            File.WriteAllText(file, cut);
+
+            Assert.Throws<InvalidDataException>(() => Local.AddCustomMedia(new List<CustomMedia> { NewMedia(machine, NewName(), false) }, machine));
+            Assert.Equal(cut, File.ReadAllText(file));
         }
 
         /// <summary>
