@@ -380,6 +380,39 @@ namespace MediaManagementTool.Tests.Jobs
             }
         }
 
+        [Fact]
+        public void A_rollback_that_cannot_copy_a_locked_file_keeps_the_rollback_for_the_next_start()
+        {
+            StartedData();
+            string marker = MarkerFile(CommonConstants.PDF_USER_FOLDER);
+            string backup = Path.Combine(_dir, "backup.zip");
+            File.WriteAllText(marker, "before");
+            try
+            {
+                Assert.Equal(FileServiceResult.Success, LocalFileService.GetInstance().Backup(backup));
+                File.WriteAllText(marker, "after");
+                Assert.True(LocalFileService.GetInstance().Restore(backup));
+                // A restore that stopped before it wrote the data version: the start rolls back.
+                File.Delete(CommonConstants.FILE_VERSION_INFOR);
+                string kept = Path.Combine(CommonConstants.ROLLBACK_FOLDER, "PdfUser", Path.GetFileName(marker));
+
+                using (new FileStream(kept, FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    Assert.Throws<AppStartException>(() => AppStart.GetInstance().Start(new RepositoriesConverter()));
+                }
+                Assert.Equal("after", File.ReadAllText(kept));
+
+                // With the file free again, the next start rolls back.
+                AppStart.GetInstance().Start(new RepositoriesConverter());
+                Assert.Equal("after", File.ReadAllText(marker));
+                Assert.False(Directory.Exists(CommonConstants.ROLLBACK_FOLDER));
+            }
+            finally
+            {
+                File.Delete(marker);
+            }
+        }
+
         #endregion
     }
 }
