@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Com.Ralvirix.Obdavia.Lang.Properties;
 using Com.Ralvirix.Obdavia.Machine;
 using Com.Ralvirix.Obdavia.Model.Enums;
@@ -179,6 +180,34 @@ namespace MediaManagementTool.Tests.Jobs
             finally
             {
                 CleanUp(machine, service, media);
+            }
+        }
+
+        /// <summary>
+        /// The sync deletes from the printer, in one DeleteMedia, the media deleted on the PC; one
+        /// already gone from the printer counts as deleted and the next is still deleted. The
+        /// Kurofune deleter returns at the first media's result and deletes the rest after it, so
+        /// the printer list is read until the media is gone.
+        /// </summary>
+        [Fact]
+        public void Deleting_media_from_the_printer_goes_on_past_one_already_gone()
+        {
+            MachineSetting machine = Register(Kind.Kurofune);
+            IMachineService service = new MachineServiceFactory().Create(machine);
+            CustomMedia gone = NewMedia(machine, "gone"), registered = NewMedia(machine, "delete");
+            try
+            {
+                Assert.Equal(ErrorCodeDef.Ok, service.RegisterMedia(new[] { registered }).StatusCode);
+                Assert.Equal(ErrorCodeDef.Ok, service.DeleteMedia(new[] { gone, registered }).StatusCode);
+                for (int i = 0; i < 50 && OnPrinter(service).Any(x => x.IsSame(registered)); i++)
+                {
+                    Thread.Sleep(200);
+                }
+                Assert.DoesNotContain(OnPrinter(service), x => x.IsSame(registered));
+            }
+            finally
+            {
+                CleanUp(machine, service, registered);
             }
         }
 
