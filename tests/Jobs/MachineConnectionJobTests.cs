@@ -384,5 +384,32 @@ namespace MediaManagementTool.Tests.Jobs
             Assert.Null(medias);
             Assert.Equal(before, MachineRepository.GetInstance().GetAll().Count);
         }
+
+        /// <summary>
+        /// Connections saved from several threads while another thread reads the list all stay in
+        /// the settings file, and no read or save fails.
+        /// </summary>
+        [Fact]
+        public void Connections_saved_at_the_same_time_are_all_kept()
+        {
+            var repository = MachineRepository.GetInstance();
+            var settings = Enumerable.Range(0, 40).Select(i => new MachineSetting { Guid = Guid.NewGuid().ToString(), MachineName = "hj16-race-" + i }).ToList();
+            var stop = new System.Threading.ManualResetEventSlim();
+            var reader = System.Threading.Tasks.Task.Run(() => { while (!stop.IsSet) { repository.GetAll(); } });
+            IList<MachineSetting> saved;
+            try
+            {
+                System.Threading.Tasks.Parallel.ForEach(settings, new System.Threading.Tasks.ParallelOptions { MaxDegreeOfParallelism = 4 }, repository.Create);
+            }
+            finally
+            {
+                stop.Set();
+                repository.ClearCache();
+                saved = repository.GetAll();
+                settings.ForEach(repository.Delete);
+            }
+            reader.Wait();
+            Assert.All(settings, x => Assert.Contains(saved, y => y.Guid == x.Guid));
+        }
     }
 }
