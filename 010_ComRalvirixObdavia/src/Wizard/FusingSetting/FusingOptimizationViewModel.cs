@@ -106,11 +106,17 @@ namespace Com.Ralvirix.Obdavia.Wizard.FusingSetting
 
         /// <summary>
         /// Builds a new page per call and re-wires its ParameterChangedEvent; the -= before +=
-        /// keeps one subscription per child view model. Unknown machine types throw
+        /// keeps one subscription per child view model. Without a media (a new media before its
+        /// machine is chosen) the page stays empty. Unknown machine types throw
         /// NotSupportedException.
         /// </summary>
         private void CreateDisplayContent()
         {
+            if (_media == null)
+            {
+                ViewContent = null;
+                return;
+            }
             switch (_media.Machine)
             {
                 case MachineType.AndromedaP1:
