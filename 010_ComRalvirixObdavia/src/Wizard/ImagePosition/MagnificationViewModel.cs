@@ -54,8 +54,8 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
         private Dictionary<int, string> propertiesMap = new Dictionary<int, string>();
 
         /// <summary>
-        /// Binds to the media's print control and engine items at once, so the media and machine
-        /// setting must already be loaded.
+        /// Binds to the media's print control and engine items at once. Without a media (a new
+        /// media before its machine is chosen) the page stays empty until SettingMachineAndMedia.
         /// </summary>
         public MagnificationViewModel(Page page,CustomMedia customeMedia, MachineSetting machineSetting, string trayNumber, MeasurePointSetting measureSetting, WizardType wizardType)
         {
@@ -66,13 +66,17 @@ namespace Com.Ralvirix.Obdavia.Wizard.ImagePosition
 
                 _media = customeMedia;
                 _machineSetting = machineSetting;
-                _machineService = new MachineServiceFactory().Create(_machineSetting);
                 _measureSetting = measureSetting;
                 _page = page;
 
                 // The side choice list follows the media's two-sided setting and is rebuilt when
                 // that setting changes.
-                _printSideInfo = new PrintSideInfo(_media.PrintControl.TwoSidedPrinting);
+                _printSideInfo = new PrintSideInfo(_media != null && _media.PrintControl.TwoSidedPrinting);
+                if (_media == null)
+                {
+                    return;
+                }
+                _machineService = new MachineServiceFactory().Create(_machineSetting);
                 _modelInfo = new Com.Ralvirix.Obdavia.Model.ModelInfo.ModelInfoFactory().Create(_machineSetting.Machine,_machineSetting.MachineModel,_machineSetting.ModelName);
 
                 registerPropertiesChangedEvent();
