@@ -14,7 +14,7 @@ namespace Com.Ralvirix.Obdavia.Fiery
 	/// </summary>
 	internal class FieryConnection : IDisposable
 	{
-		#region fieldz
+		#region Fields
 		private static readonly string	API_KEY = "YOUR_FIERY_API_KEY";
 		#endregion
 

@@ -1060,7 +1060,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
     }
     #endregion
 
-    #region exectric
+    #region Window events
 
     /// <summary>
     /// 閉じるボタンイベント: カラム設定を保存
@@ -1071,7 +1071,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
     {
       PropertyColumns.Save();
     }
-    #endregion exectric
+    #endregion Window events
 
     /// <summary>
     /// サーバにダウンロードした情報に,Custom/Master区分とハード判定

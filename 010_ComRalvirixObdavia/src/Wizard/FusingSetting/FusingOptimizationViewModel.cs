@@ -39,7 +39,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.FusingSetting
         //Viewの参照を保持。PrintTest.TestChartPrintFormViewで必要
         private FusingOptimizationPageView _view;
 
-        #region commando 　
+        #region Commands
         private DelegateCommand _printTestChartBtnCommand;
         private DelegateCommand _confirmationPrintBtnCommand;
         #endregion

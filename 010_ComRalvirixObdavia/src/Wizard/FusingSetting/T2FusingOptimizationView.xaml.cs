@@ -515,7 +515,7 @@ namespace Com.Ralvirix.Obdavia.Wizard.FusingSetting
             }
         }
 
-        #region método privado
+        #region Private methods
         /// <summary>
         /// Each heater gets the value clamped to its own range, so with UseSameValue on the four
         /// can still differ, e.g. 190 with a 150–180 range becomes 180 there.
