@@ -124,8 +124,7 @@ namespace Com.Ralvirix.Obdavia.Columns
 
         protected static DataGridColumn getColumn(DataGrid dataGrid, ColumnKey key)
         {
-            var column = dataGrid.Columns.FirstOrDefault(x => DataGridColumnProperty.GetName(x) == key);
-            return column;
+            return dataGrid.Columns.FirstOrDefault(x => DataGridColumnProperty.GetName(x) == key);
         }
     }
 

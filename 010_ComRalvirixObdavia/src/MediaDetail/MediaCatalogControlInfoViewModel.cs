@@ -558,8 +558,7 @@ namespace Com.Ralvirix.Obdavia.MediaDetail
             {
                 if (this._media is CustomMedia)
                 {
-                    var status = this.MachineSyncStatusList.FirstOrDefault(x => x.NumericalValue == (((this._media as CustomMedia).SynchState) ? 1 : 0));
-                    return status;
+                    return this.MachineSyncStatusList.FirstOrDefault(x => x.NumericalValue == (((this._media as CustomMedia).SynchState) ? 1 : 0));
                 }
 
                 return this.MachineSyncStatusList.FirstOrDefault(x => x.NumericalValue == 0);

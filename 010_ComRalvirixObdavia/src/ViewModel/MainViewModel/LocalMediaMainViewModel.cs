@@ -253,8 +253,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				return false;
 			}
-            bool flag = SelectedItems.All((MediaGridviewItemSourceViewModel x) => !x.IsAssignedToTray);
-			return flag;
+			return SelectedItems.All((MediaGridviewItemSourceViewModel x) => !x.IsAssignedToTray);
 		}
 		public DelegateCommand ExportMediasCommand
 		{

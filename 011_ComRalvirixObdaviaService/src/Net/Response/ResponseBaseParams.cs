@@ -75,8 +75,7 @@ namespace Com.Ralvirix.Obdavia.Service.Net.Response
                     sw.Flush();
                     DataContractJsonSerializer sr = new DataContractJsonSerializer(this.GetType());
                     stm.Position = 0;
-                    var ret = (ResponseBaseParams)sr.ReadObject(stm);
-                    return ret;
+                    return (ResponseBaseParams)sr.ReadObject(stm);
                 }
             }
             catch (Exception)

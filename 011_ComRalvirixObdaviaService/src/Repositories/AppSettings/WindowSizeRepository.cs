@@ -40,8 +40,7 @@ namespace Com.Ralvirix.Obdavia.Service.Repositories.AppSettings
             // returns null on that path.
             if (File.Exists(DATA_FILE_PATH) == false)
                 return new MediaManagementToolSize();
-            MediaManagementToolSize setting = XmlHelper.Deserialize<MediaManagementToolSize>(DATA_FILE_PATH);
-            return setting;
+            return XmlHelper.Deserialize<MediaManagementToolSize>(DATA_FILE_PATH);
         }
     }
 }

@@ -74,8 +74,7 @@ namespace Com.Ralvirix.Obdavia.Service.Compatibility.DisplaySettings.V1_0
         /// </summary>
         public static MediaPropertySortDirection Read(string path)
         {
-            var readProperties = XmlHelper.Deserialize<MediaPropertySortDirection>(path);
-            return readProperties;
+            return XmlHelper.Deserialize<MediaPropertySortDirection>(path);
         }
         [XmlElement("Version")]
         public int Version { get; set; } = 1;
