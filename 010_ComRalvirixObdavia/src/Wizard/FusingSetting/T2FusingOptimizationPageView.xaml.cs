@@ -4,7 +4,7 @@ using Com.Ralvirix.Obdavia.Model.Media;
 namespace Com.Ralvirix.Obdavia.Wizard.FusingSetting
 {
     /// <summary>
-    /// T2 fusing page; its view model is in T2FusingOptimizationView.xaml.cs.
+    /// T2 fusing page; its view model is in T2FusingOptimizationViewModel.cs.
     /// </summary>
     public partial class T2FusingOptimizationPageView : Page
     {
