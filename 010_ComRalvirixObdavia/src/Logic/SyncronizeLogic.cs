@@ -233,17 +233,17 @@ namespace Com.Ralvirix.Obdavia.Logic
 
 
             // アンシンクで原紙が更新された
-            List<CustomMedia> list2 = new List<CustomMedia>();
+            List<CustomMedia> repairedUnsyncMedia = new List<CustomMedia>();
             // Unsynced media are repaired only after the printer write succeeds.
             foreach (var item in localMediaList.Where(x => !x.SynchState))
             {
                 if (!item.IsValidStateForUnsync())
                 {
                     item.UpdateStateForUnsync();
-                    list2.Add(item);
+                    repairedUnsyncMedia.Add(item);
                 }
             }
-            AddMeidaListDistinct(changeSyncList, list2);
+            AddMeidaListDistinct(changeSyncList, repairedUnsyncMedia);
 
             var listLabel = addLocalList == null ? string.Empty : string.Join(",", addLocalList.Select(x => x.PrintControl.UserRegisName).ToArray());
             log.Info(string.Format("addLocalList(Count={0}): {1}", addLocalList.Count, listLabel));
@@ -677,18 +677,18 @@ namespace Com.Ralvirix.Obdavia.Logic
                 return GetMachineMeidaResult.CreateErrorResult(false);
             }
 
-            var result2 = myMachine.GetMediaList();
-            if (result2.StatusCode != Constants.ErrorCodeDef.Success)
+            var mediaListResult = myMachine.GetMediaList();
+            if (mediaListResult.StatusCode != Constants.ErrorCodeDef.Success)
             {
-                log.Warn(string.Format("Failed to get media from machine. [{0}]", result2.StatusCode));
-                LogicUtils.ShowConnectError(SiteCode.SyncMediaCatalogs, result2.StatusCode);
+                log.Warn(string.Format("Failed to get media from machine. [{0}]", mediaListResult.StatusCode));
+                LogicUtils.ShowConnectError(SiteCode.SyncMediaCatalogs, mediaListResult.StatusCode);
                 return GetMachineMeidaResult.CreateErrorResult(hasChanageTraySetting);
             }
 
             return new GetMachineMeidaResult()
             {
                 Status = true,
-                MeidaList = result2.MediaList.ToList(),
+                MeidaList = mediaListResult.MediaList.ToList(),
                 HasChanageMachineTraySetting = hasChanageTraySetting
             };
         }

@@ -696,19 +696,19 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				}
 				else
 				{
-					foreach (TreeNode current in _mediaLocal.FolderAssingInfoInfo)
+					foreach (TreeNode rootFolder in _mediaLocal.FolderAssingInfoInfo)
 					{
 						// Each saved root folder is renamed to the localized all-node text.
-						current.Name = Resources.TreeViewAllNodeContent;
-						TreeNodeViewModel item2 = new TreeNodeViewModel(current);
-						categoryRootFolder.Add(item2);
+						rootFolder.Name = Resources.TreeViewAllNodeContent;
+						TreeNodeViewModel rootFolderViewModel = new TreeNodeViewModel(rootFolder);
+						categoryRootFolder.Add(rootFolderViewModel);
 					}
 				}
 				CategoryRoot = categoryRootMachine;
-				foreach (TreeNodeViewModel current2 in CategoryRoot)
+				foreach (TreeNodeViewModel rootNode in CategoryRoot)
 				{
-					current2.OnNotifyChanged -= OnUpdateNode;
-					current2.OnNotifyChanged += OnUpdateNode;
+					rootNode.OnNotifyChanged -= OnUpdateNode;
+					rootNode.OnNotifyChanged += OnUpdateNode;
 				}
 				_localMediaPage.categoryTreeView.Items.Refresh();
 				AllRowsCheckValueDisplay = false;
@@ -872,18 +872,18 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 						contextMenu.Items.Add(menuItem);
 						if (!selectedTreeNode.TreeNodeName.Equals(All))
 						{
-							MenuItem menuItem2 = new MenuItem();
-							menuItem2.Header = Resources.MainScreenTreeViewRightMenuRenameFolder;
-							menuItem2.Click += MenuItemRename_Click;
-							contextMenu.Items.Add(menuItem2);
+							MenuItem renameMenuItem = new MenuItem();
+							renameMenuItem.Header = Resources.MainScreenTreeViewRightMenuRenameFolder;
+							renameMenuItem.Click += MenuItemRename_Click;
+							contextMenu.Items.Add(renameMenuItem);
 						}
 					}
 					if (!selectedTreeNode.TreeNodeName.Equals(All))
 					{
-						MenuItem menuItem3 = new MenuItem();
-						menuItem3.Header = Resources.MainScreenTreeViewRightMenuDeleteFolder;
-						menuItem3.Click += MenuItemDelete_Click;
-						contextMenu.Items.Add(menuItem3);
+						MenuItem deleteMenuItem = new MenuItem();
+						deleteMenuItem.Header = Resources.MainScreenTreeViewRightMenuDeleteFolder;
+						deleteMenuItem.Click += MenuItemDelete_Click;
+						contextMenu.Items.Add(deleteMenuItem);
 					}
 					treeViewItem.ContextMenu = contextMenu;
 				}
@@ -1037,8 +1037,8 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				foreach (TreeNode current in folderTreeNode)
 				{
 					current.Name = Resources.TreeViewAllNodeContent;
-					TreeNodeViewModel item2 = new TreeNodeViewModel(current);
-					categoryRootFolder.Add(item2);
+					TreeNodeViewModel rootFolderViewModel = new TreeNodeViewModel(current);
+					categoryRootFolder.Add(rootFolderViewModel);
 				}
 			}
 			if (SelectedCategoryIndex == 2)
@@ -1082,11 +1082,11 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			}
 			if (treeNode.IsFolder)
 			{
-				long num = NodeGenerationCount(treeNode);
+				long depth = NodeGenerationCount(treeNode);
 				// Folder keys have the form "name(parentName)_depth", the same format
 				// SearchFolderTreeNode uses when it caches a folder's list; e.g. folder "B" under
 				// "A" at depth 2 gives "B(A)_2".
-				string key = string.Format("{0}({1})_{2}", treeNode.TreeNodeName, treeNode.Parent.TreeNodeName, num.ToString());
+				string key = string.Format("{0}({1})_{2}", treeNode.TreeNodeName, treeNode.Parent.TreeNodeName, depth.ToString());
 				if (_mediaCollectionList.Keys.Contains(key))
 				{
 					_mediaCollectionList.Remove(key);
@@ -1094,15 +1094,15 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			}
 			else if (treeNode.Parent != null && !treeNode.Parent.TreeNodeName.Equals(All))
 			{
-				long num2 = NodeGenerationCount(treeNode);
+				long depth = NodeGenerationCount(treeNode);
 				// A media leaf's key is built from its parent folder, its grandparent and one
 				// generation less than the leaf, which matches the key SearchFolderTreeNode builds
 				// for the parent folder; e.g. a leaf at depth 3 under "B" under "A" removes
 				// "B(A)_2".
-				string key2 = string.Format("{0}({1})_{2}", treeNode.Parent.TreeNodeName, treeNode.Parent.Parent.TreeNodeName, (num2 - 1L).ToString());
-				if (_mediaCollectionList.Keys.Contains(key2))
+				string parentFolderKey = string.Format("{0}({1})_{2}", treeNode.Parent.TreeNodeName, treeNode.Parent.Parent.TreeNodeName, (depth - 1L).ToString());
+				if (_mediaCollectionList.Keys.Contains(parentFolderKey))
 				{
-					_mediaCollectionList.Remove(key2);
+					_mediaCollectionList.Remove(parentFolderKey);
 				}
 			}
 		}
@@ -1116,12 +1116,12 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				{
 					treeNodeViewModel.VisibleTreeNode = Visibility.Collapsed;
 				}
-				TreeNodeViewModel treeNodeViewModel2 = (TreeNodeViewModel)e.NewValue;
-				if (treeNodeViewModel2 == null)
+				TreeNodeViewModel newNode = (TreeNodeViewModel)e.NewValue;
+				if (newNode == null)
 				{
 					return;
 				}
-				SelectTreeNodeAndChangeDataList(treeNodeViewModel2);
+				SelectTreeNodeAndChangeDataList(newNode);
 			}
 		}
 		private void SelectTreeNodeAndChangeDataList(TreeNodeViewModel selectedNode)
@@ -1173,11 +1173,11 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 					nowNode.IsDropMedia = false;
 					if (!nowNode.Parent.TreeNodeName.Equals(All))
 					{
-						long num = NodeGenerationCount(nowNode);
+						long dropDepth = NodeGenerationCount(nowNode);
 						// A drop changes the contents of the parent folder, so its cached list is
 						// removed here and rebuilt on the next selection; the key matches the one
-						// this method builds for a folder at depth num - 1.
-						string item = string.Format("{0}({1})_{2}", nowNode.Parent.TreeNodeName, nowNode.Parent.Parent.TreeNodeName, (num - 1L).ToString());
+						// this method builds for a folder at depth dropDepth - 1.
+						string item = string.Format("{0}({1})_{2}", nowNode.Parent.TreeNodeName, nowNode.Parent.Parent.TreeNodeName, (dropDepth - 1L).ToString());
 						if (_mediaCollectionList.Keys.Contains(item))
 						{
 							_mediaCollectionList.Remove(item);
@@ -1227,23 +1227,23 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				// Depth of the node, where the root is 0; it is part of the cache key, so two
 				// folders with the same name and the same parent name at different depths get
 				// separate entries.
-				long num2 = NodeGenerationCount(nowNode);
-				string key2 = string.Format("{0}({1})_{2}", nowNode.TreeNodeName, nowNode.Parent.TreeNodeName, num2.ToString());
-				if (_mediaCollectionList.Keys.Contains(key2))
+				long depth = NodeGenerationCount(nowNode);
+				string folderKey = string.Format("{0}({1})_{2}", nowNode.TreeNodeName, nowNode.Parent.TreeNodeName, depth.ToString());
+				if (_mediaCollectionList.Keys.Contains(folderKey))
 				{
-					_nowTreeViewNodeName = key2;
-					SettingDataGrid(_mediaCollectionList[key2], false);
+					_nowTreeViewNodeName = folderKey;
+					SettingDataGrid(_mediaCollectionList[folderKey], false);
 					return;
 				}
-				// A folder at depth 2 or more first tries the list cached for key3 and falls back
+				// A folder at depth 2 or more first tries the list cached for previousDepthKey and falls back
 				// to All; only media leaves that are direct children of this folder are shown,
 				// looked up by Guid.
-				if (num2 > 1L)
+				if (depth > 1L)
 				{
-					string key3 = string.Format("{0}({1})_{2}", nowNode.TreeNodeName, nowNode.Parent.TreeNodeName, (num2 - 1L).ToString());
-					if (_mediaCollectionList.Keys.Contains(key3))
+					string previousDepthKey = string.Format("{0}({1})_{2}", nowNode.TreeNodeName, nowNode.Parent.TreeNodeName, (depth - 1L).ToString());
+					if (_mediaCollectionList.Keys.Contains(previousDepthKey))
 					{
-						listMedia = _mediaCollectionList[key3];
+						listMedia = _mediaCollectionList[previousDepthKey];
 					}
 					else
 					{
@@ -1254,26 +1254,26 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				{
 					listMedia = _mediaCollectionList[All];
 				}
-				Dictionary<string, Media.Media> dictionary2 = new Dictionary<string, Media.Media>();
+				Dictionary<string, Media.Media> mediaByGuid = new Dictionary<string, Media.Media>();
 				foreach (Media.Media current2 in listMedia)
 				{
-					if (!dictionary2.ContainsKey(current2.Guid))
+					if (!mediaByGuid.ContainsKey(current2.Guid))
 					{
-						dictionary2[current2.Guid] = current2;
+						mediaByGuid[current2.Guid] = current2;
 					}
 				}
-				foreach (TreeNodeViewModel current3 in nowNode.Children)
+				foreach (TreeNodeViewModel childNode in nowNode.Children)
 				{
-					if (!current3.IsFolder && dictionary2.ContainsKey(current3.Guid))
+					if (!childNode.IsFolder && mediaByGuid.ContainsKey(childNode.Guid))
 					{
-						list.Add(dictionary2[current3.Guid]);
+						list.Add(mediaByGuid[childNode.Guid]);
 					}
 				}
 				// Sorted by Id so the grid order stays the same each time; the result is cached
-				// under key2, so the next selection of this folder skips the rebuild.
+				// under folderKey, so the next selection of this folder skips the rebuild.
 				list.Sort((Media.Media x, Media.Media y) => x.Id.CompareTo(y.Id));
-				_mediaCollectionList[key2] = list;
-				_nowTreeViewNodeName = key2;
+				_mediaCollectionList[folderKey] = list;
+				_nowTreeViewNodeName = folderKey;
 				SettingDataGrid(list, false);
 			}
 		}
@@ -1283,33 +1283,33 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 		/// </summary>
 		private long NodeGenerationCount(TreeNodeViewModel node)
 		{
-			long num = 0L;
+			long depth = 0L;
 			if (node.Parent == null)
 			{
-				return num;
+				return depth;
 			}
-			num += 1L;
-			return num + NodeGenerationCount(node.Parent);
+			depth += 1L;
+			return depth + NodeGenerationCount(node.Parent);
 		}
 		private void SearchMachineNodeTreeView(TreeNodeViewModel newNode)
 		{
 			using (dev.LogMethod(log, "SearchMachineNodeTreeView"))
 			{
-				string text = "";
+				string cacheKey = "";
                 List<Media.Media> item;
 
                 if (newNode.TreeNodeName.Equals(Master))
 				{
 					_enableExport = true;
 					ShowTrayAssign(null);
-					text = Master;
+					cacheKey = Master;
 					item = (from x in _mediaCollectionList[All] where x.State == MediaState.MASTER select x).ToList();
 				}
 				else if (newNode.TreeNodeName.Equals(Custom))
 				{
 					_enableExport = false;
 					ShowTrayAssign(null);
-					text = Custom;
+					cacheKey = Custom;
 					item = (from x in _mediaCollectionList[All] where x.State != MediaState.MASTER select x).ToList();
 				}
 				else
@@ -1318,7 +1318,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 					if (newNode.Parent.TreeNodeName.Equals(Master))
 					{
 						ShowTrayAssign(null);
-						text = newNode.Parent.TreeNodeName + "_" + newNode.TreeNodeName;
+						cacheKey = newNode.Parent.TreeNodeName + "_" + newNode.TreeNodeName;
                         List<Media.Media> source = _mediaCollectionList.Keys.Contains(Master) ? _mediaCollectionList[Master] : _mediaCollectionList[All];
 
                         item = (from x in source
@@ -1328,23 +1328,23 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 					else if (newNode.Parent.TreeNodeName.Equals(Custom))
 					{
 						ShowTrayAssign(null);
-						text = newNode.Parent.TreeNodeName + "_" + newNode.TreeNodeName;
-						if (_mediaCollectionList.ContainsKey(text))
+						cacheKey = newNode.Parent.TreeNodeName + "_" + newNode.TreeNodeName;
+						if (_mediaCollectionList.ContainsKey(cacheKey))
 						{
-							item = _mediaCollectionList[text];
+							item = _mediaCollectionList[cacheKey];
 						}
 						else
 						{
-                            List<Media.Media> source2 = null;
+                            List<Media.Media> source = null;
 							if (_mediaCollectionList.Keys.Contains(Custom))
 							{
-								source2 = _mediaCollectionList[Custom];
+								source = _mediaCollectionList[Custom];
 							}
 							else
 							{
-								source2 = _mediaCollectionList[All];
+								source = _mediaCollectionList[All];
 							}
-							item = (from x in source2
+							item = (from x in source
 							where x.State != MediaState.MASTER && newNode.TreeNodeName == LocalFileService.GetProductionName(x.Machine, x.MachineModel)
 							select x).ToList();
 						}
@@ -1352,34 +1352,34 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 					else
 					{
 						MachineTreeNode machineTreeNode = newNode.TreeNode as MachineTreeNode;
-						text =  newNode.Parent.TreeNodeName + "_" + newNode.TreeNodeName + "_"+machineTreeNode.MachineGuid;
+						cacheKey =  newNode.Parent.TreeNodeName + "_" + newNode.TreeNodeName + "_"+machineTreeNode.MachineGuid;
 						ShowTrayAssign(machineTreeNode.MachineGuid);
-						if (_mediaCollectionList.ContainsKey(text))
+						if (_mediaCollectionList.ContainsKey(cacheKey))
 						{
-							item = _mediaCollectionList[text];
+							item = _mediaCollectionList[cacheKey];
 						}
 						else
 						{
-                            List<Media.Media> source3 = null;
+                            List<Media.Media> source = null;
 							if (_mediaCollectionList.Keys.Contains(Custom))
 							{
-								source3 = _mediaCollectionList[Custom];
+								source = _mediaCollectionList[Custom];
 							}
 							else
 							{
-								source3 = _mediaCollectionList[All];
+								source = _mediaCollectionList[All];
 							}
-							item = (from x in source3
+							item = (from x in source
 							where x is CustomMedia && (x as CustomMedia).MachineGuid == machineTreeNode.MachineGuid
 							select x).ToList();
 						}
 					}
 				}
-				// Every branch caches its result under text, so later edits go through
+				// Every branch caches its result under cacheKey, so later edits go through
 				// _nowTreeViewNodeName to the same list object.
-				_nowTreeViewNodeName = text;
+				_nowTreeViewNodeName = cacheKey;
                 item.Sort((Media.Media x, Media.Media y) => x.Id.CompareTo(y.Id));
-				_mediaCollectionList[text] = item;
+				_mediaCollectionList[cacheKey] = item;
 				SettingDataGrid(item, true);
 			}
 		}
@@ -1391,18 +1391,18 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				{
 					return;
 				}
-				string text = "";
+				string cacheKey = "";
                 List<Media.Media> item;
                 if (newNode.Parent.TreeNodeName.Equals(All))
 				{
-					text = newNode.TreeNodeName;
-					item = (from x in _mediaCollectionList[All] where x.PrintControl.UserRegisName == text select x).ToList();
+					cacheKey = newNode.TreeNodeName;
+					item = (from x in _mediaCollectionList[All] where x.PrintControl.UserRegisName == cacheKey select x).ToList();
 				}
 				else
 				{
 					// A size node below a name node is keyed "size(name)" and matches on both the
 					// registration name and the paper size display name.
-					text = string.Format("{0}({1})", newNode.TreeNodeName, newNode.Parent.TreeNodeName);
+					cacheKey = string.Format("{0}({1})", newNode.TreeNodeName, newNode.Parent.TreeNodeName);
                     List<Media.Media> source = _mediaCollectionList.ContainsKey(newNode.Parent.TreeNodeName)
                         ? _mediaCollectionList[newNode.Parent.TreeNodeName]
                         : _mediaCollectionList[All];
@@ -1411,8 +1411,8 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 						   select x).ToList();
 				}
                 item.Sort((Media.Media x, Media.Media y) => x.Id.CompareTo(y.Id));
-				_mediaCollectionList[text] = item;
-				_nowTreeViewNodeName = text;
+				_mediaCollectionList[cacheKey] = item;
+				_nowTreeViewNodeName = cacheKey;
 				SettingDataGrid(item, true);
 			}
 		}
@@ -1565,8 +1565,8 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				_wizardFrm = new WizardMainView(null, WizardType.CreateNew);
 				WizardStartViewModel vm = _wizardFrm.DataContext as WizardStartViewModel;
 				_wizardFrm.Owner = _window;
-				bool flag = _wizardFrm.ShowDialog().Value;
-				if (!flag)
+				bool accepted = _wizardFrm.ShowDialog().Value;
+				if (!accepted)
 				{
 					return;
 				}
@@ -1615,8 +1615,8 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				{
 					return;
 				}
-				bool flag = DialogService.ShowYesNoDialog("MSG_0065_DeleteMediaConfirmDelete");
-				if (!flag)
+				bool confirmed = DialogService.ShowYesNoDialog("MSG_0065_DeleteMediaConfirmDelete");
+				if (!confirmed)
 				{
 					return;
 				}
@@ -1696,8 +1696,8 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				saveFileDialog.Title = Resources.MediaExportScreenTitle;
 				saveFileDialog.FilterIndex = 1;
 				saveFileDialog.Filter = Resources.MediaExportScreenExportFileFilter;
-				bool flag = saveFileDialog.ShowDialog().Value;
-				if (!flag)
+				bool accepted = saveFileDialog.ShowDialog().Value;
+				if (!accepted)
 				{
 					return;
 				}
@@ -1737,8 +1737,8 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				dialog.Title = Resources.MediaImportScreenTitle;
 				dialog.FilterIndex = 1;
 				dialog.Filter = MediaImportServiceFactory.GetFileFilterPattern();
-				bool flag = dialog.ShowDialog().Value;
-				if (!flag || string.IsNullOrEmpty(dialog.FileName))
+				bool accepted = dialog.ShowDialog().Value;
+				if (!accepted || string.IsNullOrEmpty(dialog.FileName))
 				{
 					return;
 				}
@@ -1827,13 +1827,13 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				}
 				LocalFileService.GetInstance().UpdateMasterMedia(updateMasterList);
                 List<Media.Media> mediaList = _mediaCollectionList[All];
-				foreach (Media.Media current4 in downloadListMedia)
+				foreach (Media.Media newMaster in downloadListMedia)
 				{
-					current4.isSelect = false;
+					newMaster.isSelect = false;
 					// The Guid is cleared before AddMasterMedia; the Guids read from the same
 					// objects afterwards are the ones used to select the new rows.
-					current4.Guid = null;
-					mediaList.Add(current4);
+					newMaster.Guid = null;
+					mediaList.Add(newMaster);
 				}
 				LocalFileService.GetInstance().AddMasterMedia(downloadListMedia);
                 List<string> guids = new List<string>(updateMasterList.Select(x => x.Guid));
@@ -2099,7 +2099,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                 {
                     List<CustomMedia> mediaCollectionList = _mediaCollectionList[All].Where(x => x is CustomMedia && (x as CustomMedia).MachineGuid == _machineSetting.Guid).Select(x => x as CustomMedia).ToList();
 					List<CustomMedia> list = new List<CustomMedia>();
-					List<CustomMedia> list2 = new List<CustomMedia>();
+					List<CustomMedia> updatedMedia = new List<CustomMedia>();
 					foreach (CustomMedia newMedia in copyResult.CopeidMedia)
 					{
                         CustomMedia customMedia = null;
@@ -2113,7 +2113,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 						{
 							newMedia.Id = customMedia.Id;
 							newMedia.Guid = customMedia.Guid;
-							list2.Add(newMedia);
+							updatedMedia.Add(newMedia);
 						}
 						else
 						{
@@ -2137,11 +2137,11 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                         _mediaCollectionList[All].AddRange(list);
                     }
 
-                    if (list2.Count > 0)
+                    if (updatedMedia.Count > 0)
                     {
                         try
                         {
-                            LocalFileService.GetInstance().UpdateCustomMedia(list2, _machineSetting);
+                            LocalFileService.GetInstance().UpdateCustomMedia(updatedMedia, _machineSetting);
                         }
                         catch (Exception e)
                         {
@@ -2150,13 +2150,13 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                             return false;
                         }
 
-                        using (List<CustomMedia>.Enumerator enumerator2 = list2.GetEnumerator())
+                        using (List<CustomMedia>.Enumerator enumerator2 = updatedMedia.GetEnumerator())
                         {
                             while (enumerator2.MoveNext())
                             {
                                 CustomMedia newMedia = enumerator2.Current;
-                                CustomMedia customMedia2 = mediaCollectionList.Find((CustomMedia x) => x.IsSame(newMedia));
-                                if (customMedia2 == null)
+                                CustomMedia cachedMedia = mediaCollectionList.Find((CustomMedia x) => x.IsSame(newMedia));
+                                if (cachedMedia == null)
                                 {
                                     log.Warn(string.Format("missing media [{0}]", newMedia.PrintControl.UserRegisName));
                                 }
@@ -2164,13 +2164,13 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                                 {
                                     // If any updated media held a tray, the tray list is rebuilt
                                     // after the progress window closes.
-                                    if (customMedia2.IsAssignedToTray)
+                                    if (cachedMedia.IsAssignedToTray)
                                     {
                                         isTrayAssigned = true;
                                     }
                                     // The cached media object is updated in place, so every list
                                     // that refers to it sees the change.
-                                    customMedia2.Copy(newMedia, false);
+                                    cachedMedia.Copy(newMedia, false);
                                 }
                             }
                         }
@@ -2276,8 +2276,8 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				this._wizardFrm = new WizardMainView(media, WizardType.Edit);
 				WizardStartViewModel wizardStartViewModel = this._wizardFrm.DataContext as WizardStartViewModel;
 				this._wizardFrm.Owner = this._window;
-				bool flag = this._wizardFrm.ShowDialog().Value;
-				if (!flag)
+				bool accepted = this._wizardFrm.ShowDialog().Value;
+				if (!accepted)
 				{
 					return;
 				}
@@ -2397,8 +2397,8 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			AssignTrayFormView assignTrayFormView = new AssignTrayFormView(media, type);
 			assignTrayFormView.Owner = _window;
             
-            bool flag = assignTrayFormView.ShowDialog().Value;
-			if (!flag)
+            bool accepted = assignTrayFormView.ShowDialog().Value;
+			if (!accepted)
 			{
 				return;
 			}
@@ -2610,11 +2610,11 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 					Name = All
 				};
 				treeNode.Children = new List<TreeNode>();
-				TreeNode treeNode2 = new TreeNode
+				TreeNode masterNode = new TreeNode
 				{
 					Name = Master
 				};
-				treeNode2.Children = new List<TreeNode>();
+				masterNode.Children = new List<TreeNode>();
 				foreach (KeyValuePair<string, string> current in GetMachineTypeList(MachineModelService.GetInstance()))
 				{
 					TreeNode item = new MachineModelTreeNode
@@ -2622,36 +2622,36 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 						Name = current.Key,
 						DisplayName = current.Value
 					};
-					treeNode2.Children.Add(item);
+					masterNode.Children.Add(item);
 				}
-				treeNode.Children.Add(treeNode2);
+				treeNode.Children.Add(masterNode);
 				Dictionary<KeyValuePair<string, string>, IList<MachineSetting>> machineTypeModelNameMap = MachineModelService.GetInstance().GetMachineTypeModelNameMap();
-				TreeNode treeNode3 = new TreeNode
+				TreeNode customNode = new TreeNode
 				{
 					Name = Custom
 				};
-				treeNode3.Children = new List<TreeNode>();
+				customNode.Children = new List<TreeNode>();
 				foreach (KeyValuePair<string, string> current2 in machineTypeModelNameMap.Keys)
 				{
-					TreeNode treeNode4 = new MachineModelTreeNode
+					TreeNode modelNode = new MachineModelTreeNode
 					{
 						Name = current2.Key,
 						DisplayName = current2.Value
 					};
-					treeNode4.Children = new List<TreeNode>();
+					modelNode.Children = new List<TreeNode>();
 					foreach (MachineSetting current3 in machineTypeModelNameMap[current2])
 					{
-						TreeNode item2 = new MachineTreeNode
+						TreeNode machineNode = new MachineTreeNode
 						{
 							Name = current3.MachineName,
 							MachineGuid = current3.Guid,
 							IsMachineNameNode = true
 						};
-						treeNode4.Children.Add(item2);
+						modelNode.Children.Add(machineNode);
 					}
-					treeNode3.Children.Add(treeNode4);
+					customNode.Children.Add(modelNode);
 				}
-				treeNode.Children.Add(treeNode3);
+				treeNode.Children.Add(customNode);
 				return treeNode;
 			}
 		}
@@ -2807,23 +2807,23 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			if (toItemSourceVM.LocalMedia is KurofuneMedia && fromMedia is KurofuneMedia)
 			{
 				KurofuneMedia kurofuneMedia = fromMedia as KurofuneMedia;
-				KurofuneMedia kurofuneMedia2 = toItemSourceVM.LocalMedia as KurofuneMedia;
+				KurofuneMedia toKurofuneMedia = toItemSourceVM.LocalMedia as KurofuneMedia;
 				// When every registration value agrees with its counterpart across simplex, duplex
 				// and tumble, the machine values are used for the four direction fields; otherwise
 				// the local values are kept.
 				if (kurofuneMedia.MediaPrintRegistrationSimplexX == kurofuneMedia.MediaPrintRegistrationDuplexFrontX && kurofuneMedia.MediaPrintRegistrationDuplexFrontX == kurofuneMedia.MediaPrintRegistrationTumbleFrontX && kurofuneMedia.MediaPrintRegistrationSimplexY == kurofuneMedia.MediaPrintRegistrationDuplexFrontY && kurofuneMedia.MediaPrintRegistrationDuplexFrontY == kurofuneMedia.MediaPrintRegistrationTumbleFrontY && kurofuneMedia.MediaPrintRegistrationDuplexBackX == kurofuneMedia.MediaPrintRegistrationTumbleBackX && kurofuneMedia.MediaPrintRegistrationDuplexBackY == kurofuneMedia.MediaPrintRegistrationTumbleBackY)
 				{
-					kurofuneMedia2.FrontSideAcrossFeedDirection = kurofuneMedia.MediaPrintRegistrationSimplexX;
-					kurofuneMedia2.FrontSideFeedDirection = kurofuneMedia.MediaPrintRegistrationSimplexY;
-					kurofuneMedia2.BackSideAcrossFeedDirection = kurofuneMedia.MediaPrintRegistrationDuplexBackX;
-					kurofuneMedia2.BackSideFeedDirection = kurofuneMedia.MediaPrintRegistrationTumbleBackY;
+					toKurofuneMedia.FrontSideAcrossFeedDirection = kurofuneMedia.MediaPrintRegistrationSimplexX;
+					toKurofuneMedia.FrontSideFeedDirection = kurofuneMedia.MediaPrintRegistrationSimplexY;
+					toKurofuneMedia.BackSideAcrossFeedDirection = kurofuneMedia.MediaPrintRegistrationDuplexBackX;
+					toKurofuneMedia.BackSideFeedDirection = kurofuneMedia.MediaPrintRegistrationTumbleBackY;
 				}
 				else
 				{
-					kurofuneMedia2.FrontSideAcrossFeedDirection = (original as KurofuneMedia).FrontSideAcrossFeedDirection;
-					kurofuneMedia2.FrontSideFeedDirection = (original as KurofuneMedia).FrontSideFeedDirection;
-					kurofuneMedia2.BackSideAcrossFeedDirection = (original as KurofuneMedia).BackSideAcrossFeedDirection;
-					kurofuneMedia2.BackSideFeedDirection = (original as KurofuneMedia).BackSideFeedDirection;
+					toKurofuneMedia.FrontSideAcrossFeedDirection = (original as KurofuneMedia).FrontSideAcrossFeedDirection;
+					toKurofuneMedia.FrontSideFeedDirection = (original as KurofuneMedia).FrontSideFeedDirection;
+					toKurofuneMedia.BackSideAcrossFeedDirection = (original as KurofuneMedia).BackSideAcrossFeedDirection;
+					toKurofuneMedia.BackSideFeedDirection = (original as KurofuneMedia).BackSideFeedDirection;
 				}
 			}
                 // Each cached list that has this Guid gets the updated object instead of the old
