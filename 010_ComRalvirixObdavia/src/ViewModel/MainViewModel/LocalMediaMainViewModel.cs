@@ -2150,28 +2150,24 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                             return false;
                         }
 
-                        using (List<CustomMedia>.Enumerator enumerator2 = updatedMedia.GetEnumerator())
+                        foreach (CustomMedia newMedia in updatedMedia)
                         {
-                            while (enumerator2.MoveNext())
+                            CustomMedia cachedMedia = mediaCollectionList.Find((CustomMedia x) => x.IsSame(newMedia));
+                            if (cachedMedia == null)
                             {
-                                CustomMedia newMedia = enumerator2.Current;
-                                CustomMedia cachedMedia = mediaCollectionList.Find((CustomMedia x) => x.IsSame(newMedia));
-                                if (cachedMedia == null)
+                                log.Warn(string.Format("missing media [{0}]", newMedia.PrintControl.UserRegisName));
+                            }
+                            else
+                            {
+                                // If any updated media held a tray, the tray list is rebuilt
+                                // after the progress window closes.
+                                if (cachedMedia.IsAssignedToTray)
                                 {
-                                    log.Warn(string.Format("missing media [{0}]", newMedia.PrintControl.UserRegisName));
+                                    isTrayAssigned = true;
                                 }
-                                else
-                                {
-                                    // If any updated media held a tray, the tray list is rebuilt
-                                    // after the progress window closes.
-                                    if (cachedMedia.IsAssignedToTray)
-                                    {
-                                        isTrayAssigned = true;
-                                    }
-                                    // The cached media object is updated in place, so every list
-                                    // that refers to it sees the change.
-                                    cachedMedia.Copy(newMedia, false);
-                                }
+                                // The cached media object is updated in place, so every list
+                                // that refers to it sees the change.
+                                cachedMedia.Copy(newMedia, false);
                             }
                         }
                     }
