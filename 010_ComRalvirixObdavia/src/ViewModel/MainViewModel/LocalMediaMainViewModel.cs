@@ -242,7 +242,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				if (_deleteMediaCommand == null)
 				{
-					_deleteMediaCommand = new DelegateCommand(OnDeleteSelectedMedias, (object o) => IsEnableDeleteMedia());
+					_deleteMediaCommand = new DelegateCommand(OnDeleteSelectedMedias, o => IsEnableDeleteMedia());
 				}
 				return _deleteMediaCommand;
 			}
@@ -253,7 +253,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				return false;
 			}
-			return SelectedItems.All((MediaGridviewItemSourceViewModel x) => !x.IsAssignedToTray);
+			return SelectedItems.All(x => !x.IsAssignedToTray);
 		}
 		public DelegateCommand ExportMediasCommand
 		{
@@ -294,7 +294,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				if (_copyMediaCommand == null)
 				{
-					_copyMediaCommand = new DelegateCommand(CopySelectedMedia, (object o) => CheckEnableCopyMedia());
+					_copyMediaCommand = new DelegateCommand(CopySelectedMedia, o => CheckEnableCopyMedia());
 				}
 				return _copyMediaCommand;
 			}
@@ -332,7 +332,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				if (_editMediabyWizardCommand == null)
 				{
-					_editMediabyWizardCommand = new DelegateCommand(EditMediabyWizard, (object o) => SelectedItems != null && SelectedItems.Count == 1);
+					_editMediabyWizardCommand = new DelegateCommand(EditMediabyWizard, o => SelectedItems != null && SelectedItems.Count == 1);
 				}
 				return _editMediabyWizardCommand;
 			}
@@ -343,7 +343,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				if (_synchEnableBtnCommand == null)
 				{
-					_synchEnableBtnCommand = new DelegateCommand(SynchronizeMedia2Machine, (object o) => CheckAvaliableSynchEnable());
+					_synchEnableBtnCommand = new DelegateCommand(SynchronizeMedia2Machine, o => CheckAvaliableSynchEnable());
 				}
 				return _synchEnableBtnCommand;
 			}
@@ -370,7 +370,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				if (_synchDisableBtnCommand == null)
 				{
-					_synchDisableBtnCommand = new DelegateCommand(SynchronizeDisable, (object o) => CheckAvaliableSynchDisable());
+					_synchDisableBtnCommand = new DelegateCommand(SynchronizeDisable, o => CheckAvaliableSynchDisable());
 				}
 				return _synchDisableBtnCommand;
 			}
@@ -672,7 +672,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				List<Media.Media> list = _mediaLocal.MediaInfo;
 				// The stored list is sorted by Id in place and used as the All list without being
 				// copied.
-				list.Sort((Media.Media x, Media.Media y) => x.Id.CompareTo(y.Id));
+				list.Sort((x, y) => x.Id.CompareTo(y.Id));
 				_mediaCollectionList[All] = list;
 				SettingDataGrid(_mediaCollectionList[All], true);
 				SelectedCategoryIndex = 0;
@@ -761,7 +761,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				if (_mediaCollectionList.ContainsKey(All))
 				{
-					IEnumerable<Media.Media> source = _mediaCollectionList[All].Where((Media.Media x) => x is CustomMedia && (x as CustomMedia).MachineGuid == machine.Guid);
+					IEnumerable<Media.Media> source = _mediaCollectionList[All].Where(x => x is CustomMedia && (x as CustomMedia).MachineGuid == machine.Guid);
 					DeleteMediaInFolers(source.ToList());
 				}
 				if (_machineImageCollection.Keys.Contains(machine.Guid))
@@ -807,7 +807,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			ICollectionView defaultView = CollectionViewSource.GetDefaultView(ItemSources);
 			defaultView.SortDescriptions.Clear();
 			defaultView.SortDescriptions.Add(new SortDescription(sortedColumn.PropertyName, sortedColumn.SortDirection));
-            DataGridColumn column = _localMediaPage.MediaCatalogDataGrid.Columns.FirstOrDefault((DataGridColumn c) => c.SortMemberPath == sortedColumn.PropertyName);
+            DataGridColumn column = _localMediaPage.MediaCatalogDataGrid.Columns.FirstOrDefault(c => c.SortMemberPath == sortedColumn.PropertyName);
 			if (column == null)
 			{
 				return;
@@ -830,7 +830,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 		{
 			using (dev.LogMethod(log, "TrayAssigngScrollView"))
 			{
-                TrayAssignViewModel viewModel = TrayCollection.FirstOrDefault((TrayAssignViewModel x) => x.TrayName == trayNumber);
+                TrayAssignViewModel viewModel = TrayCollection.FirstOrDefault(x => x.TrayName == trayNumber);
 				if (viewModel == null)
 				{
 					return;
@@ -1271,7 +1271,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				}
 				// Sorted by Id so the grid order stays the same each time; the result is cached
 				// under folderKey, so the next selection of this folder skips the rebuild.
-				list.Sort((Media.Media x, Media.Media y) => x.Id.CompareTo(y.Id));
+				list.Sort((x, y) => x.Id.CompareTo(y.Id));
 				_mediaCollectionList[folderKey] = list;
 				_nowTreeViewNodeName = folderKey;
 				SettingDataGrid(list, false);
@@ -1378,7 +1378,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				// Every branch caches its result under cacheKey, so later edits go through
 				// _nowTreeViewNodeName to the same list object.
 				_nowTreeViewNodeName = cacheKey;
-                item.Sort((Media.Media x, Media.Media y) => x.Id.CompareTo(y.Id));
+                item.Sort((x, y) => x.Id.CompareTo(y.Id));
 				_mediaCollectionList[cacheKey] = item;
 				SettingDataGrid(item, true);
 			}
@@ -1410,7 +1410,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 						   where x.PrintControl.UserRegisName == newNode.Parent.TreeNodeName && PaperSizeConversion.GetPaperSizeCodeDisplayName((PaperSize)x.PrintControl.PaperSizeCode) == newNode.TreeNodeName
 						   select x).ToList();
 				}
-                item.Sort((Media.Media x, Media.Media y) => x.Id.CompareTo(y.Id));
+                item.Sort((x, y) => x.Id.CompareTo(y.Id));
 				_mediaCollectionList[cacheKey] = item;
 				_nowTreeViewNodeName = cacheKey;
 				SettingDataGrid(item, true);
@@ -1482,7 +1482,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				{
 					list.Add(current);
 				}
-				while (list.Find((TreeNodeViewModel x) => x.TreeNodeName.ToUpper() == newName.ToUpper()) != null)
+				while (list.Find(x => x.TreeNodeName.ToUpper() == newName.ToUpper()) != null)
 				{
 					num++;
 					newName = Resources.MainScreenTreeViewRightMenuNewFolderName + " " + num;
@@ -1539,7 +1539,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
                         // Only the first media on this machine that lists the tray is shown;
                         // ApplyTrayAssing removes a tray from the other media when it is given to
                         // a new one.
-                        CustomMedia customMedia = machineMedias.FirstOrDefault((CustomMedia x) => x.GetTrayList().Contains(current2));
+                        CustomMedia customMedia = machineMedias.FirstOrDefault(x => x.GetTrayList().Contains(current2));
 						trayAssignViewModel.MediaName = ((customMedia != null) ? customMedia.PrintControl.UserRegisName : string.Empty);
 						trayAssignViewModel.TrayIndex = (int)num;
 						num += 1L;
@@ -2107,7 +2107,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 						{
 							// A match keeps the existing Id and Guid, so the update replaces the
 							// stored entry instead of adding a duplicate.
-							customMedia = mediaCollectionList.AsParallel().FirstOrDefault((CustomMedia x) => x.IsSame(newMedia));
+							customMedia = mediaCollectionList.AsParallel().FirstOrDefault(x => x.IsSame(newMedia));
 						}
 						if (customMedia != null)
 						{
@@ -2152,7 +2152,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 
                         foreach (CustomMedia newMedia in updatedMedia)
                         {
-                            CustomMedia cachedMedia = mediaCollectionList.Find((CustomMedia x) => x.IsSame(newMedia));
+                            CustomMedia cachedMedia = mediaCollectionList.Find(x => x.IsSame(newMedia));
                             if (cachedMedia == null)
                             {
                                 log.Warn(string.Format("missing media [{0}]", newMedia.PrintControl.UserRegisName));
@@ -2458,7 +2458,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 		}
 		protected override SortColumn GetCurrentSortedColumn()
 		{
-			DataGridColumn dataGridColumn = _localMediaPage.MediaCatalogDataGrid.Columns.FirstOrDefault((DataGridColumn c) => c.SortDirection.HasValue);
+			DataGridColumn dataGridColumn = _localMediaPage.MediaCatalogDataGrid.Columns.FirstOrDefault(c => c.SortDirection.HasValue);
 			if (dataGridColumn == null || !dataGridColumn.SortDirection.HasValue)
 			{
 				return null;
@@ -2887,7 +2887,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 			{
 				return 0;
 			}
-			return _mediaCollectionList[All].Count((Media.Media x) => x is CustomMedia && (x as CustomMedia).MachineGuid == machineGuid && (x as CustomMedia).SynchState);
+			return _mediaCollectionList[All].Count(x => x is CustomMedia && (x as CustomMedia).MachineGuid == machineGuid && (x as CustomMedia).SynchState);
 		}
         public IEnumerable<Media.Media> GetAllMedia()
 		{
