@@ -792,9 +792,9 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				list.Add(current);
 			}
 			LocalFileService.GetInstance().UpdateCustomMedia(list, editedMachine);
-			foreach (MediaGridviewItemSourceViewModel current2 in ItemSources)
+			foreach (MediaGridviewItemSourceViewModel itemSource in ItemSources)
 			{
-				current2.RaisePropertyChange();
+				itemSource.RaisePropertyChange();
 			}
 			ResetSystem(LocalFileService.GetMedias());
 		}
@@ -1255,11 +1255,11 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 					listMedia = _mediaCollectionList[All];
 				}
 				Dictionary<string, Media.Media> mediaByGuid = new Dictionary<string, Media.Media>();
-				foreach (Media.Media current2 in listMedia)
+				foreach (Media.Media listedMedia in listMedia)
 				{
-					if (!mediaByGuid.ContainsKey(current2.Guid))
+					if (!mediaByGuid.ContainsKey(listedMedia.Guid))
 					{
-						mediaByGuid[current2.Guid] = current2;
+						mediaByGuid[listedMedia.Guid] = listedMedia;
 					}
 				}
 				foreach (TreeNodeViewModel childNode in nowNode.Children)
@@ -1475,7 +1475,7 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				{
 					return;
 				}
-				int num = 0;
+				int folderNumber = 0;
 				string newName = Resources.MainScreenTreeViewRightMenuNewFolderName;
                 List<TreeNodeViewModel> list = new List<TreeNodeViewModel>();
 				foreach (TreeNodeViewModel current in selectedTreeNode.Children)
@@ -1484,23 +1484,23 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				}
 				while (list.Find(x => x.TreeNodeName.ToUpper() == newName.ToUpper()) != null)
 				{
-					num++;
-					newName = Resources.MainScreenTreeViewRightMenuNewFolderName + " " + num;
+					folderNumber++;
+					newName = Resources.MainScreenTreeViewRightMenuNewFolderName + " " + folderNumber;
 				}
 				selectedTreeNode.AddChildNode(new TreeNode
 				{
 					Name = newName
 				}, (LocalCategoryType)SelectedCategoryIndex, false);
-				List<TreeNode> list2 = new List<TreeNode>();
-				foreach (TreeNodeViewModel current2 in CategoryRoot)
+				List<TreeNode> folderNodes = new List<TreeNode>();
+				foreach (TreeNodeViewModel categoryNode in CategoryRoot)
 				{
 					// The handler is removed before it is added, so repeated folder adds do not
 					// attach it more than once.
 					selectedTreeNode.OnNotifyChanged -= OnUpdateNode;
 					selectedTreeNode.OnNotifyChanged += OnUpdateNode;
-					list2.Add(current2.GetTreeNode());
+					folderNodes.Add(categoryNode.GetTreeNode());
 				}
-				_localService.SaveFolderTreeNode(list2);
+				_localService.SaveFolderTreeNode(folderNodes);
                 ((System.Windows.Controls.MenuItem)sender).Click -= MenuItemAdd_Click;
 			}
 		}
@@ -1528,21 +1528,21 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 					ObservableCollection<TrayAssignViewModel> observableCollection = new ObservableCollection<TrayAssignViewModel>();
 					// Tray numbering starts at 1; TrayAssigngScrollView depends on this when it
 					// computes the scroll offset and the list index.
-					long num = 1L;
+					long trayIndex = 1L;
                     IEnumerable<CustomMedia> machineMedias = from x in allCustomMedia
                     where x.MachineGuid == current.Guid
                     select x;
-                    foreach (string current2 in current.AssignableInputTrayNameList)
+                    foreach (string trayName in current.AssignableInputTrayNameList)
 					{
 						TrayAssignViewModel trayAssignViewModel = new TrayAssignViewModel();
-						trayAssignViewModel.TrayName = current2;
+						trayAssignViewModel.TrayName = trayName;
                         // Only the first media on this machine that lists the tray is shown;
                         // ApplyTrayAssing removes a tray from the other media when it is given to
                         // a new one.
-                        CustomMedia customMedia = machineMedias.FirstOrDefault(x => x.GetTrayList().Contains(current2));
+                        CustomMedia customMedia = machineMedias.FirstOrDefault(x => x.GetTrayList().Contains(trayName));
 						trayAssignViewModel.MediaName = ((customMedia != null) ? customMedia.PrintControl.UserRegisName : string.Empty);
-						trayAssignViewModel.TrayIndex = (int)num;
-						num += 1L;
+						trayAssignViewModel.TrayIndex = (int)trayIndex;
+						trayIndex += 1L;
 						observableCollection.Add(trayAssignViewModel);
 						if (!string.IsNullOrEmpty(trayAssignViewModel.MediaName))
 						{
@@ -1810,19 +1810,19 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 				select y).Any<Media.Media>()
 				select x);
                 List<Media.Media> updateMasterList = new List<Media.Media>();
-                foreach (Media.Media current2 in hashSet)
+                foreach (Media.Media masterMedia in hashSet)
 				{
-                    Media.Media current3 = downloadListMedia.Find(delegate(Media.Media x)
+                    Media.Media downloadedMedia = downloadListMedia.Find(delegate(Media.Media x)
 					{
-						return x.IsSameMasterInfo(current2);
+						return x.IsSameMasterInfo(masterMedia);
 					});
-					if (current3 != null)
+					if (downloadedMedia != null)
 					{
-						current3.Id = current2.Id;
-						current3.Guid = current2.Guid;
-						current2.Copy(current3, false);
-						downloadListMedia.Remove(current3);
-						updateMasterList.Add(current2);
+						downloadedMedia.Id = masterMedia.Id;
+						downloadedMedia.Guid = masterMedia.Guid;
+						masterMedia.Copy(downloadedMedia, false);
+						downloadListMedia.Remove(downloadedMedia);
+						updateMasterList.Add(masterMedia);
 					}
 				}
 				LocalFileService.GetInstance().UpdateMasterMedia(updateMasterList);
@@ -2441,9 +2441,9 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 					}
 					LocalFileService.GetInstance().UpdateCustomMedia(mediaList, machinesetting);
 				}
-				foreach (CustomMedia current2 in mediaList)
+				foreach (CustomMedia selectedMedia in mediaList)
 				{
-					UpdateMediaSelectionItem(current2);
+					UpdateMediaSelectionItem(selectedMedia);
 				}
 				InitTrayList();
 				if (_trayCollectionList != null && _trayCollectionList.ContainsKey(machinesetting.Guid))
@@ -2627,20 +2627,20 @@ namespace Com.Ralvirix.Obdavia.ViewModel.MainViewModel
 					Name = Custom
 				};
 				customNode.Children = new List<TreeNode>();
-				foreach (KeyValuePair<string, string> current2 in machineTypeModelNameMap.Keys)
+				foreach (KeyValuePair<string, string> machineType in machineTypeModelNameMap.Keys)
 				{
 					TreeNode modelNode = new MachineModelTreeNode
 					{
-						Name = current2.Key,
-						DisplayName = current2.Value
+						Name = machineType.Key,
+						DisplayName = machineType.Value
 					};
 					modelNode.Children = new List<TreeNode>();
-					foreach (MachineSetting current3 in machineTypeModelNameMap[current2])
+					foreach (MachineSetting machineSetting in machineTypeModelNameMap[machineType])
 					{
 						TreeNode machineNode = new MachineTreeNode
 						{
-							Name = current3.MachineName,
-							MachineGuid = current3.Guid,
+							Name = machineSetting.MachineName,
+							MachineGuid = machineSetting.Guid,
 							IsMachineNameNode = true
 						};
 						modelNode.Children.Add(machineNode);
