@@ -3,7 +3,7 @@ import os, sys
 import xml.etree.ElementTree as ET
 from http.server import ThreadingHTTPServer
 
-SYSTEM1 = os.path.join(os.path.dirname(os.path.abspath(__file__)), '..', '011_ComRalvirixObdaviaService', 'Resource', 'MachineData', 'system1.dat')
+SYSTEM1 = os.path.join(os.path.dirname(os.path.abspath(__file__)), '..', 'Com.Ralvirix.Obdavia.Service', 'Resource', 'MachineData', 'system1.dat')
 
 
 def production_name(machine_type, fallback):

@@ -4,9 +4,9 @@
  * Plain replacement for the vendor's MosesReader.dll, the native library of the USB paper
  * sensor ("Moses"). It drives no device: it reports the sensor connected and answers a scan
  * with the values it reads from a small text file, so a run chooses what the sensor "sees".
- * It exports the functions MosesWrapper (011 src/MosesWrapper.cs) imports, with the struct
+ * It exports the functions MosesWrapper (Com.Ralvirix.Obdavia.Service src/MosesWrapper.cs) imports, with the struct
  * layouts of the model's MOSES_DATA, SCORE_PARAM, MOSES_PAPER_INFO and MOSES_PAPER_PARAM
- * (007 src/Common) and the callback values of MoseCallbackType (007 src/Enums).
+ * (Com.Ralvirix.Obdavia.Model src/Common) and the callback values of MoseCallbackType (Com.Ralvirix.Obdavia.Model src/Enums).
  *
  * Build: stubs/MosesReader/build.sh <output folder>  (gcc -shared -fPIC -> libMosesReader.so)
  *

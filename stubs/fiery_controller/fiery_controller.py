@@ -2,7 +2,7 @@
 """Fiery controller stand-in: the Fiery DFE REST API v4 (HTTPS, JSON, cookie session) under
 /live/api/v4/.
 
-A plain device stand-in so the program's own FieryApi code (002, used by 001 FieryConnection) runs
+A plain device stand-in so the program's own FieryApi code (Com.Ralvirix.Obdavia.FieryApi, used by Com.Ralvirix.Obdavia.Fiery FieryConnection) runs
 its normal paths against this machine. Python 3 standard library only. State (sessions, jobs and
 their files) lives in memory, so a run sees what the program did: a submitted job is listed by
 GET jobs.

@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """GW printer stand-in: the printer's REST API (HTTPS, /rws/...) and its SNMP v2c agent (UDP 161).
 
-A plain device stand-in so the program's own GwApi code (004) runs its normal paths against this
+A plain device stand-in so the program's own GwApi code (Com.Ralvirix.Obdavia.GwApi) runs its normal paths against this
 machine. Python 3 standard library only. State lives in memory, one state per listening address,
 so a run sees what the program did: a registered custom paper is in the next list, a deleted one
 is gone, a tray assignment shows in /rws/status/trays, an uploaded print file and its job are kept.
@@ -18,7 +18,7 @@ GW_MODEL_NAME_127_0_0_2 etc. override one address), GW_VENDOR_NAME, GW_TRAYS (in
 default tray1,tray2,tray3), GW_CUSTOM_PAPER_MAX, GW_ADVANCED_INFO_MAX.
 The program reaches it through PrinterConnectionSettings.HostName = "127.0.0.1" (no port: the same
 host is used for SNMP on port 161). Any user/password (Basic auth) is accepted.
-Wire names are the [JsonProperty]/[EnumMember] strings of 004's payload classes. Errors answer
+Wire names are the [JsonProperty]/[EnumMember] strings of Com.Ralvirix.Obdavia.GwApi's payload classes. Errors answer
 {"errors":[{"message_id":..,"message":..}]}: an unknown custom paper id answers 404.
 Behaviour: the printer is always idle; a print job is "completed" at once. A tray's "manual" paper
 (GET settingsInfo?tray=..&manual=true, id "manual") PUT back unassigns the tray. An auto registration
@@ -33,7 +33,7 @@ import argparse, json, os, socket, ssl, sys, threading, time
 from http.server import BaseHTTPRequestHandler
 from urllib.parse import urlsplit, parse_qs
 
-# Model names: the production names that the shipped 011 Resource/MachineData/system1.dat lists for
+# Model names: the production names that the shipped Com.Ralvirix.Obdavia.Service Resource/MachineData/system1.dat lists for
 # TaurusC3 (a GW machine), on 127.0.0.2 for TaurusC2 (the printer side of a Fiery machine) and on
 # 127.0.0.4 for AndromedaP1 (a GW machine).
 sys.path.insert(0, os.path.join(os.path.dirname(os.path.abspath(__file__)), '..'))
@@ -46,7 +46,7 @@ VENDOR = os.environ.get('GW_VENDOR_NAME', 'Ralvirix')
 TRAYS = os.environ.get('GW_TRAYS', 'tray1,tray2,tray3').split(',')
 CUSTOM_PAPER_MAX = int(os.environ.get('GW_CUSTOM_PAPER_MAX', '100'))
 ADVANCED_INFO_MAX = int(os.environ.get('GW_ADVANCED_INFO_MAX', '430'))
-# Tray sizes: SizeName wire strings that 003 GwMediaMapper maps to a tool paper size.
+# Tray sizes: SizeName wire strings that Com.Ralvirix.Obdavia.Gw GwMediaMapper maps to a tool paper size.
 TRAY_SIZES = ['iso_a3', 'iso_a3_landscape', 'iso_a4', 'iso_a4_landscape', 'jis_b4', 'jis_b5', 'sra3']
 PDLS = ['pdf', 'pcl', 'ps', 'pjl_pcl5e']
 MANUAL_ID = 'manual'   # id of the tray's "manual" paper that an unassign PUTs back

@@ -2,7 +2,7 @@
 """Kurofune controller stand-in: the JMF-over-HTTP print controller (POST /webJmf/Device1 and the
 multipart job submission POST /webJmf/Device1/Totalflow).
 
-A plain device stand-in so the program's own KurofuneService (011 Net/Device/Kurofune) runs its
+A plain device stand-in so the program's own KurofuneService (Com.Ralvirix.Obdavia.Service Net/Device/Kurofune) runs its
 normal paths against this machine. Python 3 standard library only. It speaks the XML message format
 of the serializer replacement stubs/TFPSConnector/SerializeController.cs: a request is one root
 element per operation (DeviceInfosRequest, MediaListRequest, ...) with its parameters as child
@@ -17,7 +17,7 @@ sent, keyed by PrintControl/UserRegisName; tray assignments, jobs and their PDFs
 Each port answers plain HTTP and, when a certificate is given, HTTPS too (the first byte of a
 connection tells them apart): the program turns the setting "127.0.0.1:8010" into https://..:8010,
 "http://127.0.0.1:8010" into http://, and a bare "127.0.0.1" into http://127.0.0.1:80.
-Settings (environment): KUROFUNE_MODEL_NAME (default: the name that the shipped 011
+Settings (environment): KUROFUNE_MODEL_NAME (default: the name that the shipped Com.Ralvirix.Obdavia.Service
 Resource/MachineData/system1.dat lists for AndromedaP2, the data's Kurofune machine, read at start;
 the program's Kurofune code takes the K4 and K5 families alike),
 KUROFUNE_CONTROL_VERSION (default 2.4.0), KUROFUNE_TONER (FiveStationTonerSetting, default AKICMYOR),

@@ -19,7 +19,7 @@ namespace MediaManagementTool.Tests.Jobs
 {
     /// <summary>
     /// Machine connection management (app.md jobs 13 and 21) against the stand-ins (stubs/standins.sh).
-    /// The dialogs' view models (010 Machine) hold a WPF Window and do not load under Mono, and their
+    /// The dialogs' view models (Com.Ralvirix.Obdavia Machine) hold a WPF Window and do not load under Mono, and their
     /// device query runs inside a ProgressWindow, so each job runs the calls their handlers make, in
     /// order, with the arguments they pass: the form (MachineConnectionSetting) as the dialog fills it,
     /// MachineServiceFactory → TryConnect / GetMachineInfo / GetMediaList, MachineRepository, and the

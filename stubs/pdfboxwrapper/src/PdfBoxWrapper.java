@@ -1,7 +1,7 @@
 /*
  * pdfboxwrapper stand-in
  * ======================
- * Replacement for the maker's pdfboxwrapper.jar, the Java helper that 011's PdfService starts as
+ * Replacement for the maker's pdfboxwrapper.jar, the Java helper that Com.Ralvirix.Obdavia.Service's PdfService starts as
  *     <app>/jre/bin/java.exe -Xmx1024m -jar "<app>/pdfboxwrapper.jar" #server "<logdir>"
  * It does the real work with Apache PDFBox 2 (Debian's libpdfbox2-java).
  *
@@ -13,7 +13,7 @@
  * Without "#server" each argument is taken as a settings path, handled in turn, and the process
  * exits with the code of the last one.
  *
- * Requests (the XML that 007's Setting classes serialize; the request kind is <option>, or the
+ * Requests (the XML that Com.Ralvirix.Obdavia.Model's Setting classes serialize; the request kind is <option>, or the
  * root element name when <option> is missing):
  *   <PdfBoxWrapperCreateSetting>  option "create"
  *       <inputpdffile>, <resultFile>, <imagedpi> (50 when missing or not positive),
@@ -28,7 +28,7 @@
  *       fontfile (a .ttc is searched for fontname); when it cannot be loaded, a system font of
  *       that name, then DejaVu Sans, then Helvetica is used. Characters the font has no glyph for
  *       are written as '?' and counted in replacedCharacterCount.
- * Both write the result XML read by 007's pdfBoxResultParameter to resultFile:
+ * Both write the result XML read by Com.Ralvirix.Obdavia.Model's pdfBoxResultParameter to resultFile:
  *   <pdfBoxResultParameter><pdfwidth>21.0</pdfwidth><pdfheight>29.7</pdfheight>
  *     <errorcode>0</errorcode><pagenumber>1</pagenumber>
  *     <replacedCharacterCount>0</replacedCharacterCount></pdfBoxResultParameter>
