@@ -124,6 +124,13 @@ namespace MediaManagementTool.Tests.Gw
             Assert.Empty(paper.Tray);
         }
 
+        [Fact]
+        public void The_scanner_section_of_the_device_info_reads_its_color_support()
+        {
+            var info = Newtonsoft.Json.JsonConvert.DeserializeObject<DeviceInfoPayload>("{\"scanner\":{\"colorSupported\":\"full_color\",\"paperTransportDirection\":\"vertical\"}}");
+            Assert.Equal(ColorSupported.FullColor, info.Scanner.ColorSupported);
+        }
+
         /// <summary>The command for the paper size whose PJL name is A4, found without naming a PaperSize member.</summary>
         private static FitToPagesizeCommand A4Command()
         {

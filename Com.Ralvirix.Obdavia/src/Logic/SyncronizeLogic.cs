@@ -99,7 +99,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             var getMachineMediaResult = this.GetMachineMediaAsync(machine);
             if (!getMachineMediaResult.Status)
             {
-                return SyncronizedResult.CreateErrorResult(false);
+                return SyncronizedResult.CreateErrorResult(getMachineMediaResult.HasChanageMachineTraySetting);
             }
             var hasChanageMachineTraySetting = getMachineMediaResult.HasChanageMachineTraySetting;
             var machineMediaList = getMachineMediaResult.MeidaList;
@@ -201,7 +201,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             {
                 log.Info(string.Format("count over [syncCount={0}, machine.CatalogMaxEntries={1}]", count, machine.CatalogMaxEntries));
                 this.DialogService.ShowErrorDialog(SiteCode.SyncMediaCatalogs, "MSG_163_SyncFailedForMediaLimit", overCount);
-                return SyncronizedResult.CreateErrorResult(false);
+                return SyncronizedResult.CreateErrorResult(hasChanageMachineTraySetting);
             }
 
             // ローカルファイルのみに存在する、同期対象の原紙を算出
@@ -674,7 +674,7 @@ namespace Com.Ralvirix.Obdavia.Logic
             if (info.IsPrinting)
             {
                 this.DialogService.ShowErrorDialog(SiteCode.SyncMediaCatalogs, "MSG_175_FailedToUpdateToMachine_Printing");
-                return GetMachineMeidaResult.CreateErrorResult(false);
+                return GetMachineMeidaResult.CreateErrorResult(hasChanageTraySetting);
             }
 
             var mediaListResult = myMachine.GetMediaList();

@@ -11,9 +11,8 @@ namespace Com.Ralvirix.Obdavia.GwApi.ApiProviders.DeviceInfo
         /// <summary>
         /// color supported
         /// </summary>
-        [JsonProperty(PropertyName = "")]
+        [JsonProperty(PropertyName = "colorSupported")]
         public ColorSupported ColorSupported {
-            // The JSON key is empty, so this binds only to a property with an empty name.
             get; set;
         }
 
